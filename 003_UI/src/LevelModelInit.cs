@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelModelInit : MonoBehaviour
+{
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}

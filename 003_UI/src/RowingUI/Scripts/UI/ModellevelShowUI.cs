@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace RowingUI.Scripts.UI {
+    internal class ModellevelShowUI {
+    }
+}

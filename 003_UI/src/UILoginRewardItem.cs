@@ -1,0 +1,75 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UILoginRewardItem : MonoBehaviour
+{
+    public GameObject HasGetObj;
+    public Image Icon;
+    public Text rewardName;
+    public Transform RolePos;
+    public Transform PetPos;
+    public Transform WeaponPos;
+    GameObject aniObj;
+    public void Init(UILoginRewardConfig config,int getAttr) {
+        HasGetObj.SetActive(getAttr == 2);
+        Icon.gameObject.SetActive(true);
+        ImageUtil.SetSprite(Icon, config.SpriteName);
+        rewardName.text = LanguageManager.GetString(config.Name);
+    }
+
+    public void ShowGetRewardAni(Vector3 target) {
+        aniObj = transform.AddChild(Icon.gameObject, 1f);
+        aniObj.transform.DOLocalMove(target- transform.localPosition, 1).OnStepComplete(DestroyAniObj);
+        aniObj.transform.DOScale(Vector3.zero, 1);
+    }
+
+    void DestroyAniObj() {
+        if (aniObj != null) {
+            Destroy(aniObj);
+        }
+    }
+
+    public void CreateModel(int itemid)
+    {
+        if (RolePos != null)
+            RolePos.DeleteAllChild();
+        if(PetPos!=null)
+            PetPos.DeleteAllChild();
+        if (WeaponPos != null)
+            WeaponPos.DeleteAllChild();
+        GameObject aniObj;
+        UIAnimatorControl control;
+        //创建 选择角色 模型 
+        if (itemid >= 100 && itemid < 100 + RoleManager.instance.GetRoleCount())
+        {
+            aniObj = RolePos.AddChild(RoleManager.instance.GetRoleModelWithWeapon(itemid), 1f);
+            aniObj.SetRecursivelyLayer( LayerMask.NameToLayer ("UI"));
+            control = aniObj.GetComponent<UIAnimatorControl>();
+            control.PlaySelectNow(itemid - 100);
+            Icon.gameObject.SetActive(false);
+        }
+        //创建 宠物 模型
+        else if (itemid >= 31 && itemid < 31 + PetManager.SharedPetManager().GetPetCount())
+        {
+            aniObj = PetModelManager.SharedPetModelManager().GetPetModel(itemid, ModelType.UIAnim);
+            aniObj.transform.SetParentAndInit(PetPos);
+            PetAnimsCtrl petController = aniObj.GetComponent<PetAnimsCtrl>();
+            if (petController != null)
+                petController.PlayUISelect(itemid, false);
+            Icon.gameObject.SetActive(false);
+        }
+        //创建武器
+        else if (itemid >= 850 && itemid < 850 + EquipManagerV2.instance.GetEquipCount())
+        {
+            int itemIndex = itemid - 850;
+            int roleid = itemIndex + 100;	
+            aniObj = WeaponPos.AddChild(RoleManager.instance.GetRoleModelWithWeapon(roleid),1f);
+            aniObj.SetRecursivelyLayer ( LayerMask.NameToLayer ("UI"));
+            control = aniObj.GetComponent<UIAnimatorControl>();
+            control.EquipWeapon(false);
+            control.PlaySelectNow(roleid - 100);
+            Icon.gameObject.SetActive(false);
+        }
+    }
+}
