@@ -15,7 +15,7 @@ using UnityEngine;
 /// <summary>
 /// 负责控制3d角色的动作和状态改变动画
 /// </summary>
-public class UIAnimatorControl : MonoBehaviour
+public partial class UIAnimatorControl : MonoBehaviour
 {
     public Animator animator;
     public Animator shaderAni;

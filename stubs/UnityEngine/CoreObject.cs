@@ -1,0 +1,395 @@
+// Stand-in for the Unity engine: Object, Debug, attributes and small enums (only what the game calls).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>Base of every engine object; compares equal to null once destroyed, as in Unity.</summary>
+    public class Object
+    {
+        internal bool m_Destroyed;
+        private string m_Name = "";
+
+        public virtual string name
+        {
+            get { return m_Name; }
+            set { m_Name = value; }
+        }
+
+        internal Object ShallowCopy()
+        {
+            return (Object)MemberwiseClone();
+        }
+
+        public int GetInstanceID()
+        {
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().Name + ")";
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = (object)a == null || a.m_Destroyed;
+            bool bNull = (object)b == null || b.m_Destroyed;
+            if (aNull || bNull)
+            {
+                return aNull && bNull;
+            }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return (object)o != null && !o.m_Destroyed;
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        /// <summary>Destroys at the end of the frame (or after t seconds of game time).</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            if (obj is GameObject || obj is Component)
+            {
+                StandIn.ScheduleDestroy(obj, t);
+            }
+            else
+            {
+                obj.m_Destroyed = true;
+            }
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            StandIn.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go != null)
+            {
+                go.transform.root.gameObject.m_DontDestroy = true;
+            }
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return StandIn.Clone(original, null, false, null);
+        }
+
+        public static Object Instantiate(Object original, Transform parent)
+        {
+            return StandIn.Clone(original, parent, false, null);
+        }
+
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+        {
+            return StandIn.Clone(original, parent, instantiateInWorldSpace, null);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return StandIn.Clone(original, null, false, new Pose(position, rotation));
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        {
+            return StandIn.Clone(original, parent, false, new Pose(position, rotation));
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)StandIn.Clone(original, null, false, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)StandIn.Clone(original, parent, false, null);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)StandIn.Clone(original, null, false, new Pose(position, rotation));
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Object o in FindObjectsOfType(type))
+            {
+                return o;
+            }
+            return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+        }
+
+        /// <summary>The live objects of the type in active GameObjects, as Unity finds them.</summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject go in StandIn.AllLiveObjects())
+            {
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (type.IsInstanceOfType(go))
+                {
+                    found.Add(go);
+                }
+                foreach (Component c in go.m_Components)
+                {
+                    if (type.IsInstanceOfType(c))
+                    {
+                        found.Add(c);
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+    }
+
+    /// <summary>A position and rotation handed to Instantiate.</summary>
+    public struct Pose
+    {
+        public Vector3 position;
+        public Quaternion rotation;
+
+        public Pose(Vector3 position, Quaternion rotation)
+        {
+            this.position = position;
+            this.rotation = rotation;
+        }
+    }
+
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
+    }
+
+    /// <summary>The game's log: written to standard output and raised through Application.logMessageReceived.</summary>
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Write(LogType.Log, string.Format(format, args));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogError(object message)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogErrorFormat(string format, params object[] args)
+        {
+            Write(LogType.Error, string.Format(format, args));
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Write(LogType.Exception, exception);
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color)
+        {
+        }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+        {
+        }
+
+        private static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            Console.Out.WriteLine(type == LogType.Log ? text : type + ": " + text);
+            Application.RaiseLog(text, type == LogType.Exception ? message.ToString() : "", type);
+        }
+    }
+
+    public enum Space
+    {
+        World = 0,
+        Self = 1
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13
+    }
+
+    public struct LayerMask
+    {
+        private static readonly List<string> Names = new List<string>
+        {
+            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", ""
+        };
+
+        public int value;
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.value;
+        }
+
+        public static implicit operator LayerMask(int intVal)
+        {
+            return new LayerMask { value = intVal };
+        }
+
+        /// <summary>Built-in layers keep Unity's numbers; the project's own layer names get the next free numbers from 8.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            int index = Names.IndexOf(layerName);
+            if (index < 0 && Names.Count < 32)
+            {
+                Names.Add(layerName);
+                index = Names.Count - 1;
+            }
+            return index;
+        }
+
+        public static string LayerToName(int layer)
+        {
+            return layer >= 0 && layer < Names.Count ? Names[layer] : "";
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string n in layerNames)
+            {
+                int layer = NameToLayer(n);
+                if (layer >= 0)
+                {
+                    mask |= 1 << layer;
+                }
+            }
+            return mask;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public readonly string header;
+
+        public HeaderAttribute(string header)
+        {
+            this.header = header;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : Attribute
+    {
+        public readonly string tooltip;
+
+        public TooltipAttribute(string tooltip)
+        {
+            this.tooltip = tooltip;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public readonly float min;
+        public readonly float max;
+
+        public RangeAttribute(float min, float max)
+        {
+            this.min = min;
+            this.max = max;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class ContextMenu : Attribute
+    {
+        public readonly string menuItem;
+
+        public ContextMenu(string itemName)
+        {
+            menuItem = itemName;
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>002_part components on a level's objects (J04, J06).</summary>
+public class TrackTests : EngineTest
+{
+    [Fact]
+    public void GoldRotSpinsFasterEachFrame()
+    {
+        GoldRot gold = Spawn<GoldRot>();
+        StandIn.RunFrames(2);
+        float first = gold.transform.localEulerAngles.z;
+        StandIn.RunFrames(1);
+        float second = gold.transform.localEulerAngles.z - first;
+        Assert.True(first > 0f && second > first / 2f, first + " then " + second);
+        Assert.Equal(Vector3.forward, gold.axis);
+    }
+
+    [Fact]
+    public void MapNodeAwakeFindsItsPoints()
+    {
+        GameObject asset = new GameObject("node");
+        asset.SetActive(false);
+        MapNode node = asset.AddComponent<MapNode>();
+        node.transitionType = 1;
+        foreach (string child in new[] { "Start", "End", "End2" })
+        {
+            new GameObject(child).transform.SetParent(asset.transform);
+        }
+        asset.SetActive(true);
+        Assert.Equal("Start", node.StartPoint.name);
+        Assert.Equal("End", node.EndPoint.name);
+        Assert.Equal("End2", node.EndPoint2.name);
+    }
+
+    [Fact]
+    public void BossBombBobsThenExplodesOnTrigger()
+    {
+        BossBomb bomb = Spawn<BossBomb>("BoxCollider");
+        bomb.SendMessage("GetCurve");
+        bomb.transform.position = new Vector3(0f, 0f, 10f);
+        StandIn.RunFrames(5);
+        Assert.NotEqual(0f, bomb.transform.position.y);
+        StandIn.Build("Player", "BoxCollider").transform.position = new Vector3(0f, 0f, 10f);
+        StandIn.RunFrames(1);
+        Assert.True(bomb == null);
+        Assert.NotNull(GameObject.Find("explosion(Clone)"));
+    }
+
+    [Fact]
+    public void BossAttackPointCtrlWalksEachAttacksGroupsAndStaysOnTheLast()
+    {
+        GameObject go = new GameObject("boss");
+        go.SetActive(false);
+        BossAttackPointCtrl ctrl = go.AddComponent<BossAttackPointCtrl>();
+        ctrl.AttackPointIDs = new[] { "2,1", "1" };
+        ctrl.AttackPointTRs = new[] { new BossAttackPointData { trans = new Transform[1] }, new BossAttackPointData { trans = new Transform[2] } };
+        go.SetActive(true);
+        Assert.Equal(2, ctrl.GetAttackPointTransforms(1).Length);
+        Assert.Equal(1, ctrl.GetTransIDByAttackID(1));
+        Assert.Equal(1, ctrl.GetTransIDByAttackID(1));
+        Assert.Same(ctrl.AttackPointTRs[0], ctrl.GetAttackPointDataByAttackID(2));
+    }
+}
