@@ -32,6 +32,7 @@ public class SmallComponentTests : EngineTest
     public void CameraTextureShowsItsRenderTexture()
     {
         CameraTexture view = Spawn<CameraTexture>("MeshRenderer");
+        Assert.NotNull(view.t);
         Assert.Same(view.t, view.GetComponent<Renderer>().material.mainTexture);
     }
 

@@ -890,7 +890,7 @@ namespace UnityEngine
         }
 
         /// <summary>What the editor would have set: blank children for unset references of the game's components,
-        /// empty arrays/lists and strings, new [Serializable] objects.</summary>
+        /// blank placeholders for missing art, empty arrays/lists and strings, new [Serializable] objects.</summary>
         private static void Fill(GameObject go, int depth)
         {
             foreach (Component c in go.m_Components.ToArray())
@@ -912,6 +912,12 @@ namespace UnityEngine
                         {
                             f.SetValue(c, BlankChild(go, f.Name, t, depth));
                         }
+                    }
+                    else if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract)
+                    {
+                        Object placeholder = (Object)Activator.CreateInstance(t, true);
+                        placeholder.name = f.Name;
+                        f.SetValue(c, placeholder);
                     }
                     else if (t == typeof(string))
                     {
