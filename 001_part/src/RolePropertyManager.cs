@@ -58,6 +58,14 @@ public class RolePropertyManager : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// 获取角色战力配置
+    /// </summary>
+    public FightValueConfig GetFightValueConfig(int roleId)
+    {
+        return RoleManager.instance.getRoleAttr(roleId).fightValue;
+    }
+
     #region 系统联系
     /// <summary>
     /// 增加经验

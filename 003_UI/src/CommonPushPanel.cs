@@ -319,7 +319,7 @@ public class CommonPushPanel : MonoBehaviour
         }
         else
         {
-            Howin.HowinLog.Error("没有[pushItemId = "+pushItemId+"]对应的模型!");
+            HowinLog.Error("没有[pushItemId = "+pushItemId+"]对应的模型!");
         }
     }
 	 
@@ -336,7 +336,7 @@ public class CommonPushPanel : MonoBehaviour
 		}
 		else
 		{
-			Howin.HowinLog.Log("没有找到对应价格");
+			HowinLog.Log("没有找到对应价格");
 		}
 	}
 	public int GetPriceID()

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class UIManagerExtension
 {
-	public static void showMyTips(this UIManager um, string tips, bool showSingle)
+	public static void showMyTips(this UIManager um, string tips, bool showSingle = true)
 	{
 		int count = um.AlertTipPanel.transform.childCount;
 		if (count > 0) 

@@ -41,7 +41,7 @@ public class UnLockItemUI : MonoBehaviour
         }
         else if (it.tag == "equip")
         {
-            priceId = EquipManagerV2.instance.GetEquipAttribute(roleId - 100).m_Config.payConfigId;
+            priceId = EquipManagerV2.instance.GetEquipAttribute(roleId).m_Config.payConfigId;
         }
         else if (it.tag == "armor")
         {

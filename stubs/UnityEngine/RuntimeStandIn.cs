@@ -749,45 +749,61 @@ namespace UnityEngine
             return live;
         }
 
-        /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field;
-        /// "Type.field = N" on an array/list of references makes N blank children. Unset references are filled with blank children.</summary>
+        /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
+        /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...).
+        /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
+        /// to one and "child/path/Type.field = value" sets one of its fields.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
         {
             GameObject go = new GameObject(name, false);
-            foreach (string raw in prefabText.Split('\n'))
+            List<string> lines = prefabText.Split('\n').Select(l => l.Trim())
+                .Where(l => l.Length > 0 && !l.StartsWith("#") && !l.StartsWith("//")).ToList();
+            foreach (string line in lines.Where(l => l.IndexOf('=') < 0 && l.IndexOf('/') < 0))
             {
-                string line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith("#") || line.StartsWith("//"))
-                {
-                    continue;
-                }
+                AddNamedComponent(name, go, line);
+            }
+            Fill(go, 0);
+            foreach (string line in lines.Where(l => l.IndexOf('=') >= 0 || l.IndexOf('/') >= 0))
+            {
                 int eq = line.IndexOf('=');
+                string lhs = eq < 0 ? line : line.Substring(0, eq).Trim();
+                int slash = lhs.LastIndexOf('/');
+                Transform target = slash < 0 ? go.transform : go.transform.Find(lhs.Substring(0, slash));
+                lhs = lhs.Substring(slash + 1);
                 if (eq < 0)
                 {
-                    Type type = FindType(line);
-                    if (type == null)
+                    if (target != null && AddNamedComponent(name, target.gameObject, lhs))
                     {
-                        Debug.LogError("Prefab " + name + ": no component type " + line);
-                    }
-                    else if (!typeof(Transform).IsAssignableFrom(type))
-                    {
-                        go.AddComponent(type);
+                        Fill(target.gameObject, 1);
                     }
                     continue;
                 }
-                string lhs = line.Substring(0, eq).Trim();
                 int dot = lhs.IndexOf('.');
-                Component c = dot < 0 ? null : go.GetComponent(lhs.Substring(0, dot));
+                Component c = dot < 0 || target == null ? null : target.gameObject.GetComponent(lhs.Substring(0, dot));
                 FieldInfo f = c == null ? null : Fields(c.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == lhs.Substring(dot + 1));
                 if (f == null)
                 {
-                    Debug.LogError("Prefab " + name + ": no field " + lhs);
+                    Debug.LogError("Prefab " + name + ": no field " + line);
                     continue;
                 }
-                f.SetValue(c, ParseValue(go, f, line.Substring(eq + 1).Trim()));
+                f.SetValue(c, ParseValue(target.gameObject, f, line.Substring(eq + 1).Trim()));
             }
-            Fill(go, 0);
             return go;
+        }
+
+        private static bool AddNamedComponent(string prefab, GameObject go, string typeName)
+        {
+            Type type = FindType(typeName);
+            if (type == null)
+            {
+                Debug.LogError("Prefab " + prefab + ": no component type " + typeName);
+                return false;
+            }
+            if (!typeof(Transform).IsAssignableFrom(type))
+            {
+                go.AddComponent(type);
+            }
+            return true;
         }
 
         private static bool IsReference(Type t)
@@ -808,6 +824,10 @@ namespace UnityEngine
         {
             Type t = f.FieldType;
             Type element = ElementType(t);
+            if (text.StartsWith("[") || text.StartsWith("{"))
+            {
+                return System.Text.Json.JsonSerializer.Deserialize(text, t, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
+            }
             if (element != null && IsReference(element))
             {
                 int n = int.Parse(text);

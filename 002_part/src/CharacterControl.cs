@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// 角色控制：跑动（速度、加速），把动画事件交给 AnimatorControl
+/// </summary>
+public class CharacterControl : MonoBehaviour
+{
+    public CharacterState characterState = new CharacterState();
+
+    private Character character;
+    private AnimatorControl animatorCtrl;
+
+    void Awake()
+    {
+        GameEventDispatcher.addListener(AnimatorEvent.Evt_Tag, OnAnimatorEvent);
+        GameEventDispatcher.addListener(CharacterDieEvent.Evt_Tag, OnCharacterDie);
+    }
+
+    void OnDestroy()
+    {
+        GameEventDispatcher.removeListener(AnimatorEvent.Evt_Tag, OnAnimatorEvent);
+        GameEventDispatcher.removeListener(CharacterDieEvent.Evt_Tag, OnCharacterDie);
+    }
+
+    void Update()
+    {
+        if (Master.GameState != GameState.Running)
+        {
+            return;
+        }
+        characterState.Tick(Time.deltaTime);
+        if (character == null)
+        {
+            character = GetComponent<Character>();
+        }
+        if (character != null && character.healthy.isDie)
+        {
+            return;
+        }
+        float speed = characterState.speed;
+        if (character != null && character.isFly)
+        {
+            speed *= character.flySpeedMultiplier;
+        }
+        transform.position += transform.forward * speed * Time.deltaTime;
+    }
+
+    private bool HasAnimator()
+    {
+        if (animatorCtrl == null)
+        {
+            animatorCtrl = GetComponent<AnimatorControl>();
+        }
+        return animatorCtrl != null && animatorCtrl.animator != null;
+    }
+
+    void OnAnimatorEvent(object sender, GameEvent gameEvent)
+    {
+        AnimatorEvent evt = gameEvent as AnimatorEvent;
+        if (evt == null || !HasAnimator())
+        {
+            return;
+        }
+        switch (evt.eventType)
+        {
+            case AnimatorEventType.Use_Skill:
+                animatorCtrl.playSkillAni(evt.aniId);
+                break;
+            case AnimatorEventType.Rise_To_Air:
+                animatorCtrl.playRiseToAir();
+                break;
+            case AnimatorEventType.Mission_Success:
+                animatorCtrl.playMissionSuccess(evt.aniId);
+                break;
+            case AnimatorEventType.Mission_Failed:
+                animatorCtrl.playMissionFailed(evt.aniId);
+                break;
+        }
+    }
+
+    void OnCharacterDie(object sender, GameEvent gameEvent)
+    {
+        if (HasAnimator())
+        {
+            animatorCtrl.playDead(0);
+        }
+    }
+}

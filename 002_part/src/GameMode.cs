@@ -1,0 +1,13 @@
+/// <summary>
+/// 跑酷的玩法模式
+/// </summary>
+public enum GameMode
+{
+    None,
+    /// <summary>普通跑道</summary>
+    NormalRun,
+    /// <summary>沿样条线跑（飞行）</summary>
+    SplineRun,
+    /// <summary>守护（塔防）</summary>
+    Defense,
+}

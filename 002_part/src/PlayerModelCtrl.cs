@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// 船上的角色模型：武器、被宠物带着飞
+/// </summary>
+public class PlayerModelCtrl : MonoBehaviour
+{
+    public GameObject weapon;
+
+    /// <summary>收起武器</summary>
+    public void UnloadWeapon()
+    {
+        if (weapon != null)
+        {
+            weapon.SetActive(false);
+        }
+    }
+
+    /// <summary>被宠物带着飞</summary>
+    public void startFlyByPet()
+    {
+        Animator animator = GetComponentInChildren<Animator>();
+        if (animator != null)
+        {
+            animator.SetBool("IsFly", true);
+        }
+    }
+}

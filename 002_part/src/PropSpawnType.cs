@@ -1,0 +1,11 @@
+/// <summary>
+/// 赛道上道具的种类
+/// </summary>
+public enum PropSpawnType
+{
+    None = 0,
+    Magnet = 1,
+    Flyer = 2,
+    PetItem = 3,
+    SkillItem = 4
+}

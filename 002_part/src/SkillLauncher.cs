@@ -1,0 +1,9 @@
+/// <summary>
+/// 技能发射者
+/// </summary>
+public enum SkillLauncher
+{
+    NONE,
+    PLAYER,
+    PET
+}

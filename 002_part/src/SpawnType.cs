@@ -1,0 +1,8 @@
+/// <summary>
+/// 生成物的种类（SpawnBase 的子类）
+/// </summary>
+public enum SpawnType
+{
+    Pickup,
+    MonsterDrop
+}

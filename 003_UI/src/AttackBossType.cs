@@ -1,0 +1,9 @@
+/// <summary>
+/// 攻击Boss的伤害类型（决定伤害数字的显示）
+/// </summary>
+public enum AttackBossType
+{
+    Normal,
+    /// <summary>暴击</summary>
+    Critical,
+}

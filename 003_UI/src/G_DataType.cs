@@ -1,0 +1,32 @@
+/// <summary>
+/// GameDataManager 保存的数值
+/// </summary>
+public enum G_DataType
+{
+    /// <summary>本局拾取的金币</summary>
+    COIN,
+    /// <summary>本局击杀数</summary>
+    KILL_NUM,
+    /// <summary>历史击杀数</summary>
+    HISTORY_KILL_COUNT,
+    /// <summary>本局打开的大宝箱数</summary>
+    BIGBOX_NUM,
+    /// <summary>本局收集的目标物品数</summary>
+    PICKUP_ITEM_NUM,
+    /// <summary>当前游戏模式</summary>
+    CUR_GAME_MODE,
+    /// <summary>本局筹码（得分）</summary>
+    ChouMa,
+    /// <summary>本局捡到的宠物</summary>
+    PET_ID,
+    /// <summary>坐骑</summary>
+    RiderID,
+    /// <summary>界面上当前的模块关卡</summary>
+    UINowModelLevel,
+    /// <summary>当前角色</summary>
+    player_role_id,
+    助手数量,
+    当前关卡,
+    当前模型,
+    等级,
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 关卡地图上各关卡按钮的位置（按关卡顺序）
+/// </summary>
+public class ModelLevelPosition : MonoBehaviour
+{
+    public List<Transform> positions = new List<Transform>();
+}

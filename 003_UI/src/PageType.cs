@@ -1,0 +1,10 @@
+/// <summary>
+/// 剧情关卡里可打开的特殊页面
+/// </summary>
+public enum PageType
+{
+    Store,
+    Role,
+    Weapon,
+    Pet,
+}

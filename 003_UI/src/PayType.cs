@@ -1,0 +1,10 @@
+/// <summary>
+/// 支付方式
+/// </summary>
+public enum PayType
+{
+    /// <summary>游戏内货币（物品）</summary>
+    ITEM,
+    /// <summary>人民币（计费）</summary>
+    MONEY,
+}

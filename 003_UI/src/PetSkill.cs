@@ -1,0 +1,7 @@
+/// <summary>
+/// 宠物技能
+/// </summary>
+public class PetSkill
+{
+    public string m_Name;
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 武器升级界面：武器名和等级
+/// </summary>
+public class WeaponUpgradePanel : MonoBehaviour
+{
+    public const string Name = "WeaponUpgradePanel";
+    private static WeaponUpgradePanel instance;
+
+    public Text WeaponName;
+    public Text WeaponLevel;
+
+    private int weaponId;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public static void Show(int weaponId)
+    {
+        UIManager.instance.ShowPanel(Name, UIManager.instance.GetTopPanelZ() + 200);
+        instance.weaponId = weaponId;
+        Item weapon = ItemManager.instance.GetItem(weaponId);
+        instance.WeaponName.text = weapon.name;
+        instance.WeaponLevel.text = "Lv." + weapon.Level;
+    }
+
+    public void OnClose()
+    {
+        UIManager.instance.HidePanel(Name, false);
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// 专属礼包界面（奥特武装）
+/// </summary>
+public class zhuanshulibao : MonoBehaviour
+{
+    private const string Name = "zhuanshulibao";
+    private static zhuanshulibao instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public static void Show(int depth = 0)
+    {
+        UIManager.instance.ShowPanel(Name, depth);
+    }
+
+    public void OnClose()
+    {
+        UIManager.instance.HidePanel(Name, true);
+    }
+}

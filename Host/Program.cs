@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: does the Unity player's part and no more. Builds the boot scene's root objects, builds each scene the
+/// game loads, runs frames, and reads typed commands: send &lt;object path&gt; &lt;method&gt; [arg], wait &lt;seconds&gt;, show, quit.
+/// </summary>
+public static class Program
+{
+    /// <summary>Each scene's root objects: name and prefab text (as in Resources/*.prefab).</summary>
+    public static readonly Dictionary<string, string[][]> Scenes = new Dictionary<string, string[][]>
+    {
+        ["boot"] = new[]
+        {
+            new[] { "UIManager", "UIManager" },
+            new[] { "MusicManager", "MusicManager" },
+            new[] { "LoadingGameUI", "LoadingGameUI" },
+        },
+        ["game"] = new string[0][],
+    };
+
+    public static void Main(string[] args)
+    {
+        Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "save");
+        Boot();
+        StandIn.RunSeconds(3f);
+        Console.WriteLine("ready: send <object path> <method> [arg] | wait <seconds> | show | quit");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                continue;
+            }
+            if (words[0] == "quit")
+            {
+                break;
+            }
+            Run(words);
+            StandIn.Step();
+        }
+    }
+
+    /// <summary>Starts the stand-in and builds the boot scene; later scenes are built when the game loads them.</summary>
+    public static void Boot()
+    {
+        StandIn.Reset();
+        StandIn.SceneLoader = BuildScene;
+        BuildScene("boot");
+    }
+
+    public static void BuildScene(string name)
+    {
+        Console.WriteLine("scene " + name);
+        string[][] roots;
+        if (!Scenes.TryGetValue(name, out roots))
+        {
+            roots = Scenes.Where(s => name.StartsWith(s.Key)).Select(s => s.Value).FirstOrDefault() ?? new string[0][];
+        }
+        foreach (string[] root in roots)
+        {
+            GameObject go = StandIn.Build(root[0], root[1]);
+            if (name == "boot")
+            {
+                UnityEngine.Object.DontDestroyOnLoad(go);
+            }
+        }
+    }
+
+    private static void Run(string[] words)
+    {
+        try
+        {
+            switch (words[0])
+            {
+                case "wait":
+                    StandIn.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    break;
+                case "show":
+                    Show();
+                    break;
+                case "send":
+                    Send(words[1], words[2], words.Length > 3 ? words[3] : null);
+                    break;
+                default:
+                    Console.WriteLine("unknown command " + words[0]);
+                    break;
+            }
+        }
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+        {
+            Console.WriteLine("usage: send <object path> <method> [arg] | wait <seconds> | show | quit");
+        }
+    }
+
+    /// <summary>What a tap does: calls the method on the object's components, the argument converted to its type.</summary>
+    public static void Send(string path, string method, string arg)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null)
+        {
+            Console.WriteLine("no active object " + path);
+            return;
+        }
+        bool called = false;
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+            if (m == null)
+            {
+                continue;
+            }
+            object[] values = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+            called = true;
+            try
+            {
+                m.Invoke(mb, values);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+        }
+        if (!called)
+        {
+            Console.WriteLine("no method " + method + " on " + path);
+        }
+    }
+
+    private static object Convert(string text, Type type)
+    {
+        if (type.IsEnum)
+        {
+            return Enum.Parse(type, text, true);
+        }
+        return type == typeof(object) ? text : System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The active UI objects that show a text, by path.</summary>
+    public static void Show()
+    {
+        foreach (GameObject go in StandIn.AllLiveObjects())
+        {
+            Text text = go.GetComponent<Text>();
+            if (go.activeInHierarchy && text != null && text.text.Length > 0)
+            {
+                Console.WriteLine(PathOf(go.transform) + ": " + text.text.Replace("\n", " / "));
+            }
+        }
+    }
+
+    private static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+}
