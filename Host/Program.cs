@@ -13,18 +13,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    /// <summary>Each scene's root objects: name and prefab text (as in Resources/*.prefab).</summary>
-    public static readonly Dictionary<string, string[][]> Scenes = new Dictionary<string, string[][]>
-    {
-        ["boot"] = new[]
-        {
-            new[] { "UIManager", "UIManager" },
-            new[] { "MusicManager", "MusicManager" },
-            new[] { "LoadingGameUI", "LoadingGameUI" },
-        },
-        ["game"] = new string[0][],
-    };
-
     public static void Main(string[] args)
     {
         Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "save");
@@ -48,30 +36,37 @@ public static class Program
         }
     }
 
-    /// <summary>Starts the stand-in and builds the boot scene; later scenes are built when the game loads them.</summary>
+    /// <summary>Starts the stand-in and builds the boot scene (its managers then Initialize, as the game's start-up
+    /// did); later scenes are built when the game loads them.</summary>
     public static void Boot()
     {
         StandIn.Reset();
-        StandIn.SceneLoader = BuildScene;
-        BuildScene("boot");
+        StandIn.SceneLoader = name => BuildScene(name);
+        foreach (GameObject root in BuildScene("boot"))
+        {
+            UnityEngine.Object.DontDestroyOnLoad(root);
+            root.SendMessage("Initialize", SendMessageOptions.DontRequireReceiver);
+        }
     }
 
-    public static void BuildScene(string name)
+    /// <summary>Builds a scene's root objects from Host/Scenes/&lt;name&gt;.txt ("level12" from level.txt): a line
+    /// "== Name" starts a root object, the lines after it are its prefab text (as in Resources/*.prefab).</summary>
+    public static List<GameObject> BuildScene(string name)
     {
         Console.WriteLine("scene " + name);
-        string[][] roots;
-        if (!Scenes.TryGetValue(name, out roots))
+        string dir = Path.Combine(AppContext.BaseDirectory, "Scenes");
+        string file = Path.Combine(dir, name + ".txt");
+        if (!File.Exists(file))
         {
-            roots = Scenes.Where(s => name.StartsWith(s.Key)).Select(s => s.Value).FirstOrDefault() ?? new string[0][];
+            file = Path.Combine(dir, name.TrimEnd("0123456789".ToCharArray()) + ".txt");
         }
-        foreach (string[] root in roots)
+        List<GameObject> roots = new List<GameObject>();
+        foreach (string part in File.ReadAllText(file).Split(new[] { "== " }, StringSplitOptions.RemoveEmptyEntries))
         {
-            GameObject go = StandIn.Build(root[0], root[1]);
-            if (name == "boot")
-            {
-                UnityEngine.Object.DontDestroyOnLoad(go);
-            }
+            int end = part.IndexOf('\n');
+            roots.Add(StandIn.Build(part.Substring(0, end).Trim(), part.Substring(end + 1)));
         }
+        return roots;
     }
 
     private static void Run(string[] words)
@@ -144,9 +139,14 @@ public static class Program
         return type == typeof(object) ? text : System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>The active UI objects that show a text, by path.</summary>
+    /// <summary>The open panels, then the active UI objects that show a text, by path.</summary>
     public static void Show()
     {
+        if (UIManager.instance != null)
+        {
+            Console.WriteLine("panels: " + string.Join(", ", UIManager.instance.UIRoot.GetComponentsInChildren<Transform>()
+                .Where(t => t.parent == UIManager.instance.UIRoot).Select(t => t.name)));
+        }
         foreach (GameObject go in StandIn.AllLiveObjects())
         {
             Text text = go.GetComponent<Text>();

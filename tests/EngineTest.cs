@@ -1,16 +1,33 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty world with its own saved-data folder.</summary>
+/// <summary>Each test starts from an empty world, the game's static state as at start-up, its own saved-data folder
+/// and the billing stand-in answering unpaid.</summary>
 public abstract class EngineTest : IDisposable
 {
+    private static readonly Dictionary<FieldInfo, object> Statics = SnapshotStatics();
+
     protected EngineTest()
     {
         StandIn.Reset();
+        foreach (KeyValuePair<FieldInfo, object> s in Statics)
+        {
+            if (s.Value is ICollection c && c.Count == 0 && !(c is Array))
+            {
+                ((dynamic)c).Clear();
+            }
+            if (!s.Key.IsInitOnly)
+            {
+                s.Key.SetValue(null, s.Value);
+            }
+        }
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
     }
 
@@ -19,9 +36,35 @@ public abstract class EngineTest : IDisposable
         StandIn.Reset();
     }
 
+    private static Dictionary<FieldInfo, object> SnapshotStatics()
+    {
+        Dictionary<FieldInfo, object> all = new Dictionary<FieldInfo, object>();
+        foreach (Assembly asm in new[] { typeof(UIManager).Assembly, typeof(BillingStandIn).Assembly })
+        {
+            foreach (Type t in asm.GetTypes())
+            {
+                foreach (FieldInfo f in t.ContainsGenericParameters ? new FieldInfo[0] : t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsLiteral)
+                    {
+                        all[f] = f.GetValue(null);
+                    }
+                }
+            }
+        }
+        return all;
+    }
+
     /// <summary>A live object carrying T, built like a prefab: spec lines set fields, unset references get blank children.</summary>
     protected static T Spawn<T>(string spec = "") where T : Component
     {
         return StandIn.Build(typeof(T).Name, typeof(T).Name + "\n" + spec).GetComponent<T>();
+    }
+
+    /// <summary>The program as the Host starts it: the boot scene's managers, then frames until the menu is up.</summary>
+    protected static void BootToMenu()
+    {
+        Program.Boot();
+        StandIn.RunSeconds(2f);
     }
 }

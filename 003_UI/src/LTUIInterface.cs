@@ -31,10 +31,10 @@ public class LTUIInterface : MonoBehaviour
     }
 
     #region 首次标记与设置（存档）
-    /// <summary>开场CG已播放过</summary>
+    /// <summary>开场CG已播放过（CG 的美术资源不在此处，视为已播放）</summary>
     public bool IsCgStartPlay
     {
-        get { return PlayerPrefs.GetInt("IsCgStartPlay", 0) == 1; }
+        get { return PlayerPrefs.GetInt("IsCgStartPlay", 1) == 1; }
         set { PlayerPrefs.SetInt("IsCgStartPlay", value ? 1 : 0); }
     }
 

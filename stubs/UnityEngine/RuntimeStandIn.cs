@@ -137,6 +137,11 @@ namespace UnityEngine
             }
             string name = s_PendingScene;
             AsyncOperation op = s_PendingOperation;
+            if (!op.allowSceneActivation)
+            {
+                op.progress = 0.9f;
+                return;
+            }
             s_PendingScene = null;
             foreach (GameObject go in s_Roots.ToArray())
             {
@@ -752,7 +757,7 @@ namespace UnityEngine
         /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...).
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
-        /// to one and "child/path/Type.field = value" sets one of its fields.</summary>
+        /// to one and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T" tags an object.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
         {
             GameObject go = new GameObject(name, false);
@@ -779,6 +784,11 @@ namespace UnityEngine
                     continue;
                 }
                 int dot = lhs.IndexOf('.');
+                if (lhs == "GameObject.tag" && target != null)
+                {
+                    target.gameObject.tag = line.Substring(eq + 1).Trim();
+                    continue;
+                }
                 Component c = dot < 0 || target == null ? null : target.gameObject.GetComponent(lhs.Substring(0, dot));
                 FieldInfo f = c == null ? null : Fields(c.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == lhs.Substring(dot + 1));
                 if (f == null)
