@@ -89,9 +89,9 @@ public static class Program
                     break;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException)
         {
-            Console.WriteLine("usage: send <object path> <method> [arg] | wait <seconds> | show | quit");
+            Console.WriteLine("usage: send <object path> <method> [arg] | wait <seconds> | show | quit (" + e.Message + ")");
         }
     }
 
@@ -108,12 +108,14 @@ public static class Program
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+                .Where(x => x.Name == method && x.GetParameters().Length <= 1)
+                .OrderBy(x => x.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
             if (m == null)
             {
                 continue;
             }
-            object[] values = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+            ParameterInfo[] ps = m.GetParameters();
+            object[] values = ps.Length == 0 ? null : new[] { arg == null ? null : Convert(arg, ps[0].ParameterType) };
             called = true;
             try
             {

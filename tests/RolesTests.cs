@@ -1,16 +1,150 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
+/// <summary>J01 role-property training, J35 one-key push, J37 robot gift, J41 role model animation, J42 bonus maths.</summary>
 public class RolesTests : EngineTest
 {
     [Fact]
-    public void ScratchConfig()
+    public void OneKeyTrainingSpendsCoinsAndRaisesUnlockedPropertiesToTheRoleLevel()
     {
-        RolePropertyManager m = Spawn<RolePropertyManager>();
-        m.CreateRolePropertyConfig();
-        string written = File.ReadAllText(Path.Combine(Application.persistentDataPath, "Resources", "RolePropertysConfig.json"));
-        File.WriteAllText("/tmp/roles2-written.json", written);
-        Assert.Equal(File.ReadAllText("/work/main/Resources/RolePropertysConfig.json"), written);
+        BootToMenu();
+        RolePropertyManager mgr = RolePropertyManager.instance;
+        RolePropertyConfig role = mgr.GetRoleProperty(100);
+        Assert.Equal(1, mgr.GetRoleLevel());
+        mgr.AddExerperience(1000 + 1100);
+        Assert.Equal(3, mgr.GetRoleLevel());
+        ItemManager.instance.AddItem(2, 1000);
+        Assert.True(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
+        Assert.Equal(1000 - 480, ItemManager.instance.GetItem(2).Count);
+        StandIn.RunSeconds(0.5f);
+        Assert.Equal(2, role.GetPropertyLevel(0));
+        mgr.EndOneKey();
+        Assert.Equal(3, role.GetPropertyLevel(0));
+        Assert.Equal(0, role.GetPropertyLevel(1));
+        Assert.Equal(5, mgr.GetUnmaxProperty(100).Count);
+        Assert.False(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
+    }
+
+    [Fact]
+    public void OneKeyTrainingWithoutCoinsBuysCoinsFirst()
+    {
+        BootToMenu();
+        RolePropertyManager mgr = RolePropertyManager.instance;
+        Assert.True(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
+        StandIn.RunSeconds(1f);
+        Assert.Equal(0, ItemManager.instance.GetItem(2).Count);
+        Assert.Equal(0, mgr.GetRoleProperty(100).GetPropertyLevel(0));
+        BillingStandIn.AnswerPaidForTests = true;
+        mgr.OnekeyUpgradeProperty(100, PayPos.模型界面);
+        StandIn.RunSeconds(1f);
+        Assert.Equal(10000 - 80, ItemManager.instance.GetItem(2).Count);
+        Assert.Equal(1, mgr.GetRoleProperty(100).GetPropertyLevel(0));
+    }
+
+    [Fact]
+    public void PushOneKeyPanelCountsUpTheFightValueAndBuysMaxLevel()
+    {
+        BootToMenu();
+        PushOneKeyPanel.Show(100);
+        GameObject panel = UIManager.instance.GetPanel("PushOneKeyPanel");
+        PushOneKeyPanel push = panel.GetComponent<PushOneKeyPanel>();
+        Assert.Equal("热情女孩", push.RoleName.text);
+        StandIn.RunSeconds(3f);
+        Assert.Equal("1000", push.FightValueLbl.content);
+        push.OnBuyClick();
+        Assert.Equal(1, ItemManager.instance.GetItem(100).Level);
+        BillingStandIn.AnswerPaidForTests = true;
+        push.OnBuyClick();
+        StandIn.RunSeconds(1f);
+        Assert.Equal(5, ItemManager.instance.GetItem(100).Level);
+        Assert.Equal("Lv.5", RolesPanel.instance.RoleLevel.text);
+    }
+
+    [Fact]
+    public void RobotGiftUnpaidGrantsNothingPaidGrantsTheRobot()
+    {
+        BootToMenu();
+        bool? answer = null;
+        RobotGiftPanel.Show(r => answer = r, 300);
+        RobotGiftPanel gift = UIManager.instance.GetPanel("RobotGiftPanel").GetComponent<RobotGiftPanel>();
+        Assert.Equal("20元", gift.BuyPrice.priceText.text);
+        gift.OnBuy();
+        Assert.Equal(0, ItemManager.instance.GetItem(21).Count);
+        Assert.Null(answer);
+        gift.OnClose();
+        StandIn.RunFrames(2);
+        Assert.False(answer);
+        Assert.Null(UIManager.instance.GetPanel("RobotGiftPanel"));
+
+        BillingStandIn.AnswerPaidForTests = true;
+        RobotGiftPanel.Show(r => answer = r, 300);
+        UIManager.instance.GetPanel("RobotGiftPanel").GetComponent<RobotGiftPanel>().OnBuy();
+        StandIn.RunFrames(2);
+        Assert.True(answer);
+        Assert.Equal(1, ItemManager.instance.GetItem(21).Count);
+        Assert.Null(UIManager.instance.GetPanel("RobotGiftPanel"));
+    }
+
+    [Fact]
+    public void RunScoreAndCoinsGetRolePetAndVipBonuses()
+    {
+        BootToMenu();
+        LTUIInterface ui = LTUIInterface.instance;
+        DynamicData.RunScore = 1000;
+        GameDataManager.setVal(G_DataType.COIN, 1000);
+        Assert.Equal(1000, ui.GetPlayerRunScoreWithAdd());
+        ItemManager.instance.SetLevel(100, 3);
+        ItemManager.instance.AddItem(31, 1);
+        GameDataManager.setVal(G_DataType.PET_ID, 31);
+        Assert.Equal(1200, ui.GetPlayerRunScoreWithAdd());
+        Assert.Equal(1000, ui.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币));
+        VipManager.instance.levelUp();
+        Assert.Equal(1250, ui.GetPlayerRunScoreWithAdd());
+        Assert.Equal(1100, ui.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币));
+    }
+
+    [Fact]
+    public void RoleModelPlaysSelectWeaponWingUpgradeAndSkill()
+    {
+        BootToMenu();
+        GameObject role = UI_TransformExtension.AddChild(new GameObject("RolePos").transform, RoleManager.instance.GetRoleModelWithWeapon(100), 1f);
+        UIAnimatorControl ctl = role.GetComponent<UIAnimatorControl>();
+        Animator a = ctl.animator;
+        ctl.PlaySelect(2, false, true, false);
+        Assert.True(a.GetBool("UI_IsPlaySelect"));
+        Assert.Equal(2, a.GetInteger("UI_SelectId"));
+        Assert.False(ctl.rolePars[0].activeSelf);
+        ctl.PlaySelect(2, true, true, true);
+        StandIn.RunFrames(2);
+        Assert.True(ctl.rolePars[0].activeSelf);
+        ctl.UnloadWeapon();
+        Assert.False(ctl.weaponObjs[0].activeSelf);
+        Assert.Equal(0, a.GetInteger("UIModelType"));
+        ctl.EquipWeapon();
+        Assert.True(ctl.weaponObjs[0].activeSelf);
+        Assert.Equal(1, a.GetInteger("UIModelType"));
+        ctl.PlayWingSelect(1, true);
+        Assert.Equal(2, a.GetInteger("UIModelType"));
+        ctl.PlayUpgrade(103);
+        Assert.True(a.GetBool("UI_IsPlayUpgrade"));
+        Assert.Equal(3, a.GetInteger("UpRoleID"));
+        ctl.PlayHurt();
+        Assert.True(a.GetBool("UI_IsPlatHurt"));
+        bool ended = false;
+        ctl.PlayPlayerWeaponSkillAni(() => ended = true);
+        StandIn.RunSeconds(1f);
+        Assert.True(ended);
+
+        // animation events on the model (its Animator's object) and on its mesh go up to the control
+        PlayerModelAniListener onModel = a.GetComponent<PlayerModelAniListener>();
+        onModel.HideAni();
+        Assert.False(a.enabled);
+        GameObject mesh = new GameObject("mesh");
+        mesh.transform.SetParent(a.transform);
+        mesh.AddComponent<PlayerModelAniListener>().ShaderAniOver();
+        Assert.True(a.enabled);
+        ctl.ShowEffect();
+        onModel.ShowRoleEffect();
+        Assert.NotNull(role.transform.Find("RoleEffect3(Clone)"));
     }
 }

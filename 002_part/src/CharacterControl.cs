@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 角色控制：跑动（速度、加速），把动画事件交给 AnimatorControl
+/// 角色控制：跑动（速度、加速、本局时间与距离），把动画事件交给 AnimatorControl，死亡时通知关卡
 /// </summary>
 public class CharacterControl : MonoBehaviour
 {
@@ -43,6 +43,8 @@ public class CharacterControl : MonoBehaviour
             speed *= character.flySpeedMultiplier;
         }
         transform.position += transform.forward * speed * Time.deltaTime;
+        DynamicData.RunTime += Time.deltaTime;
+        DynamicData.RunDistance += speed * Time.deltaTime;
     }
 
     private bool HasAnimator()
@@ -83,6 +85,10 @@ public class CharacterControl : MonoBehaviour
         if (HasAnimator())
         {
             animatorCtrl.playDead(0);
+        }
+        if (GameControl.Instance != null && GameControl.Instance.isLevelMode)
+        {
+            LevelModelManager.Instance.OnPlayerDie();
         }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 跑酷场景的游戏控制：当前是否关卡模式（与 Master.isLevelMode 同一个值）
+/// 跑酷场景的游戏控制：当前是否关卡模式（与 Master.isLevelMode 同一个值）；场景开始时开始一局
 /// </summary>
 public class GameControl : MonoBehaviour
 {
@@ -16,5 +16,22 @@ public class GameControl : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    /// <summary>开始一局：清零本局数值，读关卡目标，开跑</summary>
+    void Start()
+    {
+        isLevelMode = true;
+        foreach (G_DataType type in new[] { G_DataType.COIN, G_DataType.KILL_NUM, G_DataType.BIGBOX_NUM, G_DataType.PICKUP_ITEM_NUM })
+        {
+            GameDataManager.setVal(type, 0);
+        }
+        DynamicData.RunScore = 0;
+        DynamicData.RunTime = 0f;
+        DynamicData.RunDistance = 0f;
+        DynamicData.UsePropTime = 0f;
+        Master.gameMode = GameMode.NormalRun;
+        LevelModelManager.Instance.Initialize();
+        Master.GameState = GameState.Running;
     }
 }

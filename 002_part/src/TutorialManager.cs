@@ -13,7 +13,6 @@ public class TutorialManager : MonoBehaviour
     /// <summary>点击手势提示</summary>
     public GameObject tapHint;
     /// <summary>文字提示</summary>
-    public GameObject tipRoot;
     public Text tipText;
 
     private bool isWaitInput;
@@ -26,7 +25,7 @@ public class TutorialManager : MonoBehaviour
         Instance = this;
         IsTutorial = PlayerPrefs.GetInt(TutorialDoneKey, 0) == 0;
         SetActive(tapHint, false);
-        SetActive(tipRoot, false);
+        SetActive(tipText.gameObject, false);
     }
 
     private static void SetActive(GameObject go, bool active)
@@ -72,18 +71,15 @@ public class TutorialManager : MonoBehaviour
         {
             return;
         }
-        if (tipText != null)
-        {
-            tipText.text = LanguageManager.GetString(text);
-        }
-        SetActive(tipRoot, true);
+        tipText.text = LanguageManager.GetString(text);
+        SetActive(tipText.gameObject, true);
         CancelInvoke("HideTip");
         Invoke("HideTip", showTime);
     }
 
     void HideTip()
     {
-        SetActive(tipRoot, false);
+        SetActive(tipText.gameObject, false);
     }
 
     /// <summary>引导结束：记下已完成</summary>

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class RolesUI : MonoBehaviour
 {
-    public const string Name = "RolesUI";
+    public const string Name = "DemoRolesPanel1";
     public static RolesUI instance;
 
     public Text RoleName;

@@ -76,7 +76,7 @@ namespace UnityEngine
             RunFrames(Mathf.CeilToInt(seconds / FrameTime - 0.001f));
         }
 
-        /// <summary>One frame: scene load, Start, triggers, Update, coroutines, Invoke, LateUpdate, end of frame, Destroy.</summary>
+        /// <summary>One frame: scene load, Start, FixedUpdate, triggers, Update, coroutines, Invoke, LateUpdate, end of frame, Destroy.</summary>
         public static void Step()
         {
             Time.Advance(FrameTime);
@@ -92,6 +92,7 @@ namespace UnityEngine
                     }
                 }
             }
+            CallAll("FixedUpdate");
             Physics.Step();
             CallAll("Update");
             RunCoroutines(false);
@@ -755,9 +756,10 @@ namespace UnityEngine
         }
 
         /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
-        /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...).
+        /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
+        /// "Type.field = a/b, c" points references at objects by path (made where they are not there).
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
-        /// to one and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T" tags an object.</summary>
+        /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
         {
             GameObject go = new GameObject(name, false);
@@ -774,6 +776,10 @@ namespace UnityEngine
                 string lhs = eq < 0 ? line : line.Substring(0, eq).Trim();
                 int slash = lhs.LastIndexOf('/');
                 Transform target = slash < 0 ? go.transform : go.transform.Find(lhs.Substring(0, slash));
+                if (target == null && eq < 0)
+                {
+                    target = (Transform)Reference(go, lhs.Substring(0, slash), typeof(Transform));
+                }
                 lhs = lhs.Substring(slash + 1);
                 if (eq < 0)
                 {
@@ -784,9 +790,11 @@ namespace UnityEngine
                     continue;
                 }
                 int dot = lhs.IndexOf('.');
-                if (lhs == "GameObject.tag" && target != null)
+                object owner = target == null ? null : lhs.StartsWith("GameObject.") ? (object)target.gameObject : lhs.StartsWith("Transform.") ? target : null;
+                PropertyInfo property = owner?.GetType().GetProperty(lhs.Substring(dot + 1));
+                if (property != null)
                 {
-                    target.gameObject.tag = line.Substring(eq + 1).Trim();
+                    property.SetValue(owner, ParseScalar(property.PropertyType, line.Substring(eq + 1).Trim()));
                     continue;
                 }
                 Component c = dot < 0 || target == null ? null : target.gameObject.GetComponent(lhs.Substring(0, dot));
@@ -838,13 +846,18 @@ namespace UnityEngine
             {
                 return System.Text.Json.JsonSerializer.Deserialize(text, t, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
             }
+            if (IsReference(t))
+            {
+                return Reference(go, text, t);
+            }
             if (element != null && IsReference(element))
             {
-                int n = int.Parse(text);
-                Array items = Array.CreateInstance(element, n);
-                for (int i = 0; i < n; i++)
+                int n;
+                string[] paths = int.TryParse(text, out n) ? null : text.Split(',');
+                Array items = Array.CreateInstance(element, paths == null ? n : paths.Length);
+                for (int i = 0; i < items.Length; i++)
                 {
-                    items.SetValue(BlankChild(go, f.Name + i, element, 0), i);
+                    items.SetValue(paths == null ? BlankChild(go, f.Name + i, element, 0) : Reference(go, paths[i].Trim(), element), i);
                 }
                 if (t.IsArray)
                 {
@@ -877,6 +890,21 @@ namespace UnityEngine
                 return list;
             }
             return ParseScalar(t, text);
+        }
+
+        /// <summary>The object at a path below go (made where it is not there), or its component of the type.</summary>
+        private static object Reference(GameObject go, string path, Type type)
+        {
+            Transform t = go.transform;
+            foreach (string part in path.Split('/'))
+            {
+                t = t.Find(part) ?? ((GameObject)BlankChild(t.gameObject, part, typeof(GameObject), 3)).transform;
+            }
+            if (type == typeof(GameObject) || typeof(Transform).IsAssignableFrom(type))
+            {
+                return type == typeof(GameObject) ? (object)t.gameObject : t;
+            }
+            return t.gameObject.GetComponent(type) ?? t.gameObject.AddComponent(type);
         }
 
         private static object ParseScalar(Type t, string text)

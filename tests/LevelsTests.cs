@@ -1,0 +1,226 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>J14-J17, J19-J22, J31, J44: level map, level detail, push offers, results, resurrect, challenge, pause.</summary>
+public class LevelsTests : EngineTest
+{
+    private static T Panel<T>(string name) where T : Component
+    {
+        GameObject go = UIManager.instance.GetPanel(name);
+        return go != null && go.activeSelf ? go.GetComponent<T>() : null;
+    }
+
+    private static string LastAlert()
+    {
+        Text[] tips = UIManager.instance.transform.Find("AlertTipPanel").GetComponentsInChildren<Text>();
+        return tips[tips.Length - 1].text;
+    }
+
+    /// <summary>The door animation's events, as the loading panel's animation fires them, then the load.</summary>
+    private static void DoorClosed()
+    {
+        StandIn.RunSeconds(0.5f);
+        LoadGameSceneUI.instance.showCircle();
+        LoadGameSceneUI.instance.showSlider();
+        StandIn.RunSeconds(5f);
+    }
+
+    /// <summary>Map, level button, detail panel's start button: into the level's scene.</summary>
+    private static void EnterLevel(int index)
+    {
+        GameLevelsPanel.Show();
+        GameLevelsPanel.instance.newLevels[index].StartGame();
+        Panel<DemoStartUI>("DemoStartPanel").StartGame();
+        DoorClosed();
+    }
+
+    [Fact]
+    public void LevelMapShowsCurrencyLevelsPagesAndStory()
+    {
+        BootToMenu();
+        ItemManager.instance.AddItem(ItemID.金币, 120);
+        GameLevelsPanel.Show();
+        GameLevelsPanel map = GameLevelsPanel.instance;
+        Assert.Equal("120", map.coinText.text);
+        Assert.Equal("12", map.newLevels[11].levelIdLabel.text);
+        Assert.Equal("地图1", map.nameText.text);
+        Assert.True(map.specialLevels[0].gameObject.activeSelf);
+        Assert.Equal("怪兽出现在海面上了！", Panel<StoryPanel>("StoryPanel").contentText.text);
+        map.OnNextPage();
+        Assert.Equal("地图2", map.nameText.text);
+        Assert.True(map.preBtn.activeSelf);
+        map.EnterKillBeast();
+        Assert.NotNull(Panel<KillBeastPanel>("KillBeastPanel"));
+        map.OnClose();
+        Assert.Null(Panel<GameLevelsPanel>("GameLevelsPanel"));
+    }
+
+    [Fact]
+    public void LevelButtonOpensTheDetailOrSaysWhyNot()
+    {
+        BootToMenu();
+        GameLevelsPanel.Show();
+        List<LevelItem> items = GameLevelsPanel.instance.newLevels;
+        items[5].StartGame();
+        Assert.Equal("上一关尚未通过，无法进入游戏！", LastAlert());
+        for (int id = 1; id <= 11; id++)
+        {
+            PlayerPrefs.SetInt("ModelLevelStar" + id, 1);
+        }
+        items[11].StartGame();
+        Assert.Equal("已获得星星数不足，无法开启本关卡！", LastAlert());
+        Assert.Null(Panel<DemoStartUI>("DemoStartPanel"));
+        items[1].StartGame();
+        Assert.Equal("坚持·穿越风暴", Panel<DemoStartUI>("DemoStartPanel").nameText.text);
+    }
+
+    [Fact]
+    public void LevelDetailShowsTargetAndRewardsThenStartsTheLevel()
+    {
+        BootToMenu();
+        GameLevelsPanel.Show();
+        GameLevelsPanel.instance.newLevels[0].StartGame();
+        DemoStartUI detail = Panel<DemoStartUI>("DemoStartPanel");
+        Assert.Equal("收集30个能量块", detail.targetText.text);
+        Assert.Equal("×100", detail.rewardPos.GetChild(0).GetComponent<ItemPrefab>().countText.text);
+        Assert.Equal("5钻石  ", detail.StarRewards[2].Find("RewardsInfo").GetComponent<Text>().text);
+        Assert.Equal("×2", detail.vipRewardPos.GetChild(0).GetComponent<ItemPrefab>().countText.text);
+        detail.StartGame();
+        DoorClosed();
+        Assert.Equal(1, LevelModelManager.Instance.levelID);
+        Assert.NotNull(Panel<GameRunUI>("GameRunPanel"));
+    }
+
+    [Fact]
+    public void PushOfferUnlocksItsRoleOnlyWhenPaid()
+    {
+        BootToMenu();
+        GameLevelsPanel.Show();
+        GameLevelsPanel.instance.newLevels[0].StartGame();
+        CommonPushPanel push = Panel<DemoStartUI>("DemoStartPanel").pushPanel;
+        Assert.Equal("角色2", push.PushDesText.text);
+        push.OnPushBuyClick();
+        Assert.Equal(0, ItemManager.instance.GetItem(101).Count);
+        Assert.NotNull(Panel<PayConfirmDialog>("PayConfirmDialog"));
+        ItemManager.instance.AddItem(ItemID.钻石, 200);
+        push.OnPushBuyClick();
+        Assert.Equal(1, ItemManager.instance.GetItem(101).Count);
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.钻石).Count);
+    }
+
+    [Fact]
+    public void FinishedLevelShowsStarsPaysRewardsOnceAndGoesBackToTheMap()
+    {
+        BootToMenu();
+        EnterLevel(0);
+        int runCoins = LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币);
+        ModelLevelManager.instance.GameFinish(30);
+        StandIn.RunSeconds(3f);
+        GameResultUI result = Panel<GameResultUI>("GameResultPanel");
+        Assert.Equal("下一关", result.restartText.text);
+        Assert.All(result.stars, s => Assert.True(s.gameObject.activeSelf));
+        Assert.Equal(runCoins + 600, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(5, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        result.OnClose();
+        DoorClosed();
+        Assert.NotNull(Panel<GameLevelsPanel>("GameLevelsPanel"));
+        Assert.Equal(2, ModelLevelManager.instance.lastLevelIndex());
+    }
+
+    [Fact]
+    public void ResurrectIsFreeOnceThenPaidAndClosingShowsTheFailedResult()
+    {
+        BootToMenu();
+        PlayerPrefs.SetInt("ModelLevelStar1", 3);
+        EnterLevel(1);
+        ModelLevelManager.instance.GameDead(5);
+        GameRessurectPanel panel = GameRessurectPanel.instance;
+        Assert.Equal("免费复活", panel.btnText.text);
+        panel.OnResurrection();
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.Null(Panel<GameRessurectPanel>("GameResurrectPanel"));
+        ModelLevelManager.instance.GameDead(5);
+        Assert.Equal("复活", panel.btnText.text);
+        panel.OnResurrection();
+        Assert.Equal(GameState.Pause, Master.GameState);
+        panel.OnClose();
+        GameResultUI result = Panel<GameResultUI>("GameResultPanel");
+        Assert.Equal("再玩一局", result.restartText.text);
+        Assert.True(result.failObj.activeSelf);
+    }
+
+    [Fact]
+    public void ThirdChallengeWinOpensTheChestWhoseRewardsComeOnce()
+    {
+        BootToMenu();
+        ModelLevelManager.instance.SetSpeLvCompCount(1, 2);
+        GameLevelsPanel.Show();
+        GameLevelsPanel.instance.specialLevels[0].OnClick();
+        Assert.Equal("2/3", Panel<ChallengePanel>("ChallengePanel").progressText.text);
+        Panel<ChallengePanel>("ChallengePanel").OnStart();
+        DoorClosed();
+        ModelLevelManager.instance.GameFinish(30);
+        StandIn.RunSeconds(8f);
+        Assert.Equal("100%", Panel<ChallengeResultPanel>("ChallengeResultPanel").PercentLbl.text);
+        Panel<ChallengeResultPanel>("ChallengeResultPanel").OnClickChest();
+        ChallengeRewardPanel reward = Panel<ChallengeRewardPanel>("ChallengeRewardPanel");
+        Assert.Equal("角色2", reward.ModelNameMd.text);
+        reward.OnClose();
+        Assert.Equal(1, ItemManager.instance.GetItem(101).Count);
+        reward = Panel<ChallengeRewardPanel>("ChallengeRewardPanel");
+        Assert.True(reward.ItemsObj.activeSelf);
+        reward.OnClose();
+        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(1, ModelLevelManager.instance.GetSpeLvState(1));
+        Assert.Equal(2, ModelLevelManager.instance.SpecialLvChCount);
+    }
+
+    [Fact]
+    public void PauseShowsTheRunCountsDownToResumeAndCanLeaveForTheMenu()
+    {
+        BootToMenu();
+        EnterLevel(0);
+        GameRunUI.instance.OnPause();
+        PauseUI pause = Panel<PauseUI>("GamePausePanel");
+        Assert.Equal(GameDataManager.getVali(G_DataType.COIN).ToString(), pause.currentCoin.text);
+        Assert.Equal("3", pause.currentDistance.text);
+        pause.OnUpgradeRole();
+        Assert.NotNull(Panel<RoleUpgradePanel>("RoleUpgradePanel"));
+        pause.ContinueGame();
+        Assert.Equal("3", GameRunUI.instance.countDownText.text);
+        StandIn.RunSeconds(3.1f);
+        Assert.Equal(GameState.Running, Master.GameState);
+        GameRunUI.instance.OnPause();
+        pause.OnMenu();
+        Panel<NoticeUI>("NoticeUI").OnConfirm();
+        DoorClosed();
+        Assert.Equal("game", Application.loadedLevelName);
+        Assert.NotNull(Panel<GameLevelsPanel>("GameLevelsPanel"));
+    }
+
+    [Fact]
+    public void ModuleAdaptersAnswerThroughTheirInterfaces()
+    {
+        BootToMenu();
+        ModelLevelInterface level = ModelLevelUIController.ModelLevelImpl;
+        DynamicData.RunScore = 0;
+        GameDataManager.setVal(G_DataType.COIN, 40);
+        level.ChallengeZeroStar();
+        Assert.Equal(40, ItemManager.instance.GetItem(ItemID.金币).Count);
+        bool? paid = null;
+        level.BuyPermanentPhysical(ItemID.Coin, 1, r => paid = r);
+        Assert.False(paid);
+        KillBeastPanel.Show(0);
+        KillBeastPanel.BeastImpl.ShowCoinNumTips(50, Vector3.zero);
+        Assert.Contains(KillBeastPanel.instance.GetComponentsInChildren<Text>(), t => t.text == "+50");
+        OpenEggManager.Instance.eggInf.ShowShop();
+        Assert.NotNull(UIManager.instance.GetPanel("StorePanel"));
+        List<string> log = new List<string>();
+        Application.logMessageReceived += (m, s, t) => log.Add(m);
+        EquipManagerV2.instance.equipInf.SetShowSpecialUserBuyItem(850, PayReason.equip_upgrade);
+        PayTools.BuyItem(850, 15, 1, PayPos.武器大师);
+        Assert.Contains(log, m => m.Contains("equip_upgrade"));
+    }
+}

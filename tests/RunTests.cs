@@ -1,0 +1,231 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>002_part in a level's run (J02..J10): the level scene as the Host builds it.</summary>
+public class RunTests : EngineTest
+{
+    private static PlayerControl EnterLevel()
+    {
+        BootToMenu();
+        Program.BuildScene("level1");
+        GameRunUI.Show(); // what the loading panel does when it closes on the level
+        StandIn.RunFrames(1);
+        return PlayerControl.Instance;
+    }
+
+    private static string Text(string panel, string child)
+    {
+        return UIManager.instance.GetPanel(panel).transform.Find(child).GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void LevelRunCountsPickedTargetsThenFinishesInTheResult()
+    {
+        EnterLevel();
+        StandIn.RunSeconds(2.5f);
+        Assert.Equal(2, GameDataManager.getVali(G_DataType.COIN));
+        Assert.Equal("2/30", Text("GameRunPanel", "targetText"));
+        Assert.Equal(0, DynamicData.RunScore);
+        LevelModelManager.Instance.OnLevelEnd();
+        StandIn.RunSeconds(3f);
+        Assert.True(UIManager.instance.GetPanel("GameResultPanel").activeSelf);
+    }
+
+    [Fact]
+    public void TutorialTipShowsThenTheEndTriggerClosesTheTutorialForGood()
+    {
+        EnterLevel();
+        StandIn.RunSeconds(1f);
+        Text tip = TutorialManager.Instance.tipText;
+        Assert.True(tip.gameObject.activeSelf);
+        Assert.Equal("tap the monster", tip.text);
+        StandIn.RunSeconds(5f);
+        Assert.False(tip.gameObject.activeSelf);
+        Assert.False(TutorialManager.Instance.IsTutorial);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
+    }
+
+    [Fact]
+    public void TutorialShowPausesUntilTheLocalEnemyIsTapped()
+    {
+        PlayerControl player = EnterLevel();
+        Spawn<TutorialShow>("BoxCollider");
+        StandIn.RunFrames(1);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(TutorialManager.Instance.tapHint.activeSelf);
+        TapAttackLocal enemy = Spawn<TapAttackLocal>("BoxCollider\nAnimation");
+        enemy.transform.position = player.trans.position + new Vector3(4f, 0f, 20f);
+        StandIn.RunFrames(2);
+        Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
+        StandIn.RunFrames(1);
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.False(TutorialManager.Instance.tapHint.activeSelf);
+        Assert.True(enemy.ani.IsPlaying("DeadFly"));
+    }
+
+    [Fact]
+    public void TappingASurfacedEnemyKnocksItAwayForFiftyPoints()
+    {
+        PlayerControl player = EnterLevel();
+        TapAttack enemy = Spawn<TapAttack>("BoxCollider\nAnimation\nTapAttack.gap = 30");
+        enemy.transform.position = player.trans.position + new Vector3(4f, 0f, 25f);
+        StandIn.RunFrames(2);
+        Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
+        StandIn.RunFrames(1);
+        Assert.Equal(50, DynamicData.RunScore);
+        Vector3 start = enemy.child.localPosition;
+        StandIn.RunSeconds(0.5f);
+        Assert.NotEqual(start, enemy.child.localPosition);
+    }
+
+    [Fact]
+    public void DeadTriggerKillsThePlayerAndTheFreeResurrectionPutsHimBack()
+    {
+        PlayerControl player = EnterLevel();
+        DeadTrigger hole = Spawn<DeadTrigger>("BoxCollider");
+        hole.transform.position = player.trans.position;
+        hole.rescurrectPoint.position = new Vector3(0f, 0f, -50f);
+        StandIn.RunFrames(1);
+        Assert.True(player.character.healthy.isDie);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(UIManager.instance.GetPanel("GameResurrectPanel").activeSelf);
+        UIManager.instance.GetPanel("GameResurrectPanel").GetComponent<GameRessurectPanel>().OnResurrection();
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.False(player.character.healthy.isDie);
+        Assert.Equal(-50f, player.trans.position.z);
+    }
+
+    [Fact]
+    public void DefenseTriggerStartsTheTowerBattleAndFalloffSlowsTimeUntilTheExit()
+    {
+        PlayerControl player = EnterLevel();
+        DefenseTrigger defense = Spawn<DefenseTrigger>("MonsterGeneratorManager\nDefenseTrigger.towerHealth = 50\nDefenseTrigger.driverID = 3");
+        defense.InitDefense();
+        Assert.False(player.EnableInput);
+        Assert.False(SkillManager.Instance.canUseSkill);
+        Assert.Equal(3, player.attackCtrl.driverId);
+        Assert.Equal(50f, defense.defenseTower.Health);
+        Assert.Same(defense.GetComponent<MonsterGeneratorManager>(), player.attackCtrl.monsterGenManager);
+        Assert.Equal(GameMode.Defense, Master.gameMode);
+        Assert.False(GameRunUI.instance.skillBtn.activeSelf);
+
+        StandIn.Build("falloff", "StartFalloff\nBoxCollider").transform.position = player.trans.position;
+        StandIn.RunFrames(21);
+        Assert.Equal(0.5f, Time.timeScale, 3);
+        CameraEffects.Instance.StartSpeedEffect(10f);
+        StandIn.Build("exit", "StartFalloff\nBoxCollider\nStartFalloff.isFalloff = false").transform.position = player.trans.position;
+        StandIn.RunFrames(1);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(CameraEffects.Instance.isSpeedEffect);
+    }
+
+    [Fact]
+    public void MagnetPropPullsFarCoinsAndPetShieldWaitsForItsCutIn()
+    {
+        PlayerControl player = EnterLevel();
+        StandIn.RunSeconds(2.5f);
+        int coins = GameDataManager.getVali(G_DataType.COIN);
+        PickupSpawn coin = Spawn<PickupSpawn>("BoxCollider\nPickupSpawn.pickupDatas = [{\"num\":5}]");
+        coin.transform.position = player.trans.position + new Vector3(10f, 0f, 0f);
+        GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Magnet, 2f));
+        Assert.True(player.character.isMagnet);
+        StandIn.RunSeconds(1f);
+        Assert.Equal(coins + 5, GameDataManager.getVali(G_DataType.COIN));
+        Assert.False(coin.gameObject.activeSelf);
+        StandIn.RunSeconds(1.5f);
+        Assert.False(player.character.isMagnet);
+
+        GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(SkillType.SHIELD, 1f));
+        Assert.Equal(GameState.Pause, Master.GameState);
+        player.GetComponentInChildren<PlayerAnimationEventReceiver>().CreateSkillCG();
+        StandIn.RunSeconds(1.6f);
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.True(player.character.isShield);
+        StandIn.RunSeconds(1.2f);
+        Assert.False(player.character.isShield);
+    }
+
+    [Fact]
+    public void FlyPropPlaysTheFlightThenRisesToAirAndLands()
+    {
+        PlayerControl player = EnterLevel();
+        Animator animator = player.GetComponent<AnimatorControl>().animator;
+        GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Flyer, 1f));
+        Assert.True(animator.GetBool("IsFly"));
+        Assert.True(player.character.isFly);
+        StandIn.RunSeconds(1.2f);
+        Assert.False(player.character.isFly);
+        Assert.True(player.character.isInArir);
+        Assert.True(animator.GetBool("IsInAir"));
+        player.GetComponent<AnimatorControl>().playFallToGround();
+        Assert.False(player.character.isInArir);
+        Assert.False(animator.GetBool("IsInAir"));
+    }
+
+    [Fact]
+    public void MonsterDropArcsToThePlayerAndMoveToTargetLandsOnItsPoint()
+    {
+        PlayerControl player = EnterLevel();
+        StandIn.RunSeconds(2.5f);
+        int coins = GameDataManager.getVali(G_DataType.COIN);
+        GameObject drop = Spawn<MonsterDropSpawn>("MonsterDropSpawn.pickupDatas = [{\"num\":7}]\nMonsterDropSpawn.maxSpeed = 60").gameObject;
+        drop.SetActive(false);
+        drop.transform.position = player.trans.position + new Vector3(0f, 0f, 20f);
+        drop.SetActive(true);
+        StandIn.RunSeconds(2f);
+        Assert.Equal(coins + 7, GameDataManager.getVali(G_DataType.COIN));
+        Assert.False(drop.activeSelf);
+
+        MoveToTarget thrown = Spawn<MoveToTarget>("BoxCollider");
+        thrown.MoveTo(new Vector3(30f, 0f, 0f));
+        Assert.False(thrown.GetComponent<Collider>().enabled);
+        StandIn.RunSeconds(1f);
+        Assert.Equal(30f, thrown.transform.position.x, 1);
+        Assert.True(thrown.GetComponent<Collider>().enabled);
+        StandIn.RunSeconds(2.1f);
+        Assert.True(thrown == null);
+    }
+
+    [Fact]
+    public void DropItemBouncesOutThenFliesIntoThePool()
+    {
+        PlayerControl player = EnterLevel();
+        DropItemFlyToPlayer drop = Spawn<DropItemFlyToPlayer>("DropItemFlyToPlayer.flySpeed = 10\nDropItemFlyToPlayer.flyAcc = 20");
+        drop.transform.position = player.trans.position + new Vector3(0f, 0f, 20f);
+        drop.Init(0.1f, 3f);
+        StandIn.RunSeconds(4f);
+        Assert.False(drop.gameObject.activeSelf);
+        Assert.Contains(drop.gameObject, SpawnManager.Instance.pool);
+    }
+
+    [Fact]
+    public void AttackPointLosesHealthPerHitAndCallsBackOnceWhenBroken()
+    {
+        AttackPointCtrl point = Spawn<AttackPointCtrl>("BoxCollider");
+        int broken = 0;
+        point.Init(() => broken++, 1f, point.transform);
+        point.OnBulletHurt(1f);
+        Assert.Equal(0, broken);
+        point.OnBulletHurt(1f);
+        point.OnBulletHurt(1f);
+        Assert.Equal(1, broken);
+        StandIn.RunFrames(1);
+        Assert.True(point == null);
+    }
+
+    [Fact]
+    public void AmbientSoundPlaysWithItsAnimationOnlyWhileRunning()
+    {
+        BootToMenu();
+        AduioWithAnimation ambient = Spawn<AduioWithAnimation>("AudioSource\nAduioWithAnimation.playAudioTime = 0");
+        ambient.GetComponent<AudioSource>().clip = AudioClip.Create("waves", 44100, 1, 44100, false);
+        ambient.animation.wrapMode = WrapMode.Loop;
+        Master.GameState = GameState.Pause;
+        StandIn.RunFrames(3);
+        Assert.False(ambient.GetComponent<AudioSource>().isPlaying);
+        Master.GameState = GameState.Running;
+        StandIn.RunFrames(1);
+        Assert.True(ambient.GetComponent<AudioSource>().isPlaying);
+    }
+}
