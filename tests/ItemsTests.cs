@@ -164,6 +164,8 @@ public class ItemsTests : EngineTest
         store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();
         Application.logMessageReceived -= onLog;
         Assert.Contains(log, l => l.StartsWith("[IOSSDK] ShowIOSAlertView(恢复功能说明)"));
+        Assert.Contains(log, l => l.StartsWith("[Billing] restoreCompletedTransactions"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Restore_Transcation", 0));
         PlayerPrefs.SetInt("Restore_Transcation", 1);
         store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();
         StandIn.RunSeconds(0.2f);

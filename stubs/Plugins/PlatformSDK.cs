@@ -59,8 +59,8 @@ public class IOSSDKManager
 {
     /// <summary>视频未加载完毕或播放失败</summary>
     const string VideoFailed = "0";
-    /// <summary>弹框的取消按钮（"0" 是确定按钮）</summary>
-    const string AlertCancelIndex = "1";
+    /// <summary>弹框的确定按钮（第一个按钮，如同玩家点了它）</summary>
+    const string AlertOkIndex = "0";
 
     static IOSSDKManager _instance;
     public static IOSSDKManager instance
@@ -93,10 +93,10 @@ public class IOSSDKManager
     /// <summary>系统弹框：不可用，按取消回调</summary>
     public void ShowIOSAlertView(string title, string message, string okText, string cancelText, OnServerCallback callback)
     {
-        Debug.Log("[IOSSDK] ShowIOSAlertView(" + title + "): not available, answered " + cancelText);
+        Debug.Log("[IOSSDK] ShowIOSAlertView(" + title + "): answered " + okText);
         if (callback != null)
         {
-            callback(AlertCancelIndex);
+            callback(AlertOkIndex);
         }
     }
 
