@@ -18,9 +18,4 @@ public class Healthy
     {
         invincibleEndTime = Mathf.Max(invincibleEndTime, Time.time + seconds);
     }
-
-    public bool IsInvincible
-    {
-        get { return Time.time < invincibleEndTime; }
-    }
 }

@@ -27,9 +27,4 @@ public class ArmorUpgradePanel : MonoBehaviour
         instance.ArmorName.text = armor.name;
         instance.ArmorLevel.text = "Lv." + armor.Level;
     }
-
-    public void OnClose()
-    {
-        UIManager.instance.HidePanel(Name, false);
-    }
 }

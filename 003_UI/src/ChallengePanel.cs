@@ -55,12 +55,6 @@ public class ChallengePanel : MonoBehaviour
         LTUIInterface.instance.GoToLevelModelScene();
     }
 
-    public void OnPreviewReward()
-    {
-        MusicManager.instance.PlayBtnClick();
-        ChallengeRewardPanel.Show(cfg, ChallengeRewardType.预览);
-    }
-
     /// <summary>关闭；在关卡里（挑战结算后）关闭则回主界面</summary>
     public void OnClose()
     {

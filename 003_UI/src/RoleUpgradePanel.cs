@@ -31,9 +31,4 @@ public class RoleUpgradePanel : MonoBehaviour
         instance.Blood.text = RoleManager.instance.getRoleLevelAttr(roleId, level).blood + "";
         instance.OneKeyPrice.Refresh(RoleManager.instance.getRoleAttr(roleId).oneKeyUpgradePrice);
     }
-
-    public void OnClose()
-    {
-        UIManager.instance.HidePanel(Name, false);
-    }
 }

@@ -28,17 +28,6 @@ public class StoryPanel : MonoBehaviour
         ShowLine();
     }
 
-    public void OnNext()
-    {
-        lineIndex++;
-        if (story == null || lineIndex >= story.lines.Count)
-        {
-            UIManager.instance.HidePanel(Name, false);
-            return;
-        }
-        ShowLine();
-    }
-
     private void ShowLine()
     {
         contentText.text = lineIndex < story.lines.Count ? story.lines[lineIndex] : "";

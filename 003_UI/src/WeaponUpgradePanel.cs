@@ -27,9 +27,4 @@ public class WeaponUpgradePanel : MonoBehaviour
         instance.WeaponName.text = weapon.name;
         instance.WeaponLevel.text = "Lv." + weapon.Level;
     }
-
-    public void OnClose()
-    {
-        UIManager.instance.HidePanel(Name, false);
-    }
 }

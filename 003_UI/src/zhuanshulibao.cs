@@ -17,9 +17,4 @@ public class zhuanshulibao : MonoBehaviour
     {
         UIManager.instance.ShowPanel(Name, depth);
     }
-
-    public void OnClose()
-    {
-        UIManager.instance.HidePanel(Name, true);
-    }
 }

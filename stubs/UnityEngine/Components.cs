@@ -3,32 +3,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>An animation clip asset; a blank clip lasts one second.</summary>
+    /// <summary>An animation clip asset (the game reads only its name).</summary>
     public class AnimationClip : Object
     {
-        internal float m_Length = 1f;
-
-        public float length
-        {
-            get { return m_Length; }
-        }
     }
 
     /// <summary>The playback state of one named animation of an Animation component.</summary>
     public sealed class AnimationState
     {
-        public string name { get; set; }
+        internal string name;
+        internal WrapMode wrapMode;
+        internal bool enabled;
 
-        public float length { get; internal set; }
+        /// <summary>Every state lasts one second: no clip data is loaded.</summary>
+        public float length { get; } = 1f;
 
         /// <summary>Seconds since the start; goes past length while a looping animation plays, as in Unity.</summary>
         public float time { get; set; }
-
-        public float speed { get; set; } = 1f;
-
-        public WrapMode wrapMode { get; set; }
-
-        public bool enabled { get; set; }
 
         public float normalizedTime
         {
@@ -41,15 +32,7 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         private List<AnimationState> m_States = new List<AnimationState>();
-        private AnimationClip m_Clip;
         private WrapMode m_WrapMode;
-
-        /// <summary>The default clip, played by Play().</summary>
-        public AnimationClip clip
-        {
-            get { return m_Clip; }
-            set { m_Clip = value; }
-        }
 
         /// <summary>Sets the wrap mode of every state, and of states made later.</summary>
         public WrapMode wrapMode
@@ -65,26 +48,10 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying
-        {
-            get { return m_States.Exists(s => s.enabled); }
-        }
-
-        /// <summary>The state of that name; an unknown name gets a state lasting one second (or the default clip's length).</summary>
+        /// <summary>The state of that name; an unknown name gets a new state.</summary>
         public AnimationState this[string name]
         {
             get { return GetState(name); }
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            m_States.RemoveAll(s => s.name == newName);
-            m_States.Add(new AnimationState { name = newName, length = clip.length, wrapMode = m_WrapMode });
-        }
-
-        public bool Play()
-        {
-            return m_Clip != null && Play(m_Clip.name);
         }
 
         /// <summary>Plays the animation and stops (rewinds) the others; one already playing carries on.</summary>
@@ -113,15 +80,6 @@ namespace UnityEngine
             m_States.ForEach(Rewind);
         }
 
-        public void Stop(string name)
-        {
-            AnimationState state = m_States.Find(s => s.name == name);
-            if (state != null)
-            {
-                Rewind(state);
-            }
-        }
-
         /// <summary>Applies the current pose: nothing is drawn.</summary>
         public void Sample()
         {
@@ -135,7 +93,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                s.time += deltaTime * s.speed;
+                s.time += deltaTime;
                 bool once = s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once;
                 if (once && (s.time >= s.length || s.time < 0f))
                 {
@@ -155,42 +113,23 @@ namespace UnityEngine
             AnimationState state = m_States.Find(s => s.name == name);
             if (state == null)
             {
-                float length = m_Clip != null && m_Clip.name == name ? m_Clip.length : 1f;
-                state = new AnimationState { name = name, length = length, wrapMode = m_WrapMode };
+                state = new AnimationState { name = name, wrapMode = m_WrapMode };
                 m_States.Add(state);
             }
             return state;
         }
     }
 
-    /// <summary>What GetCurrentAnimatorStateInfo answers; a state's name serves as its tag.</summary>
+    /// <summary>What GetCurrentAnimatorStateInfo answers: the stand-in's Animator is never in a state, so it has no tag.</summary>
     public struct AnimatorStateInfo
     {
-        private readonly string m_Name;
-
-        internal AnimatorStateInfo(string name, float normalizedTime, float length)
-        {
-            m_Name = name;
-            this.normalizedTime = normalizedTime;
-            this.length = length;
-        }
-
-        public float normalizedTime { get; }
-
-        public float length { get; }
-
-        public bool IsName(string name)
-        {
-            return m_Name != null && (name == m_Name || name == "Base Layer." + m_Name);
-        }
-
         public bool IsTag(string tag)
         {
-            return m_Name != null && tag == m_Name;
+            return false;
         }
     }
 
-    /// <summary>Keeps parameters, triggers (until reset) and a current state set by Play or CrossFade; each state lasts one second.</summary>
+    /// <summary>Keeps parameters and triggers (until reset); it has no controller, so it never enters a state.</summary>
     public class Animator : Behaviour
     {
         private sealed class Parameter
@@ -201,10 +140,6 @@ namespace UnityEngine
         }
 
         private List<Parameter> m_Parameters = new List<Parameter>();
-        private string m_State = "";
-        private float m_StateTime;
-
-        public float speed { get; set; } = 1f;
 
         public void SetBool(string name, bool value)
         {
@@ -242,37 +177,15 @@ namespace UnityEngine
             Param(name).number = value;
         }
 
-        public float GetFloat(string name)
-        {
-            return Param(name).number;
-        }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            m_State = stateName;
-            m_StateTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
-        }
-
-        /// <summary>No blending: the state becomes current at once.</summary>
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-        {
-            Play(stateName, layer, normalizedTimeOffset);
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            return new AnimatorStateInfo(m_State, m_StateTime, 1f);
-        }
-
-        /// <summary>No transition is ever in progress: an empty state.</summary>
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
         {
             return default(AnimatorStateInfo);
         }
 
-        protected internal override void StandInTick(float deltaTime)
+        /// <summary>No transition is ever in progress.</summary>
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
         {
-            m_StateTime += deltaTime * speed;
+            return default(AnimatorStateInfo);
         }
 
         private Parameter Param(string name)
@@ -304,17 +217,15 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps its settings; plays for the clip's length (scaled by pitch) unless looping. Nothing is heard.</summary>
+    /// <summary>Keeps its settings; plays for the clip's length unless looping. Nothing is heard.</summary>
     public class AudioSource : Behaviour
     {
         private AudioClip m_Clip;
         private float m_Volume = 1f;
-        private float m_Pitch = 1f;
         private bool m_Loop;
         private bool m_Mute;
         private bool m_PlayOnAwake = true;
         private bool m_Playing;
-        private bool m_Paused;
         private float m_Time;
         private float m_OneShotLeft;
 
@@ -328,12 +239,6 @@ namespace UnityEngine
         {
             get { return m_Volume; }
             set { m_Volume = Mathf.Clamp01(value); }
-        }
-
-        public float pitch
-        {
-            get { return m_Pitch; }
-            set { m_Pitch = value; }
         }
 
         public bool loop
@@ -356,12 +261,11 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return !m_Paused && (m_Playing || m_OneShotLeft > 0f); }
+            get { return m_Playing || m_OneShotLeft > 0f; }
         }
 
         public void Play()
         {
-            m_Paused = false;
             m_Time = 0f;
             m_Playing = m_Clip != null;
         }
@@ -369,40 +273,24 @@ namespace UnityEngine
         public void Stop()
         {
             m_Playing = false;
-            m_Paused = false;
             m_Time = 0f;
             m_OneShotLeft = 0f;
         }
 
-        public void Pause()
-        {
-            m_Paused = true;
-        }
-
         public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip != null)
             {
-                m_Paused = false;
-                m_OneShotLeft = Mathf.Max(m_OneShotLeft, clip.length / Mathf.Max(Mathf.Abs(m_Pitch), 0.01f));
+                m_OneShotLeft = Mathf.Max(m_OneShotLeft, clip.length);
             }
         }
 
         protected internal override void StandInTick(float deltaTime)
         {
-            if (m_Paused)
-            {
-                return;
-            }
             m_OneShotLeft -= deltaTime;
             if (m_Playing)
             {
-                m_Time += deltaTime * Mathf.Abs(m_Pitch);
+                m_Time += deltaTime;
                 if (m_Clip == null || !m_Loop && m_Time >= m_Clip.length)
                 {
                     m_Playing = false;
@@ -412,16 +300,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps whether it plays and its start size; no particles are made.</summary>
+    /// <summary>Keeps its start size; no particles are made.</summary>
     public class ParticleSystem : Component
     {
-        private bool m_Playing;
         private float m_StartSize = 1f;
-
-        public bool isPlaying
-        {
-            get { return m_Playing; }
-        }
 
         /// <summary>Obsolete in Unity (main.startSize), still used by the game.</summary>
         public float startSize
@@ -429,100 +311,28 @@ namespace UnityEngine
             get { return m_StartSize; }
             set { m_StartSize = value; }
         }
-
-        public void Play()
-        {
-            Play(true);
-        }
-
-        public void Play(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                ps.m_Playing = true;
-            }
-        }
-
-        public void Stop()
-        {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                ps.m_Playing = false;
-            }
-        }
-
-        /// <summary>Removes the particles: there are none.</summary>
-        public void Clear()
-        {
-        }
-
-        private ParticleSystem[] Systems(bool withChildren)
-        {
-            return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
-        }
     }
 
-    /// <summary>Keeps its materials; reading material or materials gives this renderer its own copies, as in Unity.</summary>
+    /// <summary>Has one material, a blank one of its own made when first read (nothing sets a renderer's materials).</summary>
     public class Renderer : Component
     {
-        private bool m_Enabled = true;
-        private Material[] m_Materials = new Material[0];
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { SetFirst(value); }
-        }
+        private Material[] m_Materials;
 
         public Material material
         {
             get { return Owned()[0]; }
-            set { SetFirst(value); }
         }
 
         public Material[] materials
         {
             get { return (Material[])Owned().Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
 
-        private void SetFirst(Material value)
-        {
-            if (m_Materials.Length == 0)
-            {
-                m_Materials = new Material[1];
-            }
-            m_Materials[0] = value;
-        }
-
-        /// <summary>A blank material stands for missing art; shared ones are copied once for this renderer.</summary>
         private Material[] Owned()
         {
-            if (m_Materials.Length == 0)
+            if (m_Materials == null)
             {
-                m_Materials = new Material[1];
-            }
-            for (int i = 0; i < m_Materials.Length; i++)
-            {
-                if (m_Materials[i] == null)
-                {
-                    m_Materials[i] = new Material { m_Owner = this };
-                }
-                else if (m_Materials[i].m_Owner != this)
-                {
-                    m_Materials[i] = new Material(m_Materials[i]) { m_Owner = this };
-                }
+                m_Materials = new[] { new Material() };
             }
             return m_Materials;
         }
@@ -536,28 +346,14 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Keeps colours and the main texture by property name; color is "_Color" (white at first, as in the standard shader).</summary>
+    /// <summary>Keeps colours by property name and the main texture.</summary>
     public class Material : Object
     {
-        internal Renderer m_Owner;
-        private Dictionary<string, Color> m_Colors = new Dictionary<string, Color> { { "_Color", Color.white } };
+        private Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
         private Texture m_MainTexture;
 
         internal Material()
         {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name + " (Instance)";
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            m_MainTexture = source.m_MainTexture;
-        }
-
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
         }
 
         public Texture mainTexture
@@ -570,22 +366,9 @@ namespace UnityEngine
         {
             m_Colors[name] = value;
         }
-
-        public Color GetColor(string name)
-        {
-            Color c;
-            return m_Colors.TryGetValue(name, out c) ? c : default(Color);
-        }
     }
 
     public class Texture : Object
-    {
-        public int width { get; set; }
-
-        public int height { get; set; }
-    }
-
-    public class Texture2D : Texture
     {
     }
 
@@ -597,31 +380,18 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A sprite asset: the area of a texture it shows (empty for a blank placeholder).</summary>
+    /// <summary>A sprite asset: a blank placeholder (its art is not loaded), so the area it shows is empty.</summary>
     public class Sprite : Object
     {
-        private Rect m_Rect;
-        private Texture2D m_Texture;
-
-        public Rect rect
-        {
-            get { return m_Rect; }
-        }
-
-        public Texture2D texture
-        {
-            get { return m_Texture; }
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { m_Texture = texture, m_Rect = rect };
-        }
+        public Rect rect { get; }
     }
 
-    /// <summary>A perspective camera over the whole screen (Screen.width x Screen.height); nothing is drawn.</summary>
+    /// <summary>A perspective camera over the whole screen (Screen.width x Screen.height), with Unity's default
+    /// 60 degree field of view and 0.3 near plane; nothing is drawn.</summary>
     public class Camera : Behaviour
     {
+        private const float FieldOfView = 60f;
+        private const float NearClipPlane = 0.3f;
         private static readonly List<Camera> s_Cameras = new List<Camera>();
 
         public Camera()
@@ -639,33 +409,21 @@ namespace UnityEngine
             }
         }
 
-        public float fieldOfView { get; set; } = 60f;
-
-        public float orthographicSize { get; set; } = 5f;
-
-        public float nearClipPlane { get; set; } = 0.3f;
-
-        public float depth { get; set; }
-
-        public int cullingMask { get; set; } = -1;
-
-        public RenderTexture targetTexture { get; set; }
-
         /// <summary>The ray from the near plane through a screen point (pixels, origin bottom left).</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float tan = Mathf.Tan(FieldOfView * 0.5f * Mathf.Deg2Rad);
             float aspect = (float)Screen.width / Screen.height;
             Vector3 local = new Vector3((2f * position.x / Screen.width - 1f) * tan * aspect, (2f * position.y / Screen.height - 1f) * tan, 1f);
             Quaternion rotation = transform.rotation;
-            return new Ray(transform.position + rotation * (local * nearClipPlane), rotation * local);
+            return new Ray(transform.position + rotation * (local * NearClipPlane), rotation * local);
         }
 
         /// <summary>Screen pixels of a world point; z is its distance in front of the camera.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float tan = Mathf.Tan(FieldOfView * 0.5f * Mathf.Deg2Rad);
             float aspect = (float)Screen.width / Screen.height;
             float z = Mathf.Abs(local.z) < 1e-6f ? 1e-6f : local.z;
             float x = local.x / (z * tan * aspect);

@@ -137,18 +137,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-            {
-                if (c.GetType().Name == type && !c.m_Destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -211,19 +199,6 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            foreach (Transform t in transform.GetComponentsInChildren<Transform>(false))
-            {
-                received |= StandIn.Send(t.gameObject, methodName, parameter);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-            }
-        }
-
         /// <summary>An active object by name, or by path from a root ("/Root/Child" or "Root/Child").</summary>
         public static GameObject Find(string name)
         {
@@ -251,29 +226,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in StandIn.AllLiveObjects())
-            {
-                if (go.m_Tag == tag && go.activeInHierarchy)
-                {
-                    list.Add(go);
-                }
-            }
-            return list.ToArray();
-        }
     }
 
     public class Component : Object
@@ -394,11 +346,6 @@ namespace UnityEngine
         {
             m_GameObject.SendMessage(methodName, null, options);
         }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            m_GameObject.BroadcastMessage(methodName, parameter, options);
-        }
     }
 
     public class Behaviour : Component
@@ -470,19 +417,9 @@ namespace UnityEngine
             StandIn.StopCoroutines(this, c => c == routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            StandIn.StopCoroutines(this, c => true);
-        }
-
         public void Invoke(string methodName, float time)
         {
             StandIn.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            StandIn.AddInvoke(this, methodName, time, repeatRate);
         }
 
         public void CancelInvoke()
@@ -495,14 +432,5 @@ namespace UnityEngine
             StandIn.CancelInvoke(this, methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return StandIn.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 }

@@ -18,11 +18,6 @@ namespace UnityEngine
 
         public static float unscaledTime { get; private set; }
 
-        public static float realtimeSinceStartup
-        {
-            get { return unscaledTime; }
-        }
-
         public static int frameCount { get; private set; }
 
         internal static void Advance(float frame)
@@ -71,12 +66,6 @@ namespace UnityEngine
             logMessageReceived?.Invoke(condition, stackTrace, type);
         }
 
-        /// <summary>The host builds the scene at the start of the next frame; every object not kept by DontDestroyOnLoad goes.</summary>
-        public static void LoadLevel(string name)
-        {
-            StandIn.RequestScene(name);
-        }
-
         public static AsyncOperation LoadLevelAsync(string name)
         {
             return StandIn.RequestScene(name);
@@ -88,10 +77,6 @@ namespace UnityEngine
             Debug.Log("Application.OpenURL " + url);
         }
 
-        public static void Quit()
-        {
-            Debug.Log("Application.Quit");
-        }
     }
 
     public static class Screen
@@ -212,16 +197,5 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 }

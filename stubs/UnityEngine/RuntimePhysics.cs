@@ -32,27 +32,6 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-
-        protected override Vector3 LocalSize()
-        {
-            return Vector3.one * (radius * 2f);
-        }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public float radius = 0.5f;
-        public float height = 2f;
-
-        protected override Vector3 LocalSize()
-        {
-            return new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f);
-        }
-    }
-
     public class Rigidbody : Component
     {
         public bool isKinematic;
@@ -142,19 +121,9 @@ namespace UnityEngine
             }
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
 
         /// <summary>The nearest enabled collider whose bounds the ray meets within maxDistance, on a layer in the mask.</summary>

@@ -797,7 +797,7 @@ namespace UnityEngine
                     property.SetValue(owner, ParseScalar(property.PropertyType, line.Substring(eq + 1).Trim()));
                     continue;
                 }
-                Component c = dot < 0 || target == null ? null : target.gameObject.GetComponent(lhs.Substring(0, dot));
+                Component c = dot < 0 || target == null ? null : target.gameObject.m_Components.FirstOrDefault(x => x.GetType().Name == lhs.Substring(0, dot));
                 FieldInfo f = c == null ? null : Fields(c.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == lhs.Substring(dot + 1));
                 if (f == null)
                 {
@@ -850,46 +850,28 @@ namespace UnityEngine
             {
                 return Reference(go, text, t);
             }
-            if (element != null && IsReference(element))
+            if (element == null)
             {
-                int n;
-                string[] paths = int.TryParse(text, out n) ? null : text.Split(',');
-                Array items = Array.CreateInstance(element, paths == null ? n : paths.Length);
-                for (int i = 0; i < items.Length; i++)
-                {
-                    items.SetValue(paths == null ? BlankChild(go, f.Name + i, element, 0) : Reference(go, paths[i].Trim(), element), i);
-                }
-                if (t.IsArray)
-                {
-                    return items;
-                }
-                IList list = (IList)Activator.CreateInstance(t);
-                foreach (object item in items)
-                {
-                    list.Add(item);
-                }
-                return list;
+                return ParseScalar(t, text);
             }
-            if (element != null)
+            int n = 0;
+            string[] parts = IsReference(element) && int.TryParse(text, out n) ? null : text.Length == 0 ? new string[0] : text.Split(',');
+            Array items = Array.CreateInstance(element, parts == null ? n : parts.Length);
+            for (int i = 0; i < items.Length; i++)
             {
-                string[] parts = text.Length == 0 ? new string[0] : text.Split(',');
-                Array items = Array.CreateInstance(element, parts.Length);
-                for (int i = 0; i < parts.Length; i++)
-                {
-                    items.SetValue(ParseScalar(element, parts[i].Trim()), i);
-                }
-                if (t.IsArray)
-                {
-                    return items;
-                }
-                IList list = (IList)Activator.CreateInstance(t);
-                foreach (object item in items)
-                {
-                    list.Add(item);
-                }
-                return list;
+                items.SetValue(parts == null ? BlankChild(go, f.Name + i, element, 0)
+                    : IsReference(element) ? Reference(go, parts[i].Trim(), element) : ParseScalar(element, parts[i].Trim()), i);
             }
-            return ParseScalar(t, text);
+            if (t.IsArray)
+            {
+                return items;
+            }
+            IList list = (IList)Activator.CreateInstance(t);
+            foreach (object item in items)
+            {
+                list.Add(item);
+            }
+            return list;
         }
 
         /// <summary>The object at a path below go (made where it is not there), or its component of the type.</summary>
