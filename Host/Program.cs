@@ -18,7 +18,7 @@ public static class Program
         Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "save");
         Boot();
         StandIn.RunSeconds(3f);
-        Console.WriteLine("ready: send <object path> <method> [arg] | wait <seconds> | show | quit");
+        Console.WriteLine("ready: send <object path or class> <method> [args] | wait <seconds> | show | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -91,35 +91,40 @@ public static class Program
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException)
         {
-            Console.WriteLine("usage: send <object path> <method> [arg] | wait <seconds> | show | quit (" + e.Message + ")");
+            Console.WriteLine("usage: send <object path or class> <method> [args] | wait <seconds> | show | quit (" + e.Message + ")");
         }
     }
 
-    /// <summary>What a tap does: calls the method on the object's components, the argument converted to its type.</summary>
+    /// <summary>What a tap does: calls the method on the object's components, the arguments (separated by spaces)
+    /// converted to its parameters' types, missing optional ones left at their defaults. A class name in place of the
+    /// path calls its static method (a panel's Show, as the game opens it).</summary>
     public static void Send(string path, string method, string arg)
     {
+        string[] args = arg == null ? new string[0] : arg.Split(' ');
         GameObject go = GameObject.Find(path);
-        if (go == null)
+        Type type = go == null ? typeof(UIManager).Assembly.GetType(path) : null;
+        if (go == null && type == null)
         {
             Console.WriteLine("no active object " + path);
             return;
         }
         bool called = false;
-        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+        foreach (object target in go == null ? new object[] { null } : go.GetComponents<MonoBehaviour>())
         {
-            MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(x => x.Name == method && x.GetParameters().Length <= 1)
-                .OrderBy(x => x.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
+            MethodInfo m = (target == null ? type : target.GetType()).GetMethods(BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(x => x.Name == method && (x.IsStatic == (target == null)) && x.GetParameters().Length >= args.Length
+                    && x.GetParameters().Skip(args.Length).All(p => p.IsOptional || p.ParameterType.IsClass))
+                .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
             if (m == null)
             {
                 continue;
             }
             ParameterInfo[] ps = m.GetParameters();
-            object[] values = ps.Length == 0 ? null : new[] { arg == null ? null : Convert(arg, ps[0].ParameterType) };
+            object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : null).ToArray();
             called = true;
             try
             {
-                m.Invoke(mb, values);
+                m.Invoke(target, values);
             }
             catch (TargetInvocationException e)
             {
@@ -134,6 +139,10 @@ public static class Program
 
     private static object Convert(string text, Type type)
     {
+        if (text == "null" && !type.IsValueType)
+        {
+            return null;
+        }
         if (type.IsEnum)
         {
             return Enum.Parse(type, text, true);
