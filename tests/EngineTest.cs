@@ -61,6 +61,19 @@ public abstract class EngineTest : IDisposable
         return StandIn.Build(typeof(T).Name, typeof(T).Name + "\n" + spec).GetComponent<T>();
     }
 
+    /// <summary>The open (shown) panel of that name, else null.</summary>
+    protected static GameObject Panel(string name)
+    {
+        GameObject panel = UIManager.instance.GetPanel(name);
+        return panel != null && panel.activeSelf ? panel : null;
+    }
+
+    protected static T Panel<T>(string name) where T : Component
+    {
+        GameObject panel = Panel(name);
+        return panel == null ? null : panel.GetComponent<T>();
+    }
+
     /// <summary>The program as the Host starts it: the boot scene's managers, then frames until the menu is up.</summary>
     protected static void BootToMenu()
     {

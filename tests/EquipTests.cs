@@ -15,11 +15,6 @@ public class EquipTests : EngineTest
         StandIn.RunSeconds(0.5f);
     }
 
-    private static T Panel<T>(string name) where T : Component
-    {
-        return UIManager.instance.GetPanel(name).GetComponent<T>();
-    }
-
     private static string Text(Component panel, string child)
     {
         return panel.transform.Find(child).GetComponent<Text>().text;

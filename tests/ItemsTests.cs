@@ -13,12 +13,6 @@ public class ItemsTests : EngineTest
         return ItemManager.instance.GetItem(itemId).Count;
     }
 
-    private static GameObject Panel(string name)
-    {
-        GameObject panel = UIManager.instance.GetPanel(name);
-        return panel != null && panel.activeSelf ? panel : null;
-    }
-
     /// <summary>Texts of the active UI objects (panels and alert tips).</summary>
     private static string Texts()
     {

@@ -6,12 +6,6 @@ using Xunit;
 /// <summary>J14-J17, J19-J22, J31, J44: level map, level detail, push offers, results, resurrect, challenge, pause.</summary>
 public class LevelsTests : EngineTest
 {
-    private static T Panel<T>(string name) where T : Component
-    {
-        GameObject go = UIManager.instance.GetPanel(name);
-        return go != null && go.activeSelf ? go.GetComponent<T>() : null;
-    }
-
     private static string LastAlert()
     {
         Text[] tips = UIManager.instance.transform.Find("AlertTipPanel").GetComponentsInChildren<Text>();

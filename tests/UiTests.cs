@@ -23,14 +23,9 @@ public class UiTests : EngineTest
         return lines;
     }
 
-    private static GameObject Panel(string name)
-    {
-        return UIManager.instance.GetPanel(name);
-    }
-
     private static bool Shown(string name)
     {
-        return Panel(name) != null && Panel(name).activeSelf;
+        return Panel(name) != null;
     }
 
     [Fact]
@@ -43,8 +38,8 @@ public class UiTests : EngineTest
         Assert.True(Shown("MainPanel"));
         foreach (string name in new[] { "DemoRolesPanel1", "DemoWeaponPanel1", "GameLevelsPanel", "GamePausePanel" })
         {
-            Assert.NotNull(Panel(name));
-            Assert.False(Panel(name).activeSelf, name);
+            Assert.NotNull(UIManager.instance.GetPanel(name));
+            Assert.False(UIManager.instance.GetPanel(name).activeSelf, name);
         }
         Assert.Null(Panel("CUUserPanel"));
         Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingGameUI>());
