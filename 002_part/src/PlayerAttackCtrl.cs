@@ -14,13 +14,10 @@ public class PlayerAttackCtrl
     public DefenseTowerCtrl defenseTowerCtrl;
     [NonSerialized]
     public MonsterGeneratorManager monsterGenManager;
-    [NonSerialized]
-    public bool isSingleManBattle;
 
     /// <summary>开始单人守塔战</summary>
     public void StartSingleManBattle()
     {
-        isSingleManBattle = true;
         Master.SetGameMode(GameMode.Defense);
     }
 }

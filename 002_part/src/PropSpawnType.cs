@@ -3,7 +3,6 @@
 /// </summary>
 public enum PropSpawnType
 {
-    None = 0,
     Magnet = 1,
     Flyer = 2,
     PetItem = 3,

@@ -3,7 +3,6 @@
 /// </summary>
 public enum SkillType
 {
-    NONE = 0,
     GrowUp = 1,
     MAGNET = 2,
     SPEEDUP = 3,

@@ -12,8 +12,6 @@ public class ArmorUpgradePanel : MonoBehaviour
     public Text ArmorName;
     public Text ArmorLevel;
 
-    private int armorId;
-
     void Awake()
     {
         instance = this;
@@ -22,7 +20,6 @@ public class ArmorUpgradePanel : MonoBehaviour
     public static void Show(int armorId)
     {
         UIManager.instance.ShowPanel(Name, UIManager.instance.GetTopPanelZ() + 200);
-        instance.armorId = armorId;
         Item armor = ItemManager.instance.GetItem(armorId);
         instance.ArmorName.text = armor.name;
         instance.ArmorLevel.text = "Lv." + armor.Level;

@@ -3,7 +3,4 @@
 /// </summary>
 public enum AttackBossType
 {
-    Normal,
-    /// <summary>暴击</summary>
-    Critical,
 }

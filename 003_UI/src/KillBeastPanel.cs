@@ -28,12 +28,6 @@ public class KillBeastPanel : MonoBehaviour
         UIManager.instance.ShowPanel(Name, depth);
     }
 
-    public void OnClose()
-    {
-        MusicManager.instance.PlayBtnClick();
-        UIManager.instance.HidePanel(Name, false);
-    }
-
     public void ShowCoinNumTips(int num, Vector3 fromPos)
     {
         GameObject tip = (GameObject)Instantiate(coinTipPrefab.gameObject, transform);

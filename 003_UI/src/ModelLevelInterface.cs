@@ -3,34 +3,16 @@
 /// </summary>
 public interface ModelLevelInterface
 {
-    void EnterModelLevel();
-    /// <summary>付费复活继续</summary>
-    void ContinueGame();
-    void GameOver();
-    void UpdatePlayer();
-    void UpdatePlayer(bool isFirstTime);
-    void PurchaseDiamond();
-    void PurchaseCoin();
     /// <summary>零星结算：只给本局金币</summary>
     void ChallengeZeroStar();
     /// <summary>购买永久体力</summary>
     void BuyPermanentPhysical(ItemID itemId, int num, CallBack_Void_B buyPermanentPhysicalResult);
-    bool shouldShowHelp();
-    void GamePanelOnClose();
     void SendGameOverLog(bool result);
     void StopBGMWhenModelLevelGameOver();
-    void BackModelLevelListAndShow();
     void PlayGameResultVoice(bool isWin);
     void SetResurrectMessage(ChallengeFailedResultMessage message);
-    void ShowRolePropertyUI();
     PushMessage GetPushMessage(int levelId, int Position);
     /// <summary>关卡结束，显示结算</summary>
     void GameFinish(float point);
-    void PauseGame();
-    void ResumeGame();
-    void PlayStorySound(int soundId);
-    void ShowSpecialPage(PageType page);
-    void PlayStarReward(int index);
-    void ShowEquipGifUI();
     void ShowStoryPanel(StoryClass sc);
 }

@@ -3,8 +3,4 @@
 /// </summary>
 public enum PageType
 {
-    Store,
-    Role,
-    Weapon,
-    Pet,
 }

@@ -14,8 +14,6 @@ public class RoleUpgradePanel : MonoBehaviour
     public Text Blood;
     public PriceItem OneKeyPrice;
 
-    private int roleId;
-
     void Awake()
     {
         instance = this;
@@ -24,7 +22,6 @@ public class RoleUpgradePanel : MonoBehaviour
     public static void Show(int roleId)
     {
         UIManager.instance.ShowPanel(Name, UIManager.instance.GetTopPanelZ() + 200);
-        instance.roleId = roleId;
         int level = RoleManager.instance.GetRoleLevel(roleId);
         instance.RoleName.text = ItemManager.instance.GetItem(roleId).name;
         instance.RoleLevel.text = "Lv." + level + "/" + RoleManager.instance.GetRoleMaxLevel();

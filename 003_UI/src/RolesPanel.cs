@@ -15,8 +15,6 @@ public class RolesPanel : MonoBehaviour
     public GameObject MidBtns;  //屏幕两边按钮
     public float BtnAppearDelay = 0.5f;
 
-    private int roleId;
-
     void Awake()
     {
         instance = this;
@@ -26,7 +24,6 @@ public class RolesPanel : MonoBehaviour
     public static void Show(int roleId, bool playSelect = false)
     {
         UIManager.instance.ShowPanel(Name, 0);
-        instance.roleId = roleId;
         instance.RoleName.text = ItemManager.instance.GetItem(roleId).name;
         instance.RoleLevel.text = "Lv." + RoleManager.instance.GetRoleLevel(roleId);
         DemoSceneManager.instance.SetChoiceRole(roleId, playSelect);

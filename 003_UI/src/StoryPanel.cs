@@ -6,7 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class StoryPanel : MonoBehaviour
 {
-    public const string Name = "StoryPanel";
     public static StoryPanel instance;
 
     public Text speakerText;

@@ -12,8 +12,6 @@ public class WeaponUpgradePanel : MonoBehaviour
     public Text WeaponName;
     public Text WeaponLevel;
 
-    private int weaponId;
-
     void Awake()
     {
         instance = this;
@@ -22,7 +20,6 @@ public class WeaponUpgradePanel : MonoBehaviour
     public static void Show(int weaponId)
     {
         UIManager.instance.ShowPanel(Name, UIManager.instance.GetTopPanelZ() + 200);
-        instance.weaponId = weaponId;
         Item weapon = ItemManager.instance.GetItem(weaponId);
         instance.WeaponName.text = weapon.name;
         instance.WeaponLevel.text = "Lv." + weapon.Level;

@@ -6,12 +6,6 @@ using UnityEngine;
 public class zhuanshulibao : MonoBehaviour
 {
     private const string Name = "zhuanshulibao";
-    private static zhuanshulibao instance;
-
-    void Awake()
-    {
-        instance = this;
-    }
 
     public static void Show(int depth = 0)
     {
