@@ -12,14 +12,15 @@ using Xunit;
 /// and the billing stand-in answering unpaid.</summary>
 public abstract class EngineTest : IDisposable
 {
-    private static readonly Dictionary<FieldInfo, object> Statics = SnapshotStatics();
+    private static List<ICollection> EmptyAtStart = new List<ICollection>();
+    private static Dictionary<FieldInfo, object> Statics = SnapshotStatics();
 
     protected EngineTest()
     {
         StandIn.Reset();
         foreach (KeyValuePair<FieldInfo, object> s in Statics)
         {
-            if (s.Value is ICollection c && c.Count == 0 && !(c is Array))
+            if (s.Value is ICollection c && EmptyAtStart.Contains(c))
             {
                 ((dynamic)c).Clear();
             }
@@ -48,6 +49,10 @@ public abstract class EngineTest : IDisposable
                     if (!f.IsLiteral)
                     {
                         all[f] = f.GetValue(null);
+                        if (all[f] is ICollection c && c.Count == 0 && !(c is Array))
+                        {
+                            EmptyAtStart.Add(c);
+                        }
                     }
                 }
             }

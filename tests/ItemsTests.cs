@@ -121,6 +121,7 @@ public class ItemsTests : EngineTest
         List<bool> answers = new List<bool>();
         NoticeUI.Show("是否返回主界面？", answers.Add, PayTools.FindConfig(68), false, 0);
         NoticeUI notice = NoticeUI.instance;
+        Assert.Equal(Vector3.zero, notice.OpenAnis[0].transform.localScale);
         StandIn.RunSeconds(0.5f);
         Assert.Equal("是否返回主界面？|购买|20", string.Join("|", notice.labMessage.text, notice.btnText.text, notice.priceItem.priceText.text));
         Assert.Equal(Vector3.one, notice.OpenAnis[0].transform.localScale);

@@ -12,13 +12,28 @@ public class LevelsTests : EngineTest
         return tips[tips.Length - 1].text;
     }
 
-    /// <summary>The door animation's events, as the loading panel's animation fires them, then the load.</summary>
+    /// <summary>The loading panel's doors close, its circle and slider follow, then the load.</summary>
     private static void DoorClosed()
     {
-        StandIn.RunSeconds(0.5f);
-        LoadGameSceneUI.instance.showCircle();
-        LoadGameSceneUI.instance.showSlider();
-        StandIn.RunSeconds(5f);
+        StandIn.RunSeconds(6f);
+    }
+
+    /// <summary>Runs the level on for some seconds, tapping each enemy that has surfaced beside the boat.</summary>
+    private static void RunTapping(float seconds)
+    {
+        for (float t = 0f; t < seconds; t += 0.25f)
+        {
+            foreach (TapAttack enemy in Object.FindObjectsOfType<TapAttack>())
+            {
+                Vector3 ahead = enemy.transform.position - PlayerControl.Instance.trans.position;
+                if (ahead.z > 0f && ahead.z < 20f && !enemy.ani.IsPlaying("DeadFly"))
+                {
+                    Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
+                    StandIn.RunFrames(1);
+                }
+            }
+            StandIn.RunSeconds(0.25f);
+        }
     }
 
     /// <summary>Map, level button, detail panel's start button: into the level's scene.</summary>
@@ -109,9 +124,12 @@ public class LevelsTests : EngineTest
     {
         BootToMenu();
         EnterLevel(0);
+        StandIn.RunSeconds(21f);
+        Assert.Equal("免费复活", Panel<GameRessurectPanel>("GameResurrectPanel").btnText.text);
+        GameRessurectPanel.instance.OnResurrection();
+        StandIn.RunSeconds(18f);
         int runCoins = LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币);
-        ModelLevelManager.instance.GameFinish(30);
-        StandIn.RunSeconds(3f);
+        Assert.Equal(30, runCoins);
         GameResultUI result = Panel<GameResultUI>("GameResultPanel");
         Assert.Equal("下一关", result.restartText.text);
         Assert.All(result.stars, s => Assert.True(s.gameObject.activeSelf));
@@ -127,8 +145,11 @@ public class LevelsTests : EngineTest
     public void ResurrectIsFreeOnceThenPaidAndClosingShowsTheFailedResult()
     {
         BootToMenu();
-        PlayerPrefs.SetInt("ModelLevelStar1", 3);
-        EnterLevel(1);
+        for (int id = 1; id <= 3; id++)
+        {
+            PlayerPrefs.SetInt("ModelLevelStar" + id, 1);
+        }
+        EnterLevel(3);
         ModelLevelManager.instance.GameDead(5);
         GameRessurectPanel panel = GameRessurectPanel.instance;
         Assert.Equal("免费复活", panel.btnText.text);
@@ -143,6 +164,20 @@ public class LevelsTests : EngineTest
         GameResultUI result = Panel<GameResultUI>("GameResultPanel");
         Assert.Equal("再玩一局", result.restartText.text);
         Assert.True(result.failObj.activeSelf);
+        Assert.NotNull(result.RolePos.GetComponentInChildren<UIAnimatorControl>());
+    }
+
+    [Fact]
+    public void KillLevelIsWonByTappingItsEnemies()
+    {
+        BootToMenu();
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        PlayerPrefs.SetInt("ModelLevelStar2", 1);
+        EnterLevel(2);
+        RunTapping(52f);
+        Assert.Equal(10, GameDataManager.getVali(G_DataType.KILL_NUM));
+        Assert.Equal("下一关", Panel<GameResultUI>("GameResultPanel").restartText.text);
+        Assert.Equal(4, ModelLevelManager.instance.lastLevelIndex());
     }
 
     [Fact]
@@ -155,7 +190,9 @@ public class LevelsTests : EngineTest
         Assert.Equal("2/3", Panel<ChallengePanel>("ChallengePanel").progressText.text);
         Panel<ChallengePanel>("ChallengePanel").OnStart();
         DoorClosed();
-        ModelLevelManager.instance.GameFinish(30);
+        RunTapping(52f);
+        Assert.Equal(10, ItemManager.instance.GetItem(ItemID.SOUL).Count);
+        Assert.Equal(30, ItemManager.instance.GetItem(ItemID.金币).Count);
         StandIn.RunSeconds(8f);
         Assert.Equal("100%", Panel<ChallengeResultPanel>("ChallengeResultPanel").PercentLbl.text);
         Panel<ChallengeResultPanel>("ChallengeResultPanel").OnClickChest();
@@ -176,8 +213,10 @@ public class LevelsTests : EngineTest
     {
         BootToMenu();
         EnterLevel(0);
+        RunTapping(8f);
         GameRunUI.instance.OnPause();
         PauseUI pause = Panel<PauseUI>("GamePausePanel");
+        Assert.Equal("1", pause.currentKill.text);
         Assert.Equal(GameDataManager.getVali(G_DataType.COIN).ToString(), pause.currentCoin.text);
         Assert.Equal("3", pause.currentDistance.text);
         pause.OnUpgradeRole();

@@ -51,6 +51,10 @@ public class RolesTests : EngineTest
         Assert.Equal("热情女孩", push.RoleName.text);
         StandIn.RunSeconds(3f);
         Assert.Equal("1000", push.FightValueLbl.content);
+        push.OnClose();
+        StandIn.RunSeconds(0.5f);
+        Assert.Null(Panel("PushOneKeyPanel"));
+        PushOneKeyPanel.Show(100);
         push.OnBuyClick();
         Assert.Equal(1, ItemManager.instance.GetItem(100).Level);
         BillingStandIn.AnswerPaidForTests = true;

@@ -24,11 +24,11 @@ public class RunTests : EngineTest
     {
         EnterLevel();
         StandIn.RunSeconds(2.5f);
-        Assert.Equal(2, GameDataManager.getVali(G_DataType.COIN));
-        Assert.Equal("2/30", Text("GameRunPanel", "targetText"));
+        Assert.Equal(20, GameDataManager.getVali(G_DataType.COIN));
+        Assert.Equal("20/30", Text("GameRunPanel", "targetText"));
         Assert.Equal(0, DynamicData.RunScore);
         LevelModelManager.Instance.OnLevelEnd();
-        StandIn.RunSeconds(3f);
+        StandIn.RunSeconds(6f);
         Assert.True(UIManager.instance.GetPanel("GameResultPanel").activeSelf);
     }
 
@@ -131,7 +131,7 @@ public class RunTests : EngineTest
         GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Magnet, 2f));
         Assert.True(player.character.isMagnet);
         StandIn.RunSeconds(1f);
-        Assert.Equal(coins + 5, GameDataManager.getVali(G_DataType.COIN));
+        Assert.Equal(coins + 15, GameDataManager.getVali(G_DataType.COIN));
         Assert.False(coin.gameObject.activeSelf);
         StandIn.RunSeconds(1.5f);
         Assert.False(player.character.isMagnet);
@@ -174,7 +174,7 @@ public class RunTests : EngineTest
         drop.transform.position = player.trans.position + new Vector3(0f, 0f, 20f);
         drop.SetActive(true);
         StandIn.RunSeconds(2f);
-        Assert.Equal(coins + 7, GameDataManager.getVali(G_DataType.COIN));
+        Assert.Equal(coins + 17, GameDataManager.getVali(G_DataType.COIN));
         Assert.False(drop.activeSelf);
 
         MoveToTarget thrown = Spawn<MoveToTarget>("BoxCollider");

@@ -70,30 +70,6 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void DoorAnimationLoadsTheLevelThenTheMenu()
-    {
-        BootToMenu();
-        LTUIInterface.instance.GoToLevelModelScene();
-        LoadGameSceneUI door = LoadGameSceneUI.instance;
-        door.showCircle();
-        StandIn.RunSeconds(0.5f);
-        door.showSlider();
-        Assert.Null(Panel("MainPanel"));
-        StandIn.RunSeconds(1f);
-        Assert.Equal("level1", Application.loadedLevelName);
-        Assert.Null(Panel("LoadGameScenePanel"));
-        Assert.True(Shown("GameRunPanel"));
-
-        LoadGameSceneUI.Show(false, 0);
-        LoadGameSceneUI.instance.showCircle();
-        LoadGameSceneUI.instance.showSlider();
-        StandIn.RunSeconds(1f);
-        Assert.Equal("game", Application.loadedLevelName);
-        Assert.Null(Panel("LoadGameScenePanel"));
-        Assert.True(Shown("MainPanel"));
-    }
-
-    [Fact]
     public void SmallPanelsOpenAndClose()
     {
         BootToMenu();

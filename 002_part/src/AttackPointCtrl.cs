@@ -134,6 +134,7 @@ public class AttackPointCtrl : MonoBehaviour {
                     audioSource.PlayOneShot(breakAudio);
                 animator.SetTrigger("DeadTrigger");
 
+                GameControl.OnEnemyKilled(transform.position);
                 if (callBack != null)
                     callBack();
                 if (destroyEffect != null)

@@ -34,4 +34,17 @@ public class GameControl : MonoBehaviour
         LevelModelManager.Instance.Initialize();
         Master.GameState = GameState.Running;
     }
+
+    /// <summary>
+    /// 玩家击败一个敌人：本局与历史击杀数加一，记下它倒下的位置
+    /// </summary>
+    public static void OnEnemyKilled(Vector3 position)
+    {
+        GameDataManager.addVal(G_DataType.KILL_NUM, 1);
+        GameDataManager.addVal(G_DataType.HISTORY_KILL_COUNT, 1);
+        if (LevelModelManager.Instance != null)
+        {
+            LevelModelManager.Instance.lastDieMonsterPos = position;
+        }
+    }
 }

@@ -15,6 +15,30 @@ public class GroundManager : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// 玩家跑过赛道最后一个地块的终点：本局结束，由关卡按完成数判定胜负
+    /// </summary>
+    void Update()
+    {
+        if (Master.GameState != GameState.Running || PlayerControl.Instance == null)
+        {
+            return;
+        }
+        MapNode last = null;
+        foreach (MapNode node in FindObjectsOfType<MapNode>())
+        {
+            if (last == null || node.ID > last.ID)
+            {
+                last = node;
+            }
+        }
+        Transform player = PlayerControl.Instance.trans;
+        if (last != null && last.EndPoint != null && Vector3.Dot(last.EndPoint.position - player.position, player.forward) <= 0f)
+        {
+            LevelModelManager.Instance.OnLevelEnd();
+        }
+    }
+
     /// <summary>玩家所在的地块：起点离玩家最近的地块</summary>
     public MapNode curGround
     {

@@ -72,6 +72,7 @@ public class TapAttack : MonoBehaviour {
                     ani.Play("DeadFly");
                     fly = true;//飞机开始移动，不可再次进行操作
                     DynamicData.RunScore += 50;
+                    GameControl.OnEnemyKilled(transform.position);
                 }
             }
         }

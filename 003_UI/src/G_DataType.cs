@@ -26,7 +26,9 @@ public enum G_DataType
     /// <summary>当前角色</summary>
     player_role_id,
     助手数量,
-    当前关卡,
-    当前模型,
     等级,
+    /// <summary>刚玩过的关卡：即界面上当前的模块关卡</summary>
+    当前关卡 = UINowModelLevel,
+    /// <summary>结算界面显示的角色：即当前角色</summary>
+    当前模型 = player_role_id,
 }

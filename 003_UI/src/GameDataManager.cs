@@ -24,7 +24,7 @@ public static class GameDataManager
         {
             return val;
         }
-        val = PlayerPrefs.GetInt(Key(type), 0);
+        val = PlayerPrefs.GetInt(Key(type), type == G_DataType.player_role_id ? FirstRoleId : 0);
         cache[type] = val;
         return val;
     }

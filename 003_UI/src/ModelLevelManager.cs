@@ -205,6 +205,10 @@ public class ModelLevelManager
         ModelLevelInterface impl = ModelLevelUIController.ModelLevelImpl;
         impl.StopBGMWhenModelLevelGameOver();
         impl.PlayGameResultVoice(getModelLevelMessage().GetStarNumber(point) > 0);
+        if (LTUIInterface.instance.CurLevelType == LevelType.挑战 && getModelLevelMessage().GetStarNumber(point) == 0)
+        {
+            impl.ChallengeZeroStar();
+        }
         impl.GameFinish(point);
     }
 

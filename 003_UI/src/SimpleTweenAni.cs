@@ -17,9 +17,22 @@ public class SimpleTweenAni : MonoBehaviour
     public Vector3 from;
     public Vector3 to;
     public float duration = 0.3f;
+    /// <summary>
+    /// 补间结束时收到 callWhenFinished 消息的物体（编辑器里设置）
+    /// </summary>
+    public GameObject eventReceiver;
+    public string callWhenFinished;
 
     public void PlayForward()
     {
+        if (type == AniType.Scale)
+        {
+            transform.localScale = from;
+        }
+        else
+        {
+            transform.localPosition = from;
+        }
         Play(to);
     }
 
@@ -33,11 +46,19 @@ public class SimpleTweenAni : MonoBehaviour
         transform.DOKill();
         if (type == AniType.Scale)
         {
-            transform.DOScale(target, duration);
+            transform.DOScale(target, duration).OnComplete(OnFinished);
         }
         else
         {
-            transform.DOLocalMove(target, duration);
+            transform.DOLocalMove(target, duration).OnComplete(OnFinished);
+        }
+    }
+
+    private void OnFinished()
+    {
+        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+        {
+            eventReceiver.SendMessage(callWhenFinished, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

@@ -464,6 +464,7 @@ namespace UnityEngine
     }
 
     /// <summary>Keys sorted by time, evaluated with Hermite curves built from their tangents.</summary>
+    [System.Serializable]
     public class AnimationCurve
     {
         private readonly List<Keyframe> list = new List<Keyframe>();

@@ -757,7 +757,8 @@ namespace UnityEngine
 
         /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
-        /// "Type.field = a/b, c" points references at objects by path (made where they are not there).
+        /// "Type.field = a/b, c" points references at objects by path (made where they are not there; "/" is the root);
+        /// "Type[1].field = value" sets a field of the second component of that type.
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
         /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
@@ -797,7 +798,10 @@ namespace UnityEngine
                     property.SetValue(owner, ParseScalar(property.PropertyType, line.Substring(eq + 1).Trim()));
                     continue;
                 }
-                Component c = dot < 0 || target == null ? null : target.gameObject.m_Components.FirstOrDefault(x => x.GetType().Name == lhs.Substring(0, dot));
+                // "Type[i].field": the i-th component of that type on the object
+                string[] typeAndIndex = dot < 0 ? null : lhs.Substring(0, dot).TrimEnd(']').Split('[');
+                Component c = dot < 0 || target == null ? null : target.gameObject.m_Components.Where(x => x.GetType().Name == typeAndIndex[0])
+                    .ElementAtOrDefault(typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0);
                 FieldInfo f = c == null ? null : Fields(c.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == lhs.Substring(dot + 1));
                 if (f == null)
                 {
@@ -878,7 +882,12 @@ namespace UnityEngine
         private static object Reference(GameObject go, string path, Type type)
         {
             Transform t = go.transform;
-            foreach (string part in path.Split('/'))
+            // a path that starts with "/" starts at the prefab's root
+            while (path.StartsWith("/") && t.m_Parent != null)
+            {
+                t = t.m_Parent;
+            }
+            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 t = t.Find(part) ?? ((GameObject)BlankChild(t.gameObject, part, typeof(GameObject), 3)).transform;
             }
