@@ -757,7 +757,8 @@ namespace UnityEngine
 
         /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
-        /// "Type.field = a/b, c" points references at objects by path (made where they are not there).
+        /// "Type.field = a/b, c" points references at objects by path (made where they are not there), "= None" leaves one
+        /// empty; "Type.field.member = value" sets a member of a serializable object the field holds.
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
         /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
@@ -797,14 +798,21 @@ namespace UnityEngine
                     property.SetValue(owner, ParseScalar(property.PropertyType, line.Substring(eq + 1).Trim()));
                     continue;
                 }
-                Component c = dot < 0 || target == null ? null : target.gameObject.m_Components.FirstOrDefault(x => x.GetType().Name == lhs.Substring(0, dot));
-                FieldInfo f = c == null ? null : Fields(c.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == lhs.Substring(dot + 1));
+                object holder = dot < 0 || target == null ? null : target.gameObject.m_Components.FirstOrDefault(x => x.GetType().Name == lhs.Substring(0, dot));
+                string member = lhs.Substring(dot + 1);
+                int inner = member.IndexOf('.');
+                if (holder != null && inner > 0)
+                {
+                    holder = Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member.Substring(0, inner))?.GetValue(holder);
+                    member = member.Substring(inner + 1);
+                }
+                FieldInfo f = holder == null ? null : Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member);
                 if (f == null)
                 {
                     Debug.LogError("Prefab " + name + ": no field " + line);
                     continue;
                 }
-                f.SetValue(c, ParseValue(target.gameObject, f, line.Substring(eq + 1).Trim()));
+                f.SetValue(holder, ParseValue(target.gameObject, f, line.Substring(eq + 1).Trim()));
             }
             return go;
         }
@@ -848,7 +856,7 @@ namespace UnityEngine
             }
             if (IsReference(t))
             {
-                return Reference(go, text, t);
+                return text == "None" ? null : Reference(go, text, t);
             }
             if (element == null)
             {
