@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Boot, main menu, scene transition, small panels and toasts (J11, J12, J18, J26, J27).</summary>
+/// <summary>Boot, main menu, roles page to a level, scene transition, menu panels and toasts (J11-J15, J18, J26, J27).</summary>
 public class UiTests : EngineTest
 {
     private static List<string> LogOf(Action action)
@@ -67,6 +68,69 @@ public class UiTests : EngineTest
         main.StartGame(null);
         Assert.False(Shown("MainPanel"));
         Assert.True(Shown("DemoRolesPanel1"));
+    }
+
+    [Fact]
+    public void MenuReachesALevelThroughTheRolesPageAndTheMap()
+    {
+        BootToMenu();
+        MainUI.instance.StartGame(null);
+        RolesUI roles = Panel<RolesUI>(RolesUI.Name);
+        Assert.Equal("热情女孩", roles.RoleName.text);
+        Transform pos = DemoSceneManager.instance.playerPos.transform;
+        DragModelRotateItem drag = roles.GetComponentInChildren<DragModelRotateItem>();
+        drag.OnBeginDrag(new PointerEventData(null) { position = new Vector2(100f, 0f) });
+        drag.OnDrag(new PointerEventData(null) { position = new Vector2(70f, 0f) });
+        Assert.Equal(30f, pos.localEulerAngles.y, 3);
+        ItemManager.instance.SetLevel(850, 6);
+        pos.GetComponentInChildren<UIDriverControl>().OnGunUpgradeHalf();
+        Assert.True(pos.GetComponentInChildren<WeaponDriver>().evoParts[1].activeSelf);
+
+        roles.ShowFightValue();
+        Panel<UIFightValuePanel>(UIFightValuePanel.Name).OnClose();
+        Panel<RolesPanel>(RolesPanel.Name).StartGame();
+        GameLevelsPanel map = Panel<GameLevelsPanel>(GameLevelsPanel.Name);
+        Assert.Equal("Boss1", map.bossTrans.Find("boss1").GetComponent<UIBossAvatarItem>().boosSprite.sprite.name);
+        map.newLevels[0].StartGame();
+        CommonPushPanel push = Panel("DemoStartPanel").GetComponentInChildren<CommonPushPanel>();
+        Assert.False(push.VIPName.gameObject.activeInHierarchy);
+        StandIn.RunSeconds(4.1f);
+        Assert.False(push.pushObj.GetComponent<PushItemUI>().cardParticle.activeSelf);
+    }
+
+    [Fact]
+    public void MenuPanelsDoTheirActionUnpaidAndClose()
+    {
+        BootToMenu();
+        VipShowPanel.Show("");
+        VipShowPanel vip = Panel<VipShowPanel>(VipShowPanel.Name);
+        Assert.Equal("得分加成 5%", vip.privileges[3].text);
+        vip.OnUpgrade();
+        vip.OnClose();
+        RoleUpgradePanel.Show(100);
+        Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnOneKeyUpgrade();
+        Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnClose();
+        Assert.Equal(0, VipManager.instance.getVipLevel());
+        Assert.Equal(1, RoleManager.instance.GetRoleLevel(100));
+        WeaponUpgradePanel.Show(850);
+        Panel<WeaponUpgradePanel>(WeaponUpgradePanel.Name).OnClose();
+        ArmorUpgradePanel.Show(401);
+        Panel<ArmorUpgradePanel>(ArmorUpgradePanel.Name).OnClose();
+        KillBeastPanel.Show(0);
+        KillBeastPanel.instance.OnClose();
+        ChallengePanel.Show(ModelLevelManager.instance.GetSpecialMessage(1), 0);
+        Panel<ChallengePanel>(ChallengePanel.Name).OnClose();
+        PetChooseUI.Show(31, OpenUIFrom.UIFight);
+        PetChooseUI.instance.OnClose();
+        Assert.NotNull(Panel(UIFightValuePanel.Name));
+        ModelLevelUIController.ModelLevelImpl.ShowStoryPanel(new StoryClass { lines = { "a", "b" } });
+        StoryPanel.instance.OnClick();
+        Assert.Equal("b", StoryPanel.instance.contentText.text);
+        StoryPanel.instance.OnClick();
+        foreach (string name in new[] { "VipShowPanel", "RoleUpgradePanel", "WeaponUpgradePanel", "ArmorUpgradePanel", "KillBeastPanel", "ChallengePanel", "PetChooseUI", "StoryPanel" })
+        {
+            Assert.Null(Panel(name));
+        }
     }
 
     [Fact]

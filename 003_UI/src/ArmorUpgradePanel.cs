@@ -24,4 +24,10 @@ public class ArmorUpgradePanel : MonoBehaviour
         instance.ArmorName.text = armor.name;
         instance.ArmorLevel.text = "Lv." + armor.Level;
     }
+
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+    }
 }

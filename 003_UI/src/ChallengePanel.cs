@@ -54,4 +54,16 @@ public class ChallengePanel : MonoBehaviour
         UIManager.instance.HidePanel(GameRunUI.Name, false);
         LTUIInterface.instance.GoToLevelModelScene();
     }
+
+    /// <summary>关闭；在关卡里（挑战结算后）关闭则回主界面</summary>
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+        if (Application.loadedLevelName != LTUIInterface.MenuScene)
+        {
+            UIManager.instance.HidePanel(GameRunUI.Name, false);
+            LoadGameSceneUI.Show(false, LoadSceneType.主界面加载游戏主界面);
+        }
+    }
 }

@@ -16,6 +16,8 @@ public class DemoDevicePanel : MonoBehaviour
     public PriceItem BuyPrice;
 
     private int deviceId;
+    private OpenUIFrom enterFrom;
+    private CallBack_Void closeCallback;
 
     void Awake()
     {
@@ -34,6 +36,8 @@ public class DemoDevicePanel : MonoBehaviour
     {
         UIManager.instance.ShowPanel(Name, depth);
         instance.deviceId = _deviceId;
+        instance.enterFrom = from;
+        instance.closeCallback = callback;
         instance.RefreshPage();
     }
 
@@ -71,6 +75,50 @@ public class DemoDevicePanel : MonoBehaviour
         if (gameObject.activeSelf)
         {
             RefreshPage();
+        }
+    }
+
+    /// <summary>未获得时购买，已获得时一键满级</summary>
+    public void OnBuyClick()
+    {
+        MusicManager.instance.PlayBtnClick();
+        DeviceConfig cfg = DeviceManager.instance.GetDeviceConfig(deviceId);
+        if (ItemManager.instance.GetItem(deviceId).Count <= 0)
+        {
+            PayTools.BuyItem(deviceId, cfg.payConfigId, 1, PayPos.TanchuangZhanli);
+        }
+        else if (!DeviceManager.instance.IsDeviceMaxLevel(deviceId))
+        {
+            PayTools.UpgradeMaxItem(deviceId, cfg.OneKeyPriceID, DeviceManager.instance.DeviceMaxLevel, PayPos.TanchuangZhanli);
+        }
+    }
+
+    public void OnClickSkill()
+    {
+        PreviewPanel.Show(deviceId, PreviewType.预览神光棒, 500, enterFrom, closeCallback);
+    }
+
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+        DemoSceneManager.instance.weaponPos.transform.DeleteAllChild();
+        if (enterFrom == OpenUIFrom.UIFight)
+        {
+            UIFightValuePanel.Show(GameDataManager.getCurrentRoleId(), false);
+            DemoSceneManager.instance.SetChoiceRole(GameDataManager.getCurrentRoleId(), false);
+            DemoSceneManager.instance.ToggleCameraAni(true, false);
+        }
+        else if (enterFrom == OpenUIFrom.GameRun)
+        {
+            if (closeCallback != null)
+            {
+                closeCallback();
+            }
+        }
+        else
+        {
+            RolesPanel.Show(deviceId - DeviceManager.instance.DeviceStartId + 100, true);
         }
     }
 }

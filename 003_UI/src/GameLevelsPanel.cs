@@ -30,7 +30,7 @@ this.RefreshLevelButton();}StoryManager.instance.ShowStoryPanel();
 }
 private void RefreshLevelButton(){int Count=levelManager.GetChapterLevelNumber(chapterIndex);int firstIndex=levelManager.FirstLevelInChapter(chapterIndex);
 for(int i=0;i<newLevels.Count;i++){newLevels[i].RefreshLevel();if(i<newLevels.Count-1){newLevels[i].RefreshLine(newLevels[i+1]);}}
-lastLevel=levelManager.uiShowLevelId=levelManager.lastLevelIndex();
+lastLevel=levelManager.uiShowLevelId=levelManager.lastLevelIndex();ShowBossAni();
 }
 public bool ShowBossAni(){UI_TransformExtension.DeleteAllChild(bossTrans);List<levelActionConfig> acList=UIBossActionManager.instance.GetBossActions(levelManager.lastLevelIndex());
 int Count=levelManager.GetChapterLevelNumber(chapterIndex);if(acList==null||acList.Count==0){return false;}int firstIndex=levelManager.FirstLevelInChapter(chapterIndex);

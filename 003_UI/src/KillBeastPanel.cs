@@ -1,9 +1,8 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// 打怪兽界面：打中怪兽时在击中处飘出获得的金币数
+/// 打怪兽界面：点中怪兽得金币，在击中处飘出获得的金币数
 /// </summary>
 public class KillBeastPanel : MonoBehaviour
 {
@@ -13,9 +12,11 @@ public class KillBeastPanel : MonoBehaviour
     public static BeastInterface BeastImpl;
 
     /// <summary>金币数提示（模板，显示时复制一份）</summary>
-    public Text coinTipPrefab;
+    public MonsterWorldItem coinTipPrefab;
     public float tipRise = 80f;
     public float tipTime = 1f;
+    public Transform beast;
+    public int hitCoin = 10;  //点中一次得的金币
 
     void Awake()
     {
@@ -28,12 +29,23 @@ public class KillBeastPanel : MonoBehaviour
         UIManager.instance.ShowPanel(Name, depth);
     }
 
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+    }
+
+    public void OnHitBeast()
+    {
+        ItemManager.instance.AddItem(ItemID.金币, hitCoin);
+        BeastImpl.ShowCoinNumTips(hitCoin, beast.position);
+    }
+
     public void ShowCoinNumTips(int num, Vector3 fromPos)
     {
-        GameObject tip = (GameObject)Instantiate(coinTipPrefab.gameObject, transform);
-        tip.SetActive(true);
-        tip.transform.position = fromPos;
-        tip.GetComponent<Text>().text = "+" + num;
-        tip.transform.DOLocalMoveY(tip.transform.localPosition.y + tipRise, tipTime).OnComplete(() => Destroy(tip));
+        MonsterWorldItem tip = (MonsterWorldItem)Instantiate(coinTipPrefab, transform);
+        tip.gameObject.SetActive(true);
+        tip.Init(fromPos, "+" + num, tipTime, Vector3.one);
+        tip.transform.DOLocalMoveY(tip.transform.localPosition.y + tipRise, tipTime);
     }
 }

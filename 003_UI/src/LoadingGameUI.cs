@@ -9,6 +9,7 @@ public class LoadingGameUI : MonoBehaviour {
     public static bool Is_Preload = true;
 
 	public UnityEngine.UI.Slider slider;
+	public LoadingSliderItem sliderItem;
 	public UnityEngine.UI.Text text;
 	public UnityEngine.UI.Text cashText;
 	
@@ -26,6 +27,7 @@ public class LoadingGameUI : MonoBehaviour {
 
 	private void Start() {
         uptime = 0;
+        sliderItem.Init();
         DevieceLogManager.instance.SendEnterGameStep();
         StepLoggerManager.Instance.SendStep(2);
         StartCoroutine(loadScene());
@@ -101,6 +103,7 @@ public class LoadingGameUI : MonoBehaviour {
 
 	public void SetProgress(float p) {
 		slider.value = p;		
+		sliderItem.SetSliderValue(p);
 		text.text = "loading... " + ((int)(p * 100)) + "%";
 	}
 	#endregion

@@ -96,4 +96,22 @@ public class OpenEggManager
         }
         return result;
     }
+
+    /// <summary>
+    /// 礼包开蛋：付 priceId，付成功从 from 奖池抽一件发放，播开蛋音效，在 container 里展示它的模型
+    /// </summary>
+    public void OpenGift(OpenEggFrom from, int priceId, Transform container)
+    {
+        PayTools.Pay(PayTools.GetPrice(priceId), result =>
+        {
+            if (result)
+            {
+                Item item = GetSingleItem(from);
+                ItemManager.instance.AddItem(item.itemId, item.Count);
+                eggInf.PlayOneShot();
+                container.DeleteAllChild();
+                eggInf.GetShowModel(from, item.itemId, container);
+            }
+        });
+    }
 }

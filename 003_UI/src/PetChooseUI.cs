@@ -13,6 +13,8 @@ public class PetChooseUI : MonoBehaviour
     public Text SkillName;
 
     private int petId;
+    private OpenUIFrom enterFrom;
+    private CallBack_Void closeCallback;
     private int curSkillIndex;
 
     void Awake()
@@ -24,6 +26,8 @@ public class PetChooseUI : MonoBehaviour
     {
         UIManager.instance.ShowPanel(Name, depth);
         instance.petId = petId;
+        instance.enterFrom = from;
+        instance.closeCallback = callback;
         instance.PetName.text = ItemManager.instance.GetItem(petId).name;
         instance.setCurSkillIndex(0);
     }
@@ -38,5 +42,18 @@ public class PetChooseUI : MonoBehaviour
         PetSkill[] skills = PetManager.SharedPetManager().GetPetSkills(petId);
         curSkillIndex = Mathf.Clamp(index, 0, skills.Length - 1);
         SkillName.text = skills[curSkillIndex].m_Name;
+    }
+
+    public void OnClose()
+    {
+        UIManager.instance.HidePanel(Name, false);
+        if (enterFrom == OpenUIFrom.UIFight)
+        {
+            UIFightValuePanel.Show(GameDataManager.getCurrentRoleId(), false);
+        }
+        else if (enterFrom == OpenUIFrom.GameRun && closeCallback != null)
+        {
+            closeCallback();
+        }
     }
 }

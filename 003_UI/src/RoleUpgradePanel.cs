@@ -14,6 +14,8 @@ public class RoleUpgradePanel : MonoBehaviour
     public Text Blood;
     public PriceItem OneKeyPrice;
 
+    private int roleId;
+
     void Awake()
     {
         instance = this;
@@ -22,10 +24,29 @@ public class RoleUpgradePanel : MonoBehaviour
     public static void Show(int roleId)
     {
         UIManager.instance.ShowPanel(Name, UIManager.instance.GetTopPanelZ() + 200);
+        instance.roleId = roleId;
         int level = RoleManager.instance.GetRoleLevel(roleId);
         instance.RoleName.text = ItemManager.instance.GetItem(roleId).name;
         instance.RoleLevel.text = "Lv." + level + "/" + RoleManager.instance.GetRoleMaxLevel();
         instance.Blood.text = RoleManager.instance.getRoleLevelAttr(roleId, level).blood + "";
         instance.OneKeyPrice.Refresh(RoleManager.instance.getRoleAttr(roleId).oneKeyUpgradePrice);
+    }
+
+    /// <summary>
+    /// 一键满级
+    /// </summary>
+    public void OnOneKeyUpgrade()
+    {
+        MusicManager.instance.PlayBtnClick();
+        if (RoleManager.instance.GetRoleLevel(roleId) < RoleManager.instance.GetRoleMaxLevel())
+        {
+            PayTools.UpgradeMaxLevel(roleId, RoleManager.instance.GetRoleMaxLevel(), RoleManager.instance.getRoleAttr(roleId).oneKeyUpgradePrice, PayPos.TanchuangZhanli);
+        }
+    }
+
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
     }
 }

@@ -15,6 +15,8 @@ public class RolesPanel : MonoBehaviour
     public GameObject MidBtns;  //屏幕两边按钮
     public float BtnAppearDelay = 0.5f;
 
+    private int roleId;
+
     void Awake()
     {
         instance = this;
@@ -24,6 +26,7 @@ public class RolesPanel : MonoBehaviour
     public static void Show(int roleId, bool playSelect = false)
     {
         UIManager.instance.ShowPanel(Name, 0);
+        instance.roleId = roleId;
         instance.RoleName.text = ItemManager.instance.GetItem(roleId).name;
         instance.RoleLevel.text = "Lv." + RoleManager.instance.GetRoleLevel(roleId);
         DemoSceneManager.instance.SetChoiceRole(roleId, playSelect);
@@ -40,5 +43,20 @@ public class RolesPanel : MonoBehaviour
         MidBtns.SetActive(false);
         yield return new WaitForSeconds(BtnAppearDelay);
         MidBtns.SetActive(true);
+    }
+
+    public void ShowFightValue()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+        UIFightValuePanel.Show(roleId, false);
+    }
+
+    public void StartGame()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+        DemoSceneManager.instance.HideScCamera();
+        GameLevelsPanel.Show();
     }
 }

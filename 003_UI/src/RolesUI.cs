@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 开始场景的角色界面：显示选中角色的名字和等级
+/// 开始场景的角色界面：显示选中角色的名字和等级，3D 场景里放上该角色；去战力界面或关卡地图
 /// </summary>
 public class RolesUI : MonoBehaviour
 {
@@ -19,12 +19,41 @@ public class RolesUI : MonoBehaviour
         instance = this;
     }
 
+    void OnEnable()
+    {
+        if (!LoadingGameUI.Is_Preload)
+        {
+            Refresh(GameDataManager.getCurrentRoleId());
+        }
+    }
+
     /// <summary>roleId 为 -1 时显示当前选中的角色</summary>
     public static void Show(int roleId)
     {
         UIManager.instance.ShowPanel(Name, 0);
-        instance.roleId = roleId < 0 ? GameDataManager.getCurrentRoleId() : roleId;
-        instance.RoleName.text = ItemManager.instance.GetItem(instance.roleId).name;
-        instance.RoleLevel.text = "Lv." + RoleManager.instance.GetRoleLevel(instance.roleId);
+        instance.Refresh(roleId < 0 ? GameDataManager.getCurrentRoleId() : roleId);
+    }
+
+    private void Refresh(int _roleId)
+    {
+        roleId = _roleId;
+        RoleName.text = ItemManager.instance.GetItem(roleId).name;
+        RoleLevel.text = "Lv." + RoleManager.instance.GetRoleLevel(roleId);
+        DemoSceneManager.instance.SetChoiceRole(roleId, false);
+    }
+
+    public void ShowFightValue()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+        UIFightValuePanel.Show(roleId, false);
+    }
+
+    public void StartGame()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+        DemoSceneManager.instance.HideScCamera();
+        GameLevelsPanel.Show();
     }
 }

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class StoryPanel : MonoBehaviour
 {
+    public const string Name = "StoryPanel";
     public static StoryPanel instance;
 
     public Text speakerText;
@@ -30,5 +31,18 @@ public class StoryPanel : MonoBehaviour
     private void ShowLine()
     {
         contentText.text = lineIndex < story.lines.Count ? story.lines[lineIndex] : "";
+    }
+
+    public void OnClick()
+    {
+        lineIndex++;
+        if (lineIndex < story.lines.Count)
+        {
+            ShowLine();
+        }
+        else
+        {
+            UIManager.instance.HidePanel(Name, false);
+        }
     }
 }

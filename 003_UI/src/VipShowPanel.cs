@@ -69,4 +69,16 @@ public class VipShowPanel : MonoBehaviour
             upgradePrice.Refresh(vip.GetVipUpgradePrice());
         }
     }
+
+    public void OnUpgrade()
+    {
+        MusicManager.instance.PlayBtnClick();
+        VipManager.instance.OnUpgradeVip();
+    }
+
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+    }
 }

@@ -24,4 +24,10 @@ public class WeaponUpgradePanel : MonoBehaviour
         instance.WeaponName.text = weapon.name;
         instance.WeaponLevel.text = "Lv." + weapon.Level;
     }
+
+    public void OnClose()
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(Name, false);
+    }
 }
