@@ -757,8 +757,9 @@ namespace UnityEngine
 
         /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
-        /// "Type.field = a/b, c" points references at objects by path (made where they are not there; "/" is the root);
-        /// "Type[1].field = value" sets a field of the second component of that type.
+        /// "Type.field = a/b, c" points references at objects by path (made where they are not there; "/" is the root),
+        /// "= None" leaves one empty; "Type[1].field = value" sets a field of the second component of that type;
+        /// "Type.field.member = value" sets a member of a serializable object the field holds.
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
         /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
@@ -800,15 +801,22 @@ namespace UnityEngine
                 }
                 // "Type[i].field": the i-th component of that type on the object
                 string[] typeAndIndex = dot < 0 ? null : lhs.Substring(0, dot).TrimEnd(']').Split('[');
-                Component c = dot < 0 || target == null ? null : target.gameObject.m_Components.Where(x => x.GetType().Name == typeAndIndex[0])
+                object holder = dot < 0 || target == null ? null : target.gameObject.m_Components.Where(x => x.GetType().Name == typeAndIndex[0])
                     .ElementAtOrDefault(typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0);
-                FieldInfo f = c == null ? null : Fields(c.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == lhs.Substring(dot + 1));
+                string member = lhs.Substring(dot + 1);
+                int inner = member.IndexOf('.');
+                if (holder != null && inner > 0)
+                {
+                    holder = Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member.Substring(0, inner))?.GetValue(holder);
+                    member = member.Substring(inner + 1);
+                }
+                FieldInfo f = holder == null ? null : Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member);
                 if (f == null)
                 {
                     Debug.LogError("Prefab " + name + ": no field " + line);
                     continue;
                 }
-                f.SetValue(c, ParseValue(target.gameObject, f, line.Substring(eq + 1).Trim()));
+                f.SetValue(holder, ParseValue(target.gameObject, f, line.Substring(eq + 1).Trim()));
             }
             return go;
         }
@@ -852,7 +860,7 @@ namespace UnityEngine
             }
             if (IsReference(t))
             {
-                return Reference(go, text, t);
+                return text == "None" ? null : Reference(go, text, t);
             }
             if (element == null)
             {
