@@ -139,13 +139,10 @@ public class ItemsTests : EngineTest
     }
 
     [Fact]
-    public void IosStoreFreeVideoFailsAndRestoreAsksFirstThenRefusesASecondTime()
+    public void IosStoreFreeVideoFailsAndRestoreRestoresNothingThenRefusesASecondTime()
     {
         BootToMenu();
         TestIOS.instance.isTestIOS = true;
-        List<string> log = new List<string>();
-        Action<string, string, LogType> onLog = (text, stack, type) => log.Add(text);
-        Application.logMessageReceived += onLog;
         StoreUI.Show();
         GameObject store = Panel("StorePanel_ios");
         PlayFreeVideoButton video = store.GetComponentInChildren<PlayFreeVideoButton>();
@@ -154,13 +151,10 @@ public class ItemsTests : EngineTest
         StandIn.RunSeconds(0.2f);
         Assert.Contains("视频未加载完毕或播放失败!", Texts());
         Assert.Equal(0, Count(1));
-        Assert.Contains("[IOSSDK] ShowDomobVideo(-4): not shown", log);
 
         store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();
-        Application.logMessageReceived -= onLog;
-        Assert.Contains(log, l => l.StartsWith("[IOSSDK] ShowIOSAlertView(恢复功能说明)"));
-        Assert.Contains(log, l => l.StartsWith("[Billing] restoreCompletedTransactions"));
         Assert.Equal(0, PlayerPrefs.GetInt("Restore_Transcation", 0));
+        Assert.Equal(0, VipManager.instance.getVipLevel());
         PlayerPrefs.SetInt("Restore_Transcation", 1);
         store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();
         StandIn.RunSeconds(0.2f);

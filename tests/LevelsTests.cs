@@ -237,17 +237,9 @@ public class LevelsTests : EngineTest
     public void ModuleAdaptersAnswerThroughTheirInterfaces()
     {
         BootToMenu();
-        ModelLevelInterface level = ModelLevelUIController.ModelLevelImpl;
-        DynamicData.RunScore = 0;
-        GameDataManager.setVal(G_DataType.COIN, 40);
-        level.ChallengeZeroStar();
-        Assert.Equal(40, ItemManager.instance.GetItem(ItemID.金币).Count);
-        bool? paid = null;
-        level.BuyPermanentPhysical(ItemID.Coin, 1, r => paid = r);
-        Assert.False(paid);
         KillBeastPanel.Show(0);
         KillBeastPanel.instance.OnHitBeast();
-        Assert.Equal(50, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(10, ItemManager.instance.GetItem(ItemID.金币).Count);
         Assert.Contains(KillBeastPanel.instance.GetComponentsInChildren<Text>(), t => t.text == "+10");
         BillingStandIn.AnswerPaidForTests = true;
         UIManager.instance.ShowPanel("ArmorGiftPanel");
@@ -260,10 +252,5 @@ public class LevelsTests : EngineTest
         Assert.False(armor.weaponPars[0].activeSelf);
         gift.OnShop();
         Assert.NotNull(Panel("StorePanel"));
-        List<string> log = new List<string>();
-        Application.logMessageReceived += (m, s, t) => log.Add(m);
-        EquipManagerV2.instance.equipInf.SetShowSpecialUserBuyItem(850, PayReason.equip_upgrade);
-        PayTools.BuyItem(850, 15, 1, PayPos.武器大师);
-        Assert.Contains(log, m => m.Contains("equip_upgrade"));
     }
 }

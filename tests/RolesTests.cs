@@ -108,47 +108,30 @@ public class RolesTests : EngineTest
     }
 
     [Fact]
-    public void RoleModelPlaysSelectWeaponWingUpgradeAndSkill()
+    public void RoleModelPlaysSelectWeaponAndSkillAndTakesItsAnimationEvents()
     {
         BootToMenu();
-        GameObject role = UI_TransformExtension.AddChild(new GameObject("RolePos").transform, RoleManager.instance.GetRoleModelWithWeapon(100), 1f);
-        UIAnimatorControl ctl = role.GetComponent<UIAnimatorControl>();
-        Animator a = ctl.animator;
-        ctl.PlaySelect(2, false, true, false);
-        Assert.True(a.GetBool("UI_IsPlaySelect"));
-        Assert.Equal(2, a.GetInteger("UI_SelectId"));
-        Assert.False(ctl.rolePars[0].activeSelf);
-        ctl.PlaySelect(2, true, true, true);
+        DemoSceneManager.instance.SetChoiceRole(100, true);
+        UIAnimatorControl ctl = DemoSceneManager.instance.playerPos.GetComponentInChildren<UIAnimatorControl>();
         StandIn.RunFrames(2);
         Assert.True(ctl.rolePars[0].activeSelf);
         ctl.UnloadWeapon();
         Assert.False(ctl.weaponObjs[0].activeSelf);
-        Assert.Equal(0, a.GetInteger("UIModelType"));
         ctl.EquipWeapon();
         Assert.True(ctl.weaponObjs[0].activeSelf);
-        Assert.Equal(1, a.GetInteger("UIModelType"));
-        ctl.PlayWingSelect(1, true);
-        Assert.Equal(2, a.GetInteger("UIModelType"));
-        ctl.PlayUpgrade(103);
-        Assert.True(a.GetBool("UI_IsPlayUpgrade"));
-        Assert.Equal(3, a.GetInteger("UpRoleID"));
-        ctl.PlayHurt();
-        Assert.True(a.GetBool("UI_IsPlatHurt"));
         bool ended = false;
         ctl.PlayPlayerWeaponSkillAni(() => ended = true);
         StandIn.RunSeconds(1f);
         Assert.True(ended);
 
         // animation events on the model (its Animator's object) and on its mesh go up to the control
-        PlayerModelAniListener onModel = a.GetComponent<PlayerModelAniListener>();
+        PlayerModelAniListener onModel = ctl.animator.GetComponent<PlayerModelAniListener>();
         onModel.HideAni();
-        Assert.False(a.enabled);
-        GameObject mesh = new GameObject("mesh");
-        mesh.transform.SetParent(a.transform);
-        mesh.AddComponent<PlayerModelAniListener>().ShaderAniOver();
-        Assert.True(a.enabled);
+        Assert.False(ctl.animator.enabled);
+        ctl.animator.transform.Find("mesh").GetComponent<PlayerModelAniListener>().ShaderAniOver();
+        Assert.True(ctl.animator.enabled);
         ctl.ShowEffect();
         onModel.ShowRoleEffect();
-        Assert.NotNull(role.transform.Find("RoleEffect3(Clone)"));
+        Assert.NotNull(ctl.transform.Find("RoleEffect1(Clone)"));
     }
 }

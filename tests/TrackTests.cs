@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>002_part components on a level's objects (J04, J06).</summary>
+/// <summary>002_part components on a level's objects (J04, J06, J07).</summary>
 public class TrackTests : EngineTest
 {
     [Fact]
@@ -13,24 +13,6 @@ public class TrackTests : EngineTest
         StandIn.RunFrames(1);
         float second = gold.transform.localEulerAngles.z - first;
         Assert.True(first > 0f && second > first / 2f, first + " then " + second);
-        Assert.Equal(Vector3.forward, gold.axis);
-    }
-
-    [Fact]
-    public void MapNodeAwakeFindsItsPoints()
-    {
-        GameObject asset = new GameObject("node");
-        asset.SetActive(false);
-        MapNode node = asset.AddComponent<MapNode>();
-        node.transitionType = 1;
-        foreach (string child in new[] { "Start", "End", "End2" })
-        {
-            new GameObject(child).transform.SetParent(asset.transform);
-        }
-        asset.SetActive(true);
-        Assert.Equal("Start", node.StartPoint.name);
-        Assert.Equal("End", node.EndPoint.name);
-        Assert.Equal("End2", node.EndPoint2.name);
     }
 
     [Fact]

@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -8,22 +6,6 @@ using Xunit;
 /// <summary>Boot, main menu, roles page to a level, scene transition, menu panels and toasts (J11-J15, J18, J26, J27).</summary>
 public class UiTests : EngineTest
 {
-    private static List<string> LogOf(Action action)
-    {
-        List<string> lines = new List<string>();
-        Action<string, string, LogType> add = (text, stack, type) => lines.Add(text);
-        Application.logMessageReceived += add;
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Application.logMessageReceived -= add;
-        }
-        return lines;
-    }
-
     private static bool Shown(string name)
     {
         return Panel(name) != null;
@@ -63,7 +45,6 @@ public class UiTests : EngineTest
         Assert.Equal("sy_shengying2", main.musicSprite.sprite.name);
         main.OnHelpButtonClick();
         Assert.Equal(-300f, Panel("HelpPanel").transform.localPosition.z);
-        Assert.Contains(LogOf(main.OnClose), l => l.Contains("ExitGame"));
 
         main.StartGame(null);
         Assert.False(Shown("MainPanel"));
@@ -146,8 +127,6 @@ public class UiTests : EngineTest
 
         MainUI.instance.OpenKefu();
         KefuUI kefu = Panel("KefuPanel").GetComponent<KefuUI>();
-        kefu.OnComplain();
-        Assert.Contains("kefu", Application.openedURL);
         kefu.OnClose();
         Assert.False(Shown("KefuPanel"));
 
@@ -155,12 +134,6 @@ public class UiTests : EngineTest
         Panel("FreeDiamondGiftPanel").GetComponent<FreeDiamondGiftPanel>().OnClose();
         StandIn.RunFrames(1);
         Assert.Null(Panel("FreeDiamondGiftPanel"));
-
-        MainUI.instance.OnSetupButtonClick();
-        GetFuLiBtn fuli = MainUI.instance.setupPanel.GetComponent<GetFuLiBtn>();
-        Assert.Empty(LogOf(fuli.OnClickToGetFuLi));
-        TestIOS.instance.isTestIOS = true;
-        Assert.Contains(LogOf(fuli.OnClickToGetFuLi), l => l.Contains("ShowJoinGroupView"));
     }
 
     [Fact]

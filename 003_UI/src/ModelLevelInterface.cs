@@ -5,8 +5,6 @@ public interface ModelLevelInterface
 {
     /// <summary>零星结算：只给本局金币</summary>
     void ChallengeZeroStar();
-    /// <summary>购买永久体力</summary>
-    void BuyPermanentPhysical(ItemID itemId, int num, CallBack_Void_B buyPermanentPhysicalResult);
     void SendGameOverLog(bool result);
     void StopBGMWhenModelLevelGameOver();
     void PlayGameResultVoice(bool isWin);
