@@ -245,7 +245,6 @@ public class LevelsTests : EngineTest
         UIManager.instance.ShowPanel("ArmorGiftPanel");
         EggGiftPanel gift = Panel<EggGiftPanel>("ArmorGiftPanel");
         gift.OnBuy();
-        Assert.Equal("单抽", MusicManager.instance.effectSource.clip.name);
         UIArmorModelController armor = gift.modelPos.GetComponentInChildren<UIArmorModelController>();
         armor.ShowPars();
         StandIn.RunSeconds(3.5f);

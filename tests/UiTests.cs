@@ -26,8 +26,9 @@ public class UiTests : EngineTest
         }
         Assert.Null(Panel("CUUserPanel"));
         Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingGameUI>());
-        Assert.Equal("主界面背景音乐", MusicManager.instance.bgmSource.clip.name);
-        Assert.True(MusicManager.instance.bgmSource.isPlaying);
+        AudioSource bgm = MusicManager.instance.GetComponent<AudioSource>();
+        Assert.Equal("主界面背景音乐", bgm.clip.name);
+        Assert.True(bgm.isPlaying);
     }
 
     [Fact]

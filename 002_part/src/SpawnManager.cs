@@ -20,7 +20,7 @@ public class SpawnManager
         }
     }
 
-    public readonly List<GameObject> pool = new List<GameObject>();
+    public List<GameObject> pool = new List<GameObject>();
 
     /// <summary>隐藏物体并放回池里</summary>
     public void AddObjectToPool(GameObject go)

@@ -19,8 +19,8 @@ public class DeviceManager
         }
     }
 
-    public readonly int DeviceStartId = 300;
-    public readonly int DeviceMaxLevel = 5;
+    public int DeviceStartId = 300;
+    public int DeviceMaxLevel = 5;
 
     private List<DeviceConfig> configs = new List<DeviceConfig>();
 

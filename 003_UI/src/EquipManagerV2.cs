@@ -22,7 +22,7 @@ public class EquipManagerV2
         }
     }
 
-    public readonly int EquipStartId = 850;
+    public int EquipStartId = 850;
     /// <summary>武器模块对游戏的接口</summary>
     public EquipInf equipInf = new EquipInfImpl();
 

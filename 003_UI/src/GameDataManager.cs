@@ -9,7 +9,7 @@ public static class GameDataManager
     /// <summary>第一个角色的 id</summary>
     public const int FirstRoleId = 100;
 
-    private static readonly Dictionary<G_DataType, int> cache = new Dictionary<G_DataType, int>();
+    private static Dictionary<G_DataType, int> cache = new Dictionary<G_DataType, int>();
 
     private static string Key(G_DataType type)
     {

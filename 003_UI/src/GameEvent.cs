@@ -3,7 +3,7 @@
 /// </summary>
 public class GameEvent
 {
-    public readonly string type;
+    public string type;
 
     public GameEvent(string type)
     {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public static class GameEventDispatcher
 {
-    private static readonly Dictionary<string, Action<object, GameEvent>> listeners = new Dictionary<string, Action<object, GameEvent>>();
+    private static Dictionary<string, Action<object, GameEvent>> listeners = new Dictionary<string, Action<object, GameEvent>>();
 
     public static void addListener(string type, Action<object, GameEvent> handler)
     {

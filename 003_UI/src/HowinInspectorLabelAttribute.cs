@@ -6,7 +6,7 @@ using System;
 [AttributeUsage(AttributeTargets.Field)]
 public class HowinInspectorLabelAttribute : Attribute
 {
-    public readonly string label;
+    public string label;
 
     public HowinInspectorLabelAttribute(string label)
     {

@@ -19,8 +19,8 @@ public class ItemManager
         }
     }
 
-    private readonly Dictionary<int, Item> configs = new Dictionary<int, Item>();
-    private readonly Dictionary<int, Item> items = new Dictionary<int, Item>();
+    private Dictionary<int, Item> configs = new Dictionary<int, Item>();
+    private Dictionary<int, Item> items = new Dictionary<int, Item>();
 
     private ItemManager()
     {

@@ -3,8 +3,6 @@
 /// </summary>
 public static class LoadSceneType
 {
-    /// <summary>显示主界面</summary>
-    public const int 加载主界面 = 0;
     /// <summary>从游戏返回：显示角色页和关卡列表</summary>
     public const int 主界面加载游戏主界面 = 1;
 }

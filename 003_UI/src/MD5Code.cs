@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public static class MD5Code
 {
-    private static readonly byte[] Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("HowinGameSaveKey"));
+    private static byte[] Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("HowinGameSaveKey"));
 
     public static string Encode(string text)
     {

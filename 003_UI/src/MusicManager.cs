@@ -12,12 +12,14 @@ public class MusicManager : MonoBehaviour
     /// <summary>进入游戏时背景音乐降低到的音量</summary>
     private const float LowVolume = 0.3f;
 
-    public AudioSource bgmSource { get; private set; }
-    public AudioSource effectSource { get; private set; }
-    public AudioSource voiceSource { get; private set; }
+    private AudioSource bgmSource;
+    private AudioSource effectSource;
+    private AudioSource voiceSource;
 
-    /// <summary>音乐是否打开（存档）</summary>
-    public bool IsMusicOn { get; private set; }
+    /// <summary>
+    /// 音乐是否打开（存档）
+    /// </summary>
+    public bool IsMusicOn;
 
     void Awake()
     {

@@ -16,8 +16,8 @@ public class UIManager : MonoBehaviour
     public GameObject AlertTipPanel;
 
     private GameObject alertTip;
-    private readonly Dictionary<string, GameObject> panels = new Dictionary<string, GameObject>();
-    private readonly Dictionary<GameObject, int> depths = new Dictionary<GameObject, int>();
+    private Dictionary<string, GameObject> panels = new Dictionary<string, GameObject>();
+    private Dictionary<GameObject, int> depths = new Dictionary<GameObject, int>();
 
     /// <summary>飘字提示模板（Resources/UI/AlertTip：Text + AlertItem）</summary>
     public GameObject AlertTip

@@ -10,7 +10,7 @@ public class UI_SpriteLabel : MonoBehaviour
     /// <summary>字符间距</summary>
     public float spacing = 30f;
     /// <summary>当前显示的内容</summary>
-    public string content { get; private set; }
+    public string content;
 
     public void ShowContent(string text)
     {

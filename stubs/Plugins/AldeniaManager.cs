@@ -17,8 +17,8 @@ public class AldeniaManager
         }
     }
 
-    public readonly PageLogSender logSender = new PageLogSender();
-    public readonly SDK aldeniaSDK = new SDK();
+    public PageLogSender logSender = new PageLogSender();
+    public SDK aldeniaSDK = new SDK();
 
     /// <summary>页面/按钮统计：写入日志</summary>
     public class PageLogSender

@@ -18,7 +18,7 @@ public class JoymengManager
         }
     }
 
-    public readonly PlayLogSender logSender = new PlayLogSender();
+    public PlayLogSender logSender = new PlayLogSender();
 
     public class PlayLogSender
     {
@@ -122,7 +122,7 @@ public class LogPageManager
     }
 
     /// <summary>最后记录的页面 id（没有记录时为 0）</summary>
-    public int TopPageId { get; private set; }
+    public int TopPageId;
 
     /// <summary>退出前发送缓存的页面记录</summary>
     public void Flush()

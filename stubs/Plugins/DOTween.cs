@@ -208,7 +208,7 @@ namespace DG.Tweening
     sealed class TweenRunner : MonoBehaviour
     {
         static TweenRunner instance;
-        readonly List<Tweener> tweens = new List<Tweener>();
+        List<Tweener> tweens = new List<Tweener>();
 
         internal static Tweener Add(Tweener tween)
         {

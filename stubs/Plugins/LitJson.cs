@@ -7,7 +7,7 @@ namespace LitJson
     {
         /// <summary>Like LitJson: public fields and properties, case-sensitive names, enums as numbers;
         /// the reader also takes comments and trailing commas.</summary>
-        static readonly JsonSerializerOptions Options = new JsonSerializerOptions
+        static JsonSerializerOptions Options = new JsonSerializerOptions
         {
             IncludeFields = true,
             ReadCommentHandling = JsonCommentHandling.Skip,

@@ -1,5 +1,6 @@
 // Stand-ins for the platform SDKs (SDKManager's Android sign-in/ads SDK, IOSSDKManager's iOS bridge): sign-in, exit,
-// pause and group calls are logged and answer "not available"; ads and free videos answer "not shown".
+// pause and group calls are logged and answer "not available"; ads and free videos answer "not shown"; the iOS alert is
+// not shown and answers its first button.
 using UnityEngine;
 
 /// <summary>SDK 回调（视频结果 "1" 看完 / "0" 未加载或失败；弹框按钮序号）</summary>
@@ -23,7 +24,7 @@ public class SDKManager
         }
     }
 
-    public readonly PlatformSDK sdkInstance = new PlatformSDK();
+    public PlatformSDK sdkInstance = new PlatformSDK();
 
     public class PlatformSDK
     {
@@ -90,7 +91,9 @@ public class IOSSDKManager
         Debug.Log("[IOSSDK] ShowThirdAdView(" + type + "): not shown");
     }
 
-    /// <summary>系统弹框：不可用，按取消回调</summary>
+    /// <summary>
+    /// 系统弹框：不显示，按第一个按钮（okText）回调
+    /// </summary>
     public void ShowIOSAlertView(string title, string message, string okText, string cancelText, OnServerCallback callback)
     {
         Debug.Log("[IOSSDK] ShowIOSAlertView(" + title + "): answered " + okText);

@@ -18,31 +18,27 @@ namespace Spine
             Name = name;
         }
 
-        public string Name { get; }
+        public string Name;
     }
 
     public class TrackEntry
     {
-        internal TrackEntry(int trackIndex, Animation animation, bool loop)
+        internal TrackEntry(Animation animation)
         {
-            TrackIndex = trackIndex;
             Animation = animation;
-            Loop = loop;
         }
 
-        public int TrackIndex { get; }
-        public Animation Animation { get; }
-        public bool Loop { get; }
+        public Animation Animation;
     }
 
     /// <summary>Keeps the current entry of each track.</summary>
     public class AnimationState
     {
-        readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
+        Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            TrackEntry entry = new TrackEntry(trackIndex, new Animation(animationName), loop);
+            TrackEntry entry = new TrackEntry(new Animation(animationName));
             tracks[trackIndex] = entry;
             return entry;
         }

@@ -392,7 +392,7 @@ namespace UnityEngine
     {
         private const float FieldOfView = 60f;
         private const float NearClipPlane = 0.3f;
-        private static readonly List<Camera> s_Cameras = new List<Camera>();
+        private static List<Camera> s_Cameras = new List<Camera>();
 
         public Camera()
         {

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public sealed class GameObject : Object
     {
-        internal readonly List<Component> m_Components = new List<Component>();
+        internal List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         internal bool m_Live;
         internal bool m_DontDestroy;

@@ -235,7 +235,7 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        private static readonly List<string> Names = new List<string>
+        private static List<string> Names = new List<string>
         {
             "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", ""
         };
@@ -279,7 +279,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute
     {
-        public readonly string menuItem;
+        public string menuItem;
 
         public ContextMenu(string itemName)
         {

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         internal Transform m_Parent;
-        internal readonly List<Transform> m_Children = new List<Transform>();
+        internal List<Transform> m_Children = new List<Transform>();
         private Vector3 m_LocalPosition = Vector3.zero;
         private Quaternion m_LocalRotation = Quaternion.identity;
         private Vector3 m_LocalScale = Vector3.one;

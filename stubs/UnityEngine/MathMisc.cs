@@ -467,7 +467,7 @@ namespace UnityEngine
     [System.Serializable]
     public class AnimationCurve
     {
-        private readonly List<Keyframe> list = new List<Keyframe>();
+        private List<Keyframe> list = new List<Keyframe>();
 
         public AnimationCurve()
         {

@@ -90,7 +90,7 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
         public static int touchCount;
-        private static readonly HashSet<int> s_Down = new HashSet<int>();
+        private static HashSet<int> s_Down = new HashSet<int>();
 
         public static bool GetMouseButtonDown(int button)
         {

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        private static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
         internal static void ClearCache()
         {
@@ -68,7 +68,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        private readonly string m_Text;
+        private string m_Text;
 
         public TextAsset() : this("")
         {
@@ -92,7 +92,7 @@ namespace UnityEngine
 
     public sealed class WaitForSeconds : YieldInstruction
     {
-        internal readonly float m_Seconds;
+        internal float m_Seconds;
 
         public WaitForSeconds(float seconds)
         {
@@ -115,10 +115,10 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Routine;
-        internal readonly string m_MethodName;
-        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+        internal MonoBehaviour m_Owner;
+        internal IEnumerator m_Routine;
+        internal string m_MethodName;
+        internal Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;
         internal int m_WaitFrame;
         internal float m_WaitUntil;
@@ -136,7 +136,7 @@ namespace UnityEngine
     /// <summary>No network here: a request ends at once with an error.</summary>
     public class WWW : IDisposable
     {
-        public readonly string url;
+        public string url;
 
         public WWW(string url)
         {

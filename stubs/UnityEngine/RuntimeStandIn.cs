@@ -20,13 +20,13 @@ namespace UnityEngine
         /// <summary>Builds the root objects of a scene the game loads by name (set by the host).</summary>
         public static Action<string> SceneLoader;
 
-        private static readonly List<GameObject> s_Roots = new List<GameObject>();
-        private static readonly List<Behaviour> s_Behaviours = new List<Behaviour>();
-        private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        private static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-        private static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
-        private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
-        private static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+        private static List<GameObject> s_Roots = new List<GameObject>();
+        private static List<Behaviour> s_Behaviours = new List<Behaviour>();
+        private static List<Coroutine> s_Coroutines = new List<Coroutine>();
+        private static List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
+        private static List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
+        private static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        private static Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         private static string s_PendingScene;
         private static AsyncOperation s_PendingOperation;
 
