@@ -9,7 +9,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The start: does the Unity player's part and no more. Builds the boot scene's root objects, builds each scene the
-/// game loads, runs frames, and reads typed commands: send &lt;object path&gt; &lt;method&gt; [arg], wait &lt;seconds&gt;, show, quit.
+/// game loads, runs frames, and reads typed commands: send &lt;object path&gt; &lt;method&gt; [arg], tap &lt;object path&gt;,
+/// wait &lt;seconds&gt;, show, quit.
 /// </summary>
 public static class Program
 {
@@ -18,7 +19,7 @@ public static class Program
         Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "save");
         Boot();
         StandIn.RunSeconds(3f);
-        Console.WriteLine("ready: send <object path or class> <method> [args] | wait <seconds> | show | quit");
+        Console.WriteLine("ready: send <object path or class> <method> [args] | tap <object path> | wait <seconds> | show | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -84,6 +85,9 @@ public static class Program
                 case "send":
                     Send(words[1], words[2], words.Length > 3 ? words[3] : null);
                     break;
+                case "tap":
+                    Tap(string.Join(" ", words, 1, words.Length - 1));
+                    break;
                 default:
                     Console.WriteLine("unknown command " + words[0]);
                     break;
@@ -91,7 +95,7 @@ public static class Program
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException)
         {
-            Console.WriteLine("usage: send <object path or class> <method> [args] | wait <seconds> | show | quit (" + e.Message + ")");
+            Console.WriteLine("usage: send <object path or class> <method> [args] | tap <object path> | wait <seconds> | show | quit (" + e.Message + ")");
         }
     }
 
@@ -135,6 +139,20 @@ public static class Program
         {
             Console.WriteLine("no method " + method + " on " + path);
         }
+    }
+
+    /// <summary>What a finger on a 3D object does: the button goes down at its collider's centre on the screen
+    /// (through Camera.main) for the next frame. The rest of the line is the path, spaces included.</summary>
+    public static void Tap(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        Collider collider = go == null ? null : go.GetComponent<Collider>();
+        if (collider == null)
+        {
+            Console.WriteLine("no active object with a collider " + path);
+            return;
+        }
+        Input.StandInPress(0, Camera.main.WorldToScreenPoint(collider.bounds.center));
     }
 
     private static object Convert(string text, Type type)
