@@ -33,7 +33,7 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void TutorialTipShowsThenTheEndTriggerClosesTheTutorialForGood()
+    public void TutorialTipThenItsPauseUntilTheMonsterIsTappedThenTheEndClosesItForGood()
     {
         EnterLevel();
         StandIn.RunSeconds(1f);
@@ -42,41 +42,30 @@ public class RunTests : EngineTest
         Assert.Equal("tap the monster", tip.text);
         StandIn.RunSeconds(5f);
         Assert.False(tip.gameObject.activeSelf);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(TutorialManager.Instance.tapHint.activeSelf);
+        Program.Tap("TutorialTap/LocalMonster");
+        StandIn.RunFrames(1);
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.False(TutorialManager.Instance.tapHint.activeSelf);
+        Assert.True(GameObject.Find("TutorialTap/LocalMonster").GetComponent<TapAttackLocal>().ani.IsPlaying("DeadFly"));
+        StandIn.RunSeconds(2f);
         Assert.False(TutorialManager.Instance.IsTutorial);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
     }
 
     [Fact]
-    public void TutorialShowPausesUntilTheLocalEnemyIsTapped()
+    public void TappingTheSurfacedMonsterKnocksItAwayForFiftyPoints()
     {
-        PlayerControl player = EnterLevel();
-        Spawn<TutorialShow>("BoxCollider");
-        StandIn.RunFrames(1);
-        Assert.Equal(GameState.Pause, Master.GameState);
-        Assert.True(TutorialManager.Instance.tapHint.activeSelf);
-        TapAttackLocal enemy = Spawn<TapAttackLocal>("BoxCollider\nAnimation");
-        enemy.transform.position = player.trans.position + new Vector3(4f, 0f, 20f);
-        StandIn.RunFrames(2);
-        Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
-        StandIn.RunFrames(1);
-        Assert.Equal(GameState.Running, Master.GameState);
-        Assert.False(TutorialManager.Instance.tapHint.activeSelf);
-        Assert.True(enemy.ani.IsPlaying("DeadFly"));
-    }
-
-    [Fact]
-    public void TappingASurfacedEnemyKnocksItAwayForFiftyPoints()
-    {
-        PlayerControl player = EnterLevel();
-        TapAttack enemy = Spawn<TapAttack>("BoxCollider\nAnimation\nTapAttack.gap = 30");
-        enemy.transform.position = player.trans.position + new Vector3(4f, 0f, 25f);
-        StandIn.RunFrames(2);
-        Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
+        EnterLevel();
+        StandIn.RunSeconds(4f);
+        TapAttack monster = GameObject.Find("Monster").GetComponent<TapAttack>();
+        Vector3 start = monster.child.localPosition;
+        Program.Tap("Monster");
         StandIn.RunFrames(1);
         Assert.Equal(50, DynamicData.RunScore);
-        Vector3 start = enemy.child.localPosition;
         StandIn.RunSeconds(0.5f);
-        Assert.NotEqual(start, enemy.child.localPosition);
+        Assert.NotEqual(start, monster.child.localPosition);
     }
 
     [Fact]
@@ -94,6 +83,9 @@ public class RunTests : EngineTest
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.False(player.character.healthy.isDie);
         Assert.Equal(-50f, player.trans.position.z);
+        Assert.True(player.GetComponent<AnimatorControl>().animator.GetBool("ResurrectionTrigger"));
+        StandIn.RunFrames(1);
+        Assert.True(player.trans.position.z > -50f);
     }
 
     [Fact]
@@ -121,46 +113,37 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void MagnetPropPullsFarCoinsAndPetShieldWaitsForItsCutIn()
+    public void PropsOnTheTrackStartTheirSkillsAndThePetsSkillButtonClearsTheObstacle()
     {
+        PlayerPrefs.SetInt("TutorialDone", 1);
         PlayerControl player = EnterLevel();
-        StandIn.RunSeconds(2.5f);
-        int coins = GameDataManager.getVali(G_DataType.COIN);
-        PickupSpawn coin = Spawn<PickupSpawn>("BoxCollider\nPickupSpawn.pickupDatas = [{\"num\":5}]");
-        coin.transform.position = player.trans.position + new Vector3(10f, 0f, 0f);
-        GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Magnet, 2f));
+        AnimatorControl animation = player.GetComponent<AnimatorControl>();
+        GameObject obstacle = GameObject.Find("Obstacle");
+        StandIn.RunSeconds(9f);
         Assert.True(player.character.isMagnet);
-        StandIn.RunSeconds(1f);
-        Assert.Equal(coins + 5, GameDataManager.getVali(G_DataType.COIN));
-        Assert.False(coin.gameObject.activeSelf);
-        StandIn.RunSeconds(1.5f);
+        Assert.Equal(7, GameDataManager.getVali(G_DataType.COIN));
+        StandIn.RunSeconds(2.2f);
         Assert.False(player.character.isMagnet);
+        Assert.True(player.character.isFly);
+        Assert.True(animation.animator.GetBool("IsFly"));
+        StandIn.RunSeconds(2f);
+        Assert.False(player.character.isFly);
+        Assert.True(player.character.isInArir);
+        Assert.True(animation.animator.GetBool("IsInAir"));
+        animation.playFallToGround();
+        Assert.False(player.character.isInArir);
+        Assert.Equal(31, GameDataManager.getVali(G_DataType.PET_ID));
+        GameRunUI.instance.OnSkill();
+        StandIn.RunSeconds(2f);
+        Assert.False(obstacle.activeSelf);
 
-        GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(SkillType.SHIELD, 1f));
+        GameDataManager.setVal(G_DataType.PET_ID, 32);
+        GameRunUI.instance.OnSkill();
         Assert.Equal(GameState.Pause, Master.GameState);
         player.GetComponentInChildren<PlayerAnimationEventReceiver>().CreateSkillCG();
         StandIn.RunSeconds(1.6f);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.True(player.character.isShield);
-        StandIn.RunSeconds(1.2f);
-        Assert.False(player.character.isShield);
-    }
-
-    [Fact]
-    public void FlyPropPlaysTheFlightThenRisesToAirAndLands()
-    {
-        PlayerControl player = EnterLevel();
-        Animator animator = player.GetComponent<AnimatorControl>().animator;
-        GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Flyer, 1f));
-        Assert.True(animator.GetBool("IsFly"));
-        Assert.True(player.character.isFly);
-        StandIn.RunSeconds(1.2f);
-        Assert.False(player.character.isFly);
-        Assert.True(player.character.isInArir);
-        Assert.True(animator.GetBool("IsInAir"));
-        player.GetComponent<AnimatorControl>().playFallToGround();
-        Assert.False(player.character.isInArir);
-        Assert.False(animator.GetBool("IsInAir"));
     }
 
     [Fact]

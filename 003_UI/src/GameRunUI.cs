@@ -81,6 +81,20 @@ public class GameRunUI : MonoBehaviour
         Master.GameState = GameState.Running;
     }
 
+    /// <summary>
+    /// 技能按钮：船上的宠物放它的技能
+    /// </summary>
+    public void OnSkill()
+    {
+        int petId = PetManager.SharedPetManager().m_OnBoatPetId;
+        if (petId == -1)
+        {
+            return;
+        }
+        PetSkill skill = PetManager.SharedPetManager().GetPetSkills(petId)[0];
+        GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(skill.m_SkillType, skill.m_Duration));
+    }
+
     public void HideSkillBtn()
     {
         skillBtn.SetActive(false);

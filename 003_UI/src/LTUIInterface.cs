@@ -159,6 +159,7 @@ public class LTUIInterface : MonoBehaviour
             player.character.healthy.SetInvincible(3f);
             player.character.isDieByTrigger = false;
             player.trans.position = player.resurrectPosition;
+            player.GetComponent<AnimatorControl>().playResurrection((int)player.character.healthy.hp);
         }
         Master.GameState = GameState.Running;
     }

@@ -757,7 +757,8 @@ namespace UnityEngine
 
         /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
-        /// "Type.field = a/b, c" points references at objects by path (made where they are not there).
+        /// "Type.field = a/b, c" points references at objects by path (made where they are not there);
+        /// "Type.field = Resources/path" points one at a prefab under Resources (an asset, as the editor sets it).
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
         /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.</summary>
         internal static GameObject BuildAsset(string name, string prefabText)
@@ -848,7 +849,7 @@ namespace UnityEngine
             }
             if (IsReference(t))
             {
-                return Reference(go, text, t);
+                return text.StartsWith("Resources/") ? Resources.Load(text.Substring(10), t) : Reference(go, text, t);
             }
             if (element == null)
             {
