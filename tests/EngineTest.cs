@@ -85,4 +85,30 @@ public abstract class EngineTest : IDisposable
         Program.Boot();
         StandIn.RunSeconds(2f);
     }
+
+    /// <summary>Frames until done says so, a minute of the game's time at the most.</summary>
+    protected static void RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++)
+        {
+            StandIn.RunSeconds(0.1f);
+        }
+    }
+
+    /// <summary>The loading panel's doors close, its circle and slider follow, the scene loads and the panel closes.</summary>
+    protected static void DoorClosed()
+    {
+        StandIn.RunFrames(1);
+        RunUntil(() => Panel("LoadGameScenePanel") == null);
+    }
+
+    /// <summary>Map, level button, detail panel's start button: into the level's scene.</summary>
+    protected static PlayerControl EnterLevel(int index)
+    {
+        GameLevelsPanel.Show();
+        GameLevelsPanel.instance.newLevels[index].StartGame();
+        Panel<DemoStartUI>("DemoStartPanel").StartGame();
+        DoorClosed();
+        return PlayerControl.Instance;
+    }
 }

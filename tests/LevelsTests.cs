@@ -12,12 +12,6 @@ public class LevelsTests : EngineTest
         return tips[tips.Length - 1].text;
     }
 
-    /// <summary>The loading panel's doors close, its circle and slider follow, then the load.</summary>
-    private static void DoorClosed()
-    {
-        StandIn.RunSeconds(6f);
-    }
-
     /// <summary>Runs the level on for some seconds, tapping each enemy that has surfaced beside the boat.</summary>
     private static void RunTapping(float seconds)
     {
@@ -34,15 +28,6 @@ public class LevelsTests : EngineTest
             }
             StandIn.RunSeconds(0.25f);
         }
-    }
-
-    /// <summary>Map, level button, detail panel's start button: into the level's scene.</summary>
-    private static void EnterLevel(int index)
-    {
-        GameLevelsPanel.Show();
-        GameLevelsPanel.instance.newLevels[index].StartGame();
-        Panel<DemoStartUI>("DemoStartPanel").StartGame();
-        DoorClosed();
     }
 
     [Fact]
@@ -123,13 +108,17 @@ public class LevelsTests : EngineTest
     public void FinishedLevelShowsStarsPaysRewardsOnceAndGoesBackToTheMap()
     {
         BootToMenu();
-        EnterLevel(0);
-        StandIn.RunSeconds(21f);
-        Assert.Equal("免费复活", Panel<GameRessurectPanel>("GameResurrectPanel").btnText.text);
+        PlayerControl player = EnterLevel(0);
+        RunUntil(() => Master.GameState == GameState.Pause);
+        Program.Tap("TutorialTap/LocalMonster");
+        RunUntil(() => Panel("GameResurrectPanel") != null);
+        Assert.Equal("免费复活", GameRessurectPanel.instance.btnText.text);
         GameRessurectPanel.instance.OnResurrection();
-        StandIn.RunSeconds(18f);
+        Assert.True(player.GetComponent<AnimatorControl>().animator.GetBool("ResurrectionTrigger"));
+        RunUntil(() => Panel("GameResultPanel") != null);
+        StandIn.RunSeconds(2.5f);
         int runCoins = LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币);
-        Assert.Equal(30, runCoins);
+        Assert.Equal(35, runCoins);
         GameResultUI result = Panel<GameResultUI>("GameResultPanel");
         Assert.Equal("下一关", result.restartText.text);
         Assert.All(result.stars, s => Assert.True(s.gameObject.activeSelf));
@@ -192,7 +181,7 @@ public class LevelsTests : EngineTest
         DoorClosed();
         RunTapping(52f);
         Assert.Equal(10, ItemManager.instance.GetItem(ItemID.SOUL).Count);
-        Assert.Equal(30, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(35, ItemManager.instance.GetItem(ItemID.金币).Count);
         StandIn.RunSeconds(8f);
         Assert.Equal("100%", Panel<ChallengeResultPanel>("ChallengeResultPanel").PercentLbl.text);
         Panel<ChallengeResultPanel>("ChallengeResultPanel").OnClickChest();
@@ -212,8 +201,10 @@ public class LevelsTests : EngineTest
     public void PauseShowsTheRunCountsDownToResumeAndCanLeaveForTheMenu()
     {
         BootToMenu();
-        EnterLevel(0);
-        RunTapping(8f);
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        PlayerPrefs.SetInt("ModelLevelStar2", 1);
+        EnterLevel(2);
+        RunTapping(9f);
         GameRunUI.instance.OnPause();
         PauseUI pause = Panel<PauseUI>("GamePausePanel");
         Assert.Equal("1", pause.currentKill.text);

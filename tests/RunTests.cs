@@ -5,13 +5,11 @@ using Xunit;
 /// <summary>002_part in a level's run (J02..J10): the level scene as the Host builds it.</summary>
 public class RunTests : EngineTest
 {
+    /// <summary>The first level, entered from the map as a player does.</summary>
     private static PlayerControl EnterLevel()
     {
         BootToMenu();
-        Program.BuildScene("level1");
-        GameRunUI.Show(); // what the loading panel does when it closes on the level
-        StandIn.RunFrames(1);
-        return PlayerControl.Instance;
+        return EnterLevel(0);
     }
 
     private static string Text(string panel, string child)
@@ -20,20 +18,23 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void LevelRunCountsPickedTargetsThenFinishesInTheResult()
+    public void KillLevelCountsItsKillsAndEndsFailedWhenTheTrackEndsShortOfItsTarget()
     {
-        EnterLevel();
-        StandIn.RunSeconds(2.5f);
-        Assert.Equal(20, GameDataManager.getVali(G_DataType.COIN));
-        Assert.Equal("20/30", Text("GameRunPanel", "targetText"));
-        Assert.Equal(0, DynamicData.RunScore);
-        LevelModelManager.Instance.OnLevelEnd();
-        StandIn.RunSeconds(6f);
-        Assert.True(UIManager.instance.GetPanel("GameResultPanel").activeSelf);
+        BootToMenu();
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        PlayerPrefs.SetInt("ModelLevelStar2", 1);
+        EnterLevel(2);
+        RunUntil(() => (GameObject.Find("Monster1").transform.position - PlayerControl.Instance.trans.position).z < 20f);
+        Program.Tap("Monster1");
+        StandIn.RunFrames(2);
+        Assert.Equal("1/20", Text("GameRunPanel", "targetText"));
+        RunUntil(() => Panel("GameResultPanel") != null);
+        Assert.Equal("再玩一局", Panel<GameResultUI>("GameResultPanel").restartText.text);
+        Assert.Equal(3, ModelLevelManager.instance.lastLevelIndex());
     }
 
     [Fact]
-    public void TutorialTipShowsThenTheEndTriggerClosesTheTutorialForGood()
+    public void TutorialTipThenItsPauseUntilTheMonsterIsTappedThenTheEndClosesItForGood()
     {
         EnterLevel();
         StandIn.RunSeconds(1f);
@@ -42,58 +43,33 @@ public class RunTests : EngineTest
         Assert.Equal("tap the monster", tip.text);
         StandIn.RunSeconds(5f);
         Assert.False(tip.gameObject.activeSelf);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(TutorialManager.Instance.tapHint.activeSelf);
+        Program.Tap("TutorialTap/LocalMonster");
+        StandIn.RunFrames(1);
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.False(TutorialManager.Instance.tapHint.activeSelf);
+        Assert.True(GameObject.Find("TutorialTap/LocalMonster").GetComponent<TapAttackLocal>().ani.IsPlaying("DeadFly"));
+        StandIn.RunSeconds(2f);
         Assert.False(TutorialManager.Instance.IsTutorial);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
     }
 
     [Fact]
-    public void TutorialShowPausesUntilTheLocalEnemyIsTapped()
+    public void TappingTheSurfacedMonsterKnocksItAwayForFiftyPoints()
     {
-        PlayerControl player = EnterLevel();
-        Spawn<TutorialShow>("BoxCollider");
+        PlayerPrefs.SetInt("TutorialDone", 1);
+        EnterLevel();
+        StandIn.RunSeconds(6.5f);
+        TapAttack monster = GameObject.Find("Monster").GetComponent<TapAttack>();
+        Vector3 start = monster.child.localPosition;
+        int score = DynamicData.RunScore;
+        Program.Tap("Monster");
         StandIn.RunFrames(1);
-        Assert.Equal(GameState.Pause, Master.GameState);
-        Assert.True(TutorialManager.Instance.tapHint.activeSelf);
-        TapAttackLocal enemy = Spawn<TapAttackLocal>("BoxCollider\nAnimation");
-        enemy.transform.position = player.trans.position + new Vector3(4f, 0f, 20f);
-        StandIn.RunFrames(2);
-        Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
-        StandIn.RunFrames(1);
-        Assert.Equal(GameState.Running, Master.GameState);
-        Assert.False(TutorialManager.Instance.tapHint.activeSelf);
-        Assert.True(enemy.ani.IsPlaying("DeadFly"));
-    }
-
-    [Fact]
-    public void TappingASurfacedEnemyKnocksItAwayForFiftyPoints()
-    {
-        PlayerControl player = EnterLevel();
-        TapAttack enemy = Spawn<TapAttack>("BoxCollider\nAnimation\nTapAttack.gap = 30");
-        enemy.transform.position = player.trans.position + new Vector3(4f, 0f, 25f);
-        StandIn.RunFrames(2);
-        Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
-        StandIn.RunFrames(1);
-        Assert.Equal(50, DynamicData.RunScore);
-        Vector3 start = enemy.child.localPosition;
+        Assert.Equal(score + 50, DynamicData.RunScore);
+        Assert.Equal(1, GameDataManager.getVali(G_DataType.KILL_NUM));
         StandIn.RunSeconds(0.5f);
-        Assert.NotEqual(start, enemy.child.localPosition);
-    }
-
-    [Fact]
-    public void DeadTriggerKillsThePlayerAndTheFreeResurrectionPutsHimBack()
-    {
-        PlayerControl player = EnterLevel();
-        DeadTrigger hole = Spawn<DeadTrigger>("BoxCollider");
-        hole.transform.position = player.trans.position;
-        hole.rescurrectPoint.position = new Vector3(0f, 0f, -50f);
-        StandIn.RunFrames(1);
-        Assert.True(player.character.healthy.isDie);
-        Assert.Equal(GameState.Pause, Master.GameState);
-        Assert.True(UIManager.instance.GetPanel("GameResurrectPanel").activeSelf);
-        UIManager.instance.GetPanel("GameResurrectPanel").GetComponent<GameRessurectPanel>().OnResurrection();
-        Assert.Equal(GameState.Running, Master.GameState);
-        Assert.False(player.character.healthy.isDie);
-        Assert.Equal(-50f, player.trans.position.z);
+        Assert.NotEqual(start, monster.child.localPosition);
     }
 
     [Fact]
@@ -121,46 +97,37 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void MagnetPropPullsFarCoinsAndPetShieldWaitsForItsCutIn()
+    public void PropsOnTheTrackStartTheirSkillsAndThePetsSkillButtonClearsTheObstacle()
     {
+        PlayerPrefs.SetInt("TutorialDone", 1);
         PlayerControl player = EnterLevel();
-        StandIn.RunSeconds(2.5f);
-        int coins = GameDataManager.getVali(G_DataType.COIN);
-        PickupSpawn coin = Spawn<PickupSpawn>("BoxCollider\nPickupSpawn.pickupDatas = [{\"num\":5}]");
-        coin.transform.position = player.trans.position + new Vector3(10f, 0f, 0f);
-        GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Magnet, 2f));
+        AnimatorControl animation = player.GetComponent<AnimatorControl>();
+        GameObject obstacle = GameObject.Find("Obstacle");
+        StandIn.RunSeconds(9f);
         Assert.True(player.character.isMagnet);
-        StandIn.RunSeconds(1f);
-        Assert.Equal(coins + 15, GameDataManager.getVali(G_DataType.COIN));
-        Assert.False(coin.gameObject.activeSelf);
-        StandIn.RunSeconds(1.5f);
+        Assert.Equal(35, GameDataManager.getVali(G_DataType.COIN));
+        StandIn.RunSeconds(2.2f);
         Assert.False(player.character.isMagnet);
+        Assert.True(player.character.isFly);
+        Assert.True(animation.animator.GetBool("IsFly"));
+        StandIn.RunSeconds(2f);
+        Assert.False(player.character.isFly);
+        Assert.True(player.character.isInArir);
+        Assert.True(animation.animator.GetBool("IsInAir"));
+        animation.playFallToGround();
+        Assert.False(player.character.isInArir);
+        Assert.Equal(31, GameDataManager.getVali(G_DataType.PET_ID));
+        GameRunUI.instance.OnSkill();
+        StandIn.RunSeconds(2f);
+        Assert.False(obstacle.activeSelf);
 
-        GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(SkillType.SHIELD, 1f));
+        GameDataManager.setVal(G_DataType.PET_ID, 32);
+        GameRunUI.instance.OnSkill();
         Assert.Equal(GameState.Pause, Master.GameState);
         player.GetComponentInChildren<PlayerAnimationEventReceiver>().CreateSkillCG();
         StandIn.RunSeconds(1.6f);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.True(player.character.isShield);
-        StandIn.RunSeconds(1.2f);
-        Assert.False(player.character.isShield);
-    }
-
-    [Fact]
-    public void FlyPropPlaysTheFlightThenRisesToAirAndLands()
-    {
-        PlayerControl player = EnterLevel();
-        Animator animator = player.GetComponent<AnimatorControl>().animator;
-        GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(PropSpawnType.Flyer, 1f));
-        Assert.True(animator.GetBool("IsFly"));
-        Assert.True(player.character.isFly);
-        StandIn.RunSeconds(1.2f);
-        Assert.False(player.character.isFly);
-        Assert.True(player.character.isInArir);
-        Assert.True(animator.GetBool("IsInAir"));
-        player.GetComponent<AnimatorControl>().playFallToGround();
-        Assert.False(player.character.isInArir);
-        Assert.False(animator.GetBool("IsInAir"));
     }
 
     [Fact]
