@@ -167,11 +167,6 @@ namespace UnityEngine
             Param(name).number = value;
         }
 
-        public int GetInteger(string name)
-        {
-            return (int)Param(name).number;
-        }
-
         public void SetFloat(string name, float value)
         {
             Param(name).number = value;

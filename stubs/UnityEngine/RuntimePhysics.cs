@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public abstract class Collider : Behaviour
     {
-        public bool isTrigger;
         public Vector3 center = Vector3.zero;
 
         public Bounds bounds
@@ -34,8 +33,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic;
-        public bool useGravity = true;
         public Vector3 velocity;
     }
 

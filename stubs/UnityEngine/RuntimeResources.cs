@@ -133,28 +133,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>No network here: a request ends at once with an error.</summary>
-    public class WWW : IDisposable
+    /// <summary>A web request; the game only keeps a field of this type, and no network is here.</summary>
+    public class WWW
     {
-        public string url;
-
-        public WWW(string url)
-        {
-            this.url = url;
-        }
-
-        public bool isDone
-        {
-            get { return true; }
-        }
-
-        public string error
-        {
-            get { return "no network (engine stand-in)"; }
-        }
-
-        public void Dispose()
-        {
-        }
     }
 }

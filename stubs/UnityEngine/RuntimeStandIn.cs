@@ -172,11 +172,6 @@ namespace UnityEngine
             s_Roots.Remove(go);
         }
 
-        internal static IEnumerable<GameObject> Roots()
-        {
-            return s_Roots.ToArray();
-        }
-
         /// <summary>Every live object, depth first from the roots.</summary>
         public static IEnumerable<GameObject> AllLiveObjects()
         {
@@ -537,11 +532,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             s_Invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Any(e => e.owner == owner && e.method == method);
         }
 
         private static void RunInvokes()
