@@ -37,8 +37,10 @@ public static class Program
         }
     }
 
-    /// <summary>Starts the stand-in and builds the boot scene (its managers then Initialize, as the game's start-up
-    /// did); later scenes are built when the game loads them.</summary>
+    /// <summary>
+    /// Starts the stand-in and builds the boot scene (its managers then Initialize, as the game's start-up
+    /// did); later scenes are built when the game loads them.
+    /// </summary>
     public static void Boot()
     {
         StandIn.Reset();
@@ -50,8 +52,10 @@ public static class Program
         }
     }
 
-    /// <summary>Builds a scene's root objects from Host/Scenes/&lt;name&gt;.txt ("level12" from level.txt): a line
-    /// "== Name" starts a root object, the lines after it are its prefab text (as in Resources/*.prefab).</summary>
+    /// <summary>
+    /// Builds a scene's root objects from Host/Scenes/&lt;name&gt;.txt ("level12" from level.txt): a line
+    /// "== Name" starts a root object, the lines after it are its prefab text (as in Resources/*.prefab).
+    /// </summary>
     public static List<GameObject> BuildScene(string name)
     {
         Console.WriteLine("scene " + name);
@@ -99,9 +103,11 @@ public static class Program
         }
     }
 
-    /// <summary>What a tap does: calls the method on the object's components, the arguments (separated by spaces)
+    /// <summary>
+    /// What a tap does: calls the method on the object's components, the arguments (separated by spaces)
     /// converted to its parameters' types, missing optional ones left at their defaults. A class name in place of the
-    /// path calls its static method (a panel's Show, as the game opens it).</summary>
+    /// path calls its static method (a panel's Show, as the game opens it).
+    /// </summary>
     public static void Send(string path, string method, string arg)
     {
         string[] args = arg == null ? new string[0] : arg.Split(' ');
@@ -141,8 +147,10 @@ public static class Program
         }
     }
 
-    /// <summary>What a finger on a 3D object does: the button goes down at its collider's centre on the screen
-    /// (through Camera.main) for the next frame. The rest of the line is the path, spaces included.</summary>
+    /// <summary>
+    /// What a finger on a 3D object does: the button goes down at its collider's centre on the screen
+    /// (through Camera.main) for the next frame. The rest of the line is the path, spaces included.
+    /// </summary>
     public static void Tap(string path)
     {
         GameObject go = GameObject.Find(path);
@@ -168,7 +176,9 @@ public static class Program
         return type == typeof(object) ? text : System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>The open panels, then the active UI objects that show a text, by path.</summary>
+    /// <summary>
+    /// The open panels, then the active UI objects that show a text, by path.
+    /// </summary>
     public static void Show()
     {
         if (UIManager.instance != null)

@@ -8,8 +8,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty world, the game's static state as at start-up, its own saved-data folder
-/// and the billing stand-in answering unpaid.</summary>
+/// <summary>
+/// Each test starts from an empty world, the game's static state as at start-up, its own saved-data folder
+/// and the billing stand-in answering unpaid.
+/// </summary>
 public abstract class EngineTest : IDisposable
 {
     private static List<ICollection> EmptyAtStart = new List<ICollection>();
@@ -60,13 +62,17 @@ public abstract class EngineTest : IDisposable
         return all;
     }
 
-    /// <summary>A live object carrying T, built like a prefab: spec lines set fields, unset references get blank children.</summary>
+    /// <summary>
+    /// A live object carrying T, built like a prefab: spec lines set fields, unset references get blank children.
+    /// </summary>
     protected static T Spawn<T>(string spec = "") where T : Component
     {
         return StandIn.Build(typeof(T).Name, typeof(T).Name + "\n" + spec).GetComponent<T>();
     }
 
-    /// <summary>The open (shown) panel of that name, else null.</summary>
+    /// <summary>
+    /// The open (shown) panel of that name, else null.
+    /// </summary>
     protected static GameObject Panel(string name)
     {
         GameObject panel = UIManager.instance.GetPanel(name);
@@ -79,14 +85,18 @@ public abstract class EngineTest : IDisposable
         return panel == null ? null : panel.GetComponent<T>();
     }
 
-    /// <summary>The program as the Host starts it: the boot scene's managers, then frames until the menu is up.</summary>
+    /// <summary>
+    /// The program as the Host starts it: the boot scene's managers, then frames until the menu is up.
+    /// </summary>
     protected static void BootToMenu()
     {
         Program.Boot();
         StandIn.RunSeconds(2f);
     }
 
-    /// <summary>Frames until done says so, a minute of the game's time at the most.</summary>
+    /// <summary>
+    /// Frames until done says so, a minute of the game's time at the most.
+    /// </summary>
     protected static void RunUntil(Func<bool> done)
     {
         for (int i = 0; i < 600 && !done(); i++)
@@ -95,14 +105,18 @@ public abstract class EngineTest : IDisposable
         }
     }
 
-    /// <summary>The loading panel's doors close, its circle and slider follow, the scene loads and the panel closes.</summary>
+    /// <summary>
+    /// The loading panel's doors close, its circle and slider follow, the scene loads and the panel closes.
+    /// </summary>
     protected static void DoorClosed()
     {
         StandIn.RunFrames(1);
         RunUntil(() => Panel("LoadGameScenePanel") == null);
     }
 
-    /// <summary>Map, level button, detail panel's start button: into the level's scene.</summary>
+    /// <summary>
+    /// Map, level button, detail panel's start button: into the level's scene.
+    /// </summary>
     protected static PlayerControl EnterLevel(int index)
     {
         GameLevelsPanel.Show();

@@ -2,10 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The 3D menu scene, the weapon screen and the panels around it (J13, J23, J33, J34, J39, J40).</summary>
+/// <summary>
+/// The 3D menu scene, the weapon screen and the panels around it (J13, J23, J33, J34, J39, J40).
+/// </summary>
 public class EquipTests : EngineTest
 {
-    /// <summary>The menu as the player sees it once the start-up gift offer is closed.</summary>
+    /// <summary>
+    /// The menu as the player sees it once the start-up gift offer is closed.
+    /// </summary>
     private static void MenuWithCurrency(int diamonds, int coins)
     {
         BootToMenu();

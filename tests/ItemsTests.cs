@@ -5,7 +5,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Gift packs, 7-day login, lottery, notice and pay dialogs, free video, restore, shop (J24 J25 J28 J29 J30 J32 J36 J38).</summary>
+/// <summary>
+/// Gift packs, 7-day login, lottery, notice and pay dialogs, free video, restore, shop (J24 J25 J28 J29 J30 J32 J36 J38).
+/// </summary>
 public class ItemsTests : EngineTest
 {
     private static int Count(int itemId)
@@ -13,14 +15,18 @@ public class ItemsTests : EngineTest
         return ItemManager.instance.GetItem(itemId).Count;
     }
 
-    /// <summary>Texts of the active UI objects (panels and alert tips).</summary>
+    /// <summary>
+    /// Texts of the active UI objects (panels and alert tips).
+    /// </summary>
     private static string Texts()
     {
         return string.Join("|", StandIn.AllLiveObjects().Where(g => g.activeInHierarchy && g.GetComponent<Text>() != null)
             .Select(g => g.GetComponent<Text>().text));
     }
 
-    /// <summary>The sum of the cards' counts (the pool holds only coins, diamonds and revives).</summary>
+    /// <summary>
+    /// The sum of the cards' counts (the pool holds only coins, diamonds and revives).
+    /// </summary>
     private static int Won(LotteryResultPanel result, int cards)
     {
         ItemPrefab[] shown = result.rewardContainer.GetComponentsInChildren<ItemPrefab>();

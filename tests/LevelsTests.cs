@@ -3,7 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14-J17, J19-J22, J31, J44: level map, level detail, push offers, results, resurrect, challenge, pause.</summary>
+/// <summary>
+/// J14-J17, J19-J22, J31, J44: level map, level detail, push offers, results, resurrect, challenge, pause.
+/// </summary>
 public class LevelsTests : EngineTest
 {
     private static string LastAlert()
@@ -12,7 +14,9 @@ public class LevelsTests : EngineTest
         return tips[tips.Length - 1].text;
     }
 
-    /// <summary>Runs the level on for some seconds, tapping each enemy that has surfaced beside the boat.</summary>
+    /// <summary>
+    /// Runs the level on for some seconds, tapping each enemy that has surfaced beside the boat.
+    /// </summary>
     private static void RunTapping(float seconds)
     {
         for (float t = 0f; t < seconds; t += 0.25f)

@@ -1,7 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J01 role-property training, J35 one-key push, J37 robot gift, J41 role model animation, J42 bonus maths.</summary>
+/// <summary>
+/// J01 role-property training, J35 one-key push, J37 robot gift, J41 role model animation, J42 bonus maths.
+/// </summary>
 public class RolesTests : EngineTest
 {
     [Fact]

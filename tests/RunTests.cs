@@ -2,10 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>002_part in a level's run (J02..J10): the level scene as the Host builds it.</summary>
+/// <summary>
+/// 002_part in a level's run (J02..J10): the level scene as the Host builds it.
+/// </summary>
 public class RunTests : EngineTest
 {
-    /// <summary>The first level, entered from the map as a player does.</summary>
+    /// <summary>
+    /// The first level, entered from the map as a player does.
+    /// </summary>
     private static PlayerControl EnterLevel()
     {
         BootToMenu();

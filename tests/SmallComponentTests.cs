@@ -1,7 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J43: small UI and scene components, on the screens the program builds.</summary>
+/// <summary>
+/// J43: small UI and scene components, on the screens the program builds.
+/// </summary>
 public class SmallComponentTests : EngineTest
 {
     [Fact]

@@ -1,7 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>002_part components on a level's objects (J04, J06, J07).</summary>
+/// <summary>
+/// 002_part components on a level's objects (J04, J06, J07).
+/// </summary>
 public class TrackTests : EngineTest
 {
     [Fact]

@@ -3,7 +3,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Boot, main menu, roles page to a level, scene transition, menu panels and toasts (J11-J15, J18, J26, J27).</summary>
+/// <summary>
+/// Boot, main menu, roles page to a level, scene transition, menu panels and toasts (J11-J15, J18, J26, J27).
+/// </summary>
 public class UiTests : EngineTest
 {
     private static bool Shown(string name)

@@ -4,9 +4,13 @@
 public class LevelPropertyConfig
 {
     public int level;
-    /// <summary>角色从这一级升到下一级所需经验</summary>
+    /// <summary>
+    /// 角色从这一级升到下一级所需经验
+    /// </summary>
     public int experence;
-    /// <summary>升到这一级，每花一枚金币得到的战力</summary>
+    /// <summary>
+    /// 升到这一级，每花一枚金币得到的战力
+    /// </summary>
     public int upgradeCount;
     public int attackValue;
     public string attackPrice;

@@ -9,7 +9,9 @@ using UnityEngine;
 public class RolePropertyConfig
 {
     private const int PropertyCount = 5;
-    /// <summary>一键升级打八折</summary>
+    /// <summary>
+    /// 一键升级打八折
+    /// </summary>
     private const float OneKeyDisCount = 0.8f;
 
     public int roleId;
@@ -21,13 +23,19 @@ public class RolePropertyConfig
     /// </summary>
     public class PropertyNode
     {
-        /// <summary>该属性解锁所需的角色等级</summary>
+        /// <summary>
+        /// 该属性解锁所需的角色等级
+        /// </summary>
         public int unlockLevel;
         public int upgradeCount;
-        /// <summary>"物品id_数量"</summary>
+        /// <summary>
+        /// "物品id_数量"
+        /// </summary>
         public string price;
 
-        /// <summary>升到这一级的价格</summary>
+        /// <summary>
+        /// 升到这一级的价格
+        /// </summary>
         public Item GetPriceItem()
         {
             string[] parts = price.Split('_');
@@ -35,7 +43,9 @@ public class RolePropertyConfig
         }
     }
 
-    /// <summary>角色经验（internal：不写进配置文件）</summary>
+    /// <summary>
+    /// 角色经验（internal：不写进配置文件）
+    /// </summary>
     internal int Experience
     {
         get { return PlayerPrefs.GetInt("RoleExperience_" + roleId, 0); }
@@ -46,7 +56,9 @@ public class RolePropertyConfig
         PlayerPrefs.SetInt("RoleExperience_" + roleId, Experience + exNum);
     }
 
-    /// <summary>按经验算出的角色等级（1 起，每级经验见 pConfigs[level - 1].experence）</summary>
+    /// <summary>
+    /// 按经验算出的角色等级（1 起，每级经验见 pConfigs[level - 1].experence）
+    /// </summary>
     public int GetRoleLevel()
     {
         int level = 1;
@@ -59,7 +71,9 @@ public class RolePropertyConfig
         return level;
     }
 
-    /// <summary>属性当前等级，0 为未培养</summary>
+    /// <summary>
+    /// 属性当前等级，0 为未培养
+    /// </summary>
     public int GetPropertyLevel(int propertyId)
     {
         return PlayerPrefs.GetInt("RoleProperty_" + roleId + "_" + propertyId, 0);
@@ -71,14 +85,18 @@ public class RolePropertyConfig
         GameEventDispatcher.dispatcherEvent(this, new UI_RolePropertyUpgradeEvent(propertyId));
     }
 
-    /// <summary>培养累计得到的战力</summary>
+    /// <summary>
+    /// 培养累计得到的战力
+    /// </summary>
     public void AddFightValue(int value)
     {
         string key = "RolePropertyFightValue_" + roleId;
         PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + value);
     }
 
-    /// <summary>属性 propertyId 在 level 级的配置；level 小于 1 时取当前等级（未培养取 1 级）</summary>
+    /// <summary>
+    /// 属性 propertyId 在 level 级的配置；level 小于 1 时取当前等级（未培养取 1 级）
+    /// </summary>
     public PropertyNode GetRoleProperty(int propertyId, int level)
     {
         if (level < 1)
@@ -114,7 +132,9 @@ public class RolePropertyConfig
         return node;
     }
 
-    /// <summary>一键把已解锁的属性升到角色等级的总价（金币，未打折）</summary>
+    /// <summary>
+    /// 一键把已解锁的属性升到角色等级的总价（金币，未打折）
+    /// </summary>
     public int GetOneKeyUpgradePrice()
     {
         int rLevel = RolePropertyManager.instance.GetRoleLevel();
@@ -143,7 +163,9 @@ public class RolePropertyConfig
         return GetUnMaxProperty().Count == 0;
     }
 
-    /// <summary>未满级的属性编号</summary>
+    /// <summary>
+    /// 未满级的属性编号
+    /// </summary>
     public List<int> GetUnMaxProperty()
     {
         List<int> ids = new List<int>();

@@ -8,7 +8,9 @@ public class RolePropertyPrefab : MonoBehaviour
     public static RolePropertyPrefab instance;
 
     public int roleId = 100;
-    /// <summary>当前选中的属性（RolePropertyId）</summary>
+    /// <summary>
+    /// 当前选中的属性（RolePropertyId）
+    /// </summary>
     public int propertyId;
 
     void Awake()
@@ -16,7 +18,9 @@ public class RolePropertyPrefab : MonoBehaviour
         instance = this;
     }
 
-    /// <summary>升一级：已解锁、未超过角色等级、钱够时</summary>
+    /// <summary>
+    /// 升一级：已解锁、未超过角色等级、钱够时
+    /// </summary>
     public void OnUpgrade()
     {
         RolePropertyConfig config = RolePropertyManager.instance.GetRoleProperty(roleId);

@@ -7,7 +7,9 @@ public class CameraEffects : MonoBehaviour
 {
     public static CameraEffects Instance;
 
-    /// <summary>速度线特效</summary>
+    /// <summary>
+    /// 速度线特效
+    /// </summary>
     public GameObject speedEffect;
 
     private float speedEffectTime;
@@ -23,7 +25,9 @@ public class CameraEffects : MonoBehaviour
         }
     }
 
-    /// <summary>播放速度特效 duration 秒</summary>
+    /// <summary>
+    /// 播放速度特效 duration 秒
+    /// </summary>
     public void StartSpeedEffect(float duration)
     {
         isSpeedEffect = true;

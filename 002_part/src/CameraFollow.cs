@@ -7,9 +7,13 @@ public class CameraFollow : MonoBehaviour
 {
     public static CameraFollow Instance;
 
-    /// <summary>相对玩家的位置（玩家的局部坐标）</summary>
+    /// <summary>
+    /// 相对玩家的位置（玩家的局部坐标）
+    /// </summary>
     public Vector3 offset = new Vector3(0f, 6f, -12f);
-    /// <summary>高跳时多拉远的距离</summary>
+    /// <summary>
+    /// 高跳时多拉远的距离
+    /// </summary>
     public Vector3 highJumpOffset = new Vector3(0f, 4f, -6f);
     public float followSpeed = 5f;
 
@@ -44,7 +48,9 @@ public class CameraFollow : MonoBehaviour
         isHighJump = false;
     }
 
-    /// <summary>关卡结束：镜头停止跟随，看向玩家</summary>
+    /// <summary>
+    /// 关卡结束：镜头停止跟随，看向玩家
+    /// </summary>
     public void OnMissionComplete()
     {
         isMissionComplete = true;

@@ -15,7 +15,9 @@ public class Character : MonoBehaviour
     public bool isGrowUp;
     public bool isInvicinble;
     public bool isJump;
-    /// <summary>在空中（起跳到落地）</summary>
+    /// <summary>
+    /// 在空中（起跳到落地）
+    /// </summary>
     public bool isInArir;
     public bool isRollLoop;
     public bool isDieByTrigger;
@@ -24,7 +26,9 @@ public class Character : MonoBehaviour
     public float flySpeed;
     public float flySpeedMultiplier = 1f;
 
-    /// <summary>所在跑道</summary>
+    /// <summary>
+    /// 所在跑道
+    /// </summary>
     public int trackId;
 
     private SkillControl m_SkillCtrl;

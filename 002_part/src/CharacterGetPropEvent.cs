@@ -6,7 +6,9 @@ public class CharacterGetPropEvent : GameEvent
     public const string Evt_Tag = GameEventType.CHARACTER_GET_PROP_EVT;
 
     public PropSpawnType propType;
-    /// <summary>持续时间（宠物道具时为宠物id+1）</summary>
+    /// <summary>
+    /// 持续时间（宠物道具时为宠物id+1）
+    /// </summary>
     public float duration;
 
     public CharacterGetPropEvent(PropSpawnType propType, float duration)

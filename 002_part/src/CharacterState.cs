@@ -16,7 +16,9 @@ public class CharacterState
     private float accTime;
     private Action onAccEnd;
 
-    /// <summary>加速 duration 秒，结束时回调 onEnd；showEffect 时镜头播放速度特效</summary>
+    /// <summary>
+    /// 加速 duration 秒，结束时回调 onEnd；showEffect 时镜头播放速度特效
+    /// </summary>
     public void StartAcc(float duration, Action onEnd, bool showEffect)
     {
         isAcc = true;
@@ -29,7 +31,9 @@ public class CharacterState
         }
     }
 
-    /// <summary>每帧由 CharacterControl 调用</summary>
+    /// <summary>
+    /// 每帧由 CharacterControl 调用
+    /// </summary>
     public void Tick(float deltaTime)
     {
         if (!isAcc)

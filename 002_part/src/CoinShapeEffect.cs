@@ -12,14 +12,18 @@ public class CoinShapeEffect
     private float timer;
     private bool isPlaying;
 
-    /// <summary>trans: 金币 pickup 的物体</summary>
+    /// <summary>
+    /// trans: 金币 pickup 的物体
+    /// </summary>
     public CoinShapeEffect(Transform trans, PickupSpawn pickup)
     {
         this.trans = trans;
         originalScale = trans.localScale;
     }
 
-    /// <summary>重新开始出现效果</summary>
+    /// <summary>
+    /// 重新开始出现效果
+    /// </summary>
     public void Reset()
     {
         timer = 0f;
@@ -27,7 +31,9 @@ public class CoinShapeEffect
         trans.localScale = Vector3.zero;
     }
 
-    /// <summary>每帧调用；效果进行中返回 true</summary>
+    /// <summary>
+    /// 每帧调用；效果进行中返回 true
+    /// </summary>
     public bool Logic()
     {
         if (!isPlaying)

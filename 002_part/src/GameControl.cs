@@ -18,7 +18,9 @@ public class GameControl : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>开始一局：清零本局数值，读关卡目标，开跑</summary>
+    /// <summary>
+    /// 开始一局：清零本局数值，读关卡目标，开跑
+    /// </summary>
     void Start()
     {
         isLevelMode = true;

@@ -4,10 +4,16 @@
 public enum GameMode
 {
     None,
-    /// <summary>普通跑道</summary>
+    /// <summary>
+    /// 普通跑道
+    /// </summary>
     NormalRun,
-    /// <summary>沿样条线跑（飞行）</summary>
+    /// <summary>
+    /// 沿样条线跑（飞行）
+    /// </summary>
     SplineRun,
-    /// <summary>守护（塔防）</summary>
+    /// <summary>
+    /// 守护（塔防）
+    /// </summary>
     Defense,
 }

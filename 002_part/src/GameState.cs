@@ -6,6 +6,8 @@ public enum GameState
     None,
     Running,
     Pause,
-    /// <summary>关卡目标完成（结算动画中）</summary>
+    /// <summary>
+    /// 关卡目标完成（结算动画中）
+    /// </summary>
     LevelComplete,
 }

@@ -7,7 +7,9 @@ public class GroundManager : MonoBehaviour
 {
     public static GroundManager Instance;
 
-    /// <summary>反向跑（角色背对前进方向）</summary>
+    /// <summary>
+    /// 反向跑（角色背对前进方向）
+    /// </summary>
     public bool isReverse;
 
     void Awake()
@@ -39,7 +41,9 @@ public class GroundManager : MonoBehaviour
         }
     }
 
-    /// <summary>玩家所在的地块：起点离玩家最近的地块</summary>
+    /// <summary>
+    /// 玩家所在的地块：起点离玩家最近的地块
+    /// </summary>
     public MapNode curGround
     {
         get

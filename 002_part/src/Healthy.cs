@@ -13,7 +13,9 @@ public class Healthy
 
     private float invincibleEndTime = -1f;
 
-    /// <summary>无敌 seconds 秒</summary>
+    /// <summary>
+    /// 无敌 seconds 秒
+    /// </summary>
     public void SetInvincible(float seconds)
     {
         invincibleEndTime = Mathf.Max(invincibleEndTime, Time.time + seconds);

@@ -13,7 +13,9 @@ public class ModelScaler : MonoBehaviour
         instance = this;
     }
 
-    /// <summary>model 的 localScale 沿 curve（时间为秒，值 0~1）从当前大小变到 targetScale</summary>
+    /// <summary>
+    /// model 的 localScale 沿 curve（时间为秒，值 0~1）从当前大小变到 targetScale
+    /// </summary>
     public void ScaleMode(GameObject model, Vector3 targetScale, AnimationCurve curve)
     {
         StartCoroutine(Scale(model.transform, targetScale, curve));

@@ -19,7 +19,9 @@ public class PlayerAnimationEventReceiver : MonoBehaviour
         }
     }
 
-    /// <summary>动画事件：按方法名转发</summary>
+    /// <summary>
+    /// 动画事件：按方法名转发
+    /// </summary>
     public void OnAnimatorEvent(string methodName)
     {
         if (AnimatorCtrl != null)
@@ -28,7 +30,9 @@ public class PlayerAnimationEventReceiver : MonoBehaviour
         }
     }
 
-    /// <summary>技能动作里的动画事件：播技能图片动画</summary>
+    /// <summary>
+    /// 技能动作里的动画事件：播技能图片动画
+    /// </summary>
     public void CreateSkillCG()
     {
         OnAnimatorEvent("CreateSkillCG");

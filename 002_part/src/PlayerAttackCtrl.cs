@@ -7,7 +7,9 @@ using UnityEngine;
 [Serializable]
 public class PlayerAttackCtrl
 {
-    /// <summary>击打怪物的动作id（AnimatorControl.playHitEnemy）</summary>
+    /// <summary>
+    /// 击打怪物的动作id（AnimatorControl.playHitEnemy）
+    /// </summary>
     public int AttackAnimID = 1;
     public int driverId;
     [NonSerialized]
@@ -15,7 +17,9 @@ public class PlayerAttackCtrl
     [NonSerialized]
     public MonsterGeneratorManager monsterGenManager;
 
-    /// <summary>开始单人守塔战</summary>
+    /// <summary>
+    /// 开始单人守塔战
+    /// </summary>
     public void StartSingleManBattle()
     {
         Master.SetGameMode(GameMode.Defense);

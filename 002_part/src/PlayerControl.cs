@@ -15,13 +15,19 @@ public class PlayerControl : MonoBehaviour
     public SplineRun splineRun = new SplineRun();
     public PlayerAttackCtrl attackCtrl = new PlayerAttackCtrl();
 
-    /// <summary>船下的影子</summary>
+    /// <summary>
+    /// 船下的影子
+    /// </summary>
     public GameObject shadow;
 
-    /// <summary>是否接受玩家操作</summary>
+    /// <summary>
+    /// 是否接受玩家操作
+    /// </summary>
     public bool EnableInput = true;
 
-    /// <summary>复活时回到的位置</summary>
+    /// <summary>
+    /// 复活时回到的位置
+    /// </summary>
     [HideInInspector]
     public Vector3 resurrectPosition;
 
@@ -69,7 +75,9 @@ public class PlayerControl : MonoBehaviour
         get { return character.skillCtrl.playerContainer.playerModelCtrl; }
     }
 
-    /// <summary>血量百分比 0~1</summary>
+    /// <summary>
+    /// 血量百分比 0~1
+    /// </summary>
     public float GetHPPercent()
     {
         Healthy healthy = character.healthy;
@@ -92,13 +100,17 @@ public class PlayerControl : MonoBehaviour
         }
     }
 
-    /// <summary>复活点取死亡触发器的复活点</summary>
+    /// <summary>
+    /// 复活点取死亡触发器的复活点
+    /// </summary>
     public void SetResurrectDistance(DeadTrigger deadTrigger)
     {
         resurrectPosition = deadTrigger.GetResurrectPosition();
     }
 
-    /// <summary>复活点取一个位置（当前地块的起点）</summary>
+    /// <summary>
+    /// 复活点取一个位置（当前地块的起点）
+    /// </summary>
     public void SetResurrectDistance(Transform point)
     {
         resurrectPosition = point != null ? point.position : trans.position;

@@ -7,7 +7,9 @@ public class PlayerModelCtrl : MonoBehaviour
 {
     public GameObject weapon;
 
-    /// <summary>收起武器</summary>
+    /// <summary>
+    /// 收起武器
+    /// </summary>
     public void UnloadWeapon()
     {
         if (weapon != null)
@@ -16,7 +18,9 @@ public class PlayerModelCtrl : MonoBehaviour
         }
     }
 
-    /// <summary>被宠物带着飞</summary>
+    /// <summary>
+    /// 被宠物带着飞
+    /// </summary>
     public void startFlyByPet()
     {
         Animator animator = GetComponentInChildren<Animator>();

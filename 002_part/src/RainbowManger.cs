@@ -19,7 +19,9 @@ public class RainbowManger
 
     public bool isInRainbowRoad;
 
-    /// <summary>离开彩虹路</summary>
+    /// <summary>
+    /// 离开彩虹路
+    /// </summary>
     public void ExitRainbowRoad()
     {
         isInRainbowRoad = false;

@@ -17,7 +17,9 @@ public class ShipsControl : MonoBehaviour
     [HideInInspector]
     public PlayerModelCtrl playerModelCtrl;
 
-    /// <summary>骑飞艇的时长</summary>
+    /// <summary>
+    /// 骑飞艇的时长
+    /// </summary>
     public float airShipDuration = 10f;
     private float airShipTime = -1f;
 
@@ -51,14 +53,18 @@ public class ShipsControl : MonoBehaviour
         return t;
     }
 
-    /// <summary>船上角色的动画控制（没有 Animator 时为 null）</summary>
+    /// <summary>
+    /// 船上角色的动画控制（没有 Animator 时为 null）
+    /// </summary>
     private AnimatorControl PlayerAnimator()
     {
         AnimatorControl animatorCtrl = GetComponentInParent<AnimatorControl>();
         return animatorCtrl != null && animatorCtrl.animator != null ? animatorCtrl : null;
     }
 
-    /// <summary>按 petId 生成宠物模型放进宠物容器</summary>
+    /// <summary>
+    /// 按 petId 生成宠物模型放进宠物容器
+    /// </summary>
     public void CreatePet()
     {
         if (petModelCtrl != null)
@@ -77,7 +83,9 @@ public class ShipsControl : MonoBehaviour
         isHavePet = true;
     }
 
-    /// <summary>骑上座驾</summary>
+    /// <summary>
+    /// 骑上座驾
+    /// </summary>
     public void startRide()
     {
         AnimatorControl animatorCtrl = PlayerAnimator();
@@ -87,7 +95,9 @@ public class ShipsControl : MonoBehaviour
         }
     }
 
-    /// <summary>下座驾</summary>
+    /// <summary>
+    /// 下座驾
+    /// </summary>
     public void endRide()
     {
         AnimatorControl animatorCtrl = PlayerAnimator();
@@ -97,7 +107,9 @@ public class ShipsControl : MonoBehaviour
         }
     }
 
-    /// <summary>骑飞艇，airShipDuration 秒后下来</summary>
+    /// <summary>
+    /// 骑飞艇，airShipDuration 秒后下来
+    /// </summary>
     public void StartRideAirShip()
     {
         airShipTime = airShipDuration;

@@ -10,9 +10,13 @@ public class SkillManager : MonoBehaviour
 
     public bool canUseSkill = true;
 
-    /// <summary>技能图片动画</summary>
+    /// <summary>
+    /// 技能图片动画
+    /// </summary>
     public GameObject skillCGPrefab;
-    /// <summary>技能图片动画的时长</summary>
+    /// <summary>
+    /// 技能图片动画的时长
+    /// </summary>
     public float skillCGTime = 1.5f;
 
     void Awake()
@@ -20,7 +24,9 @@ public class SkillManager : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>播放技能图片动画，播完通知 SkillControl 继续</summary>
+    /// <summary>
+    /// 播放技能图片动画，播完通知 SkillControl 继续
+    /// </summary>
     public void CreateSkillCG()
     {
         StopCoroutine("ShowSkillCG");

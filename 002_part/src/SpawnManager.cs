@@ -22,7 +22,9 @@ public class SpawnManager
 
     public List<GameObject> pool = new List<GameObject>();
 
-    /// <summary>隐藏物体并放回池里</summary>
+    /// <summary>
+    /// 隐藏物体并放回池里
+    /// </summary>
     public void AddObjectToPool(GameObject go)
     {
         go.SetActive(false);

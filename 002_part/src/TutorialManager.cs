@@ -10,15 +10,21 @@ public class TutorialManager : MonoBehaviour
 
     private const string TutorialDoneKey = "TutorialDone";
 
-    /// <summary>点击手势提示</summary>
+    /// <summary>
+    /// 点击手势提示
+    /// </summary>
     public GameObject tapHint;
-    /// <summary>文字提示</summary>
+    /// <summary>
+    /// 文字提示
+    /// </summary>
     public Text tipText;
 
     private bool isWaitInput;
 
-    /// <summary>是否在新手引导中（引导没完成过）</summary>
-    public bool IsTutorial { get; private set; }
+    /// <summary>
+    /// 是否在新手引导中（引导没完成过）
+    /// </summary>
+    public bool IsTutorial;
 
     void Awake()
     {
@@ -36,7 +42,9 @@ public class TutorialManager : MonoBehaviour
         }
     }
 
-    /// <summary>暂停跑酷，在 target 处提示玩家做 gesture</summary>
+    /// <summary>
+    /// 暂停跑酷，在 target 处提示玩家做 gesture
+    /// </summary>
     public void ShowTutorial(Gesture gesture, GameObject target)
     {
         if (!IsTutorial)
@@ -52,7 +60,9 @@ public class TutorialManager : MonoBehaviour
         }
     }
 
-    /// <summary>玩家做对了操作：收起提示，继续跑酷</summary>
+    /// <summary>
+    /// 玩家做对了操作：收起提示，继续跑酷
+    /// </summary>
     public void InputCorrect()
     {
         if (!isWaitInput)
@@ -64,7 +74,9 @@ public class TutorialManager : MonoBehaviour
         Master.GameState = GameState.Running;
     }
 
-    /// <summary>显示文字提示 showTime 秒</summary>
+    /// <summary>
+    /// 显示文字提示 showTime 秒
+    /// </summary>
     public void ShowTutorialTip(string text, float showTime)
     {
         if (!IsTutorial)
@@ -82,7 +94,9 @@ public class TutorialManager : MonoBehaviour
         SetActive(tipText.gameObject, false);
     }
 
-    /// <summary>引导结束：记下已完成</summary>
+    /// <summary>
+    /// 引导结束：记下已完成
+    /// </summary>
     public void EndTutorial()
     {
         if (isWaitInput)

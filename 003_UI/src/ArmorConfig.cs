@@ -4,6 +4,8 @@
 public class ArmorConfig
 {
     public int id;
-    /// <summary>购买的计费点</summary>
+    /// <summary>
+    /// 购买的计费点
+    /// </summary>
     public int buyPrice;
 }

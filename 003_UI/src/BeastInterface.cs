@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public interface BeastInterface
 {
-    /// <summary>在击中位置显示获得的金币数</summary>
+    /// <summary>
+    /// 在击中位置显示获得的金币数
+    /// </summary>
     void ShowCoinNumTips(int num, Vector3 fromPos);
 }

@@ -4,7 +4,9 @@
 public class ChallengeFailedResultMessage
 {
     public int levelId;
-    /// <summary>死亡时的目标完成数</summary>
+    /// <summary>
+    /// 死亡时的目标完成数
+    /// </summary>
     public float point;
 
     public ChallengeFailedResultMessage(int levelId, float point)

@@ -35,7 +35,9 @@ public class ChallengePanel : MonoBehaviour
         timesText.text = mgr.SpecialLvChCount.ToString();
     }
 
-    /// <summary>开始挑战：进入挑战关卡</summary>
+    /// <summary>
+    /// 开始挑战：进入挑战关卡
+    /// </summary>
     public void OnStart()
     {
         MusicManager.instance.PlayBtnClick();
@@ -55,7 +57,9 @@ public class ChallengePanel : MonoBehaviour
         LTUIInterface.instance.GoToLevelModelScene();
     }
 
-    /// <summary>关闭；在关卡里（挑战结算后）关闭则回主界面</summary>
+    /// <summary>
+    /// 关闭；在关卡里（挑战结算后）关闭则回主界面
+    /// </summary>
     public void OnClose()
     {
         MusicManager.instance.PlayBtnClick();

@@ -78,7 +78,9 @@ public class DemoDevicePanel : MonoBehaviour
         }
     }
 
-    /// <summary>未获得时购买，已获得时一键满级</summary>
+    /// <summary>
+    /// 未获得时购买，已获得时一键满级
+    /// </summary>
     public void OnBuyClick()
     {
         MusicManager.instance.PlayBtnClick();

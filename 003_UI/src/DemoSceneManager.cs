@@ -30,9 +30,13 @@ public class DemoSceneManager : MonoBehaviour
     [HowinInspectorLabel("松手后惯性每帧衰减")]
     public float rotateDamping = 0.9f;
 
-    /// <summary>拖动松手后的惯性旋转中</summary>
+    /// <summary>
+    /// 拖动松手后的惯性旋转中
+    /// </summary>
     public bool isRotate;
-    /// <summary>按住旋转按钮中</summary>
+    /// <summary>
+    /// 按住旋转按钮中
+    /// </summary>
     public bool isRotateAlways;
 
     private bool rotateRight;
@@ -71,26 +75,34 @@ public class DemoSceneManager : MonoBehaviour
         scCamera.gameObject.SetActive(false);
     }
 
-    /// <summary>看向选角色的位置</summary>
+    /// <summary>
+    /// 看向选角色的位置
+    /// </summary>
     public void LookRole()
     {
         ShowScCamera();
         MoveCamera(roleCamPos, true);
     }
 
-    /// <summary>从武器界面返回：相机左移回角色</summary>
+    /// <summary>
+    /// 从武器界面返回：相机左移回角色
+    /// </summary>
     public void CameraMoveLeft()
     {
         MoveCamera(roleCamPos, true);
     }
 
-    /// <summary>相机推到战力界面机位 / 回到选角色机位</summary>
+    /// <summary>
+    /// 相机推到战力界面机位 / 回到选角色机位
+    /// </summary>
     public void ToggleCameraAni(bool toFight, bool useAni = false)
     {
         MoveCamera(toFight ? fightCamPos : roleCamPos, useAni);
     }
 
-    /// <summary>武器界面：选中 weaponId（模型由 PrevBox.CreateWeapon 创建），相机移到第 nodeIndex 个机位</summary>
+    /// <summary>
+    /// 武器界面：选中 weaponId（模型由 PrevBox.CreateWeapon 创建），相机移到第 nodeIndex 个机位
+    /// </summary>
     public void SetChoiceWeapon(int weaponId, int nodeIndex)
     {
         if (nodeIndex >= 0 && nodeIndex < weaponCamPos.Length)
@@ -116,7 +128,9 @@ public class DemoSceneManager : MonoBehaviour
     #endregion
 
     #region 模型
-    /// <summary>角色模型放到角色位置，playSelect 时播选中动画，否则待机</summary>
+    /// <summary>
+    /// 角色模型放到角色位置，playSelect 时播选中动画，否则待机
+    /// </summary>
     public void SetChoiceRole(int roleId, bool playSelect)
     {
         Transform pos = playerPos.transform;
@@ -137,7 +151,9 @@ public class DemoSceneManager : MonoBehaviour
         }
     }
 
-    /// <summary>角色满级：角色位置上的模型播升级动画</summary>
+    /// <summary>
+    /// 角色满级：角色位置上的模型播升级动画
+    /// </summary>
     public void ShowRoleUpgrade(int roleId)
     {
         UIAnimatorControl ani = playerPos.GetComponentInChildren<UIAnimatorControl>();
@@ -147,7 +163,9 @@ public class DemoSceneManager : MonoBehaviour
         }
     }
 
-    /// <summary>清空角色和武器位置</summary>
+    /// <summary>
+    /// 清空角色和武器位置
+    /// </summary>
     public void ClearPos()
     {
         playerPos.transform.DeleteAllChild();
@@ -163,13 +181,17 @@ public class DemoSceneManager : MonoBehaviour
         return playerPos.transform.childCount > 0;
     }
 
-    /// <summary>点一下旋转一步</summary>
+    /// <summary>
+    /// 点一下旋转一步
+    /// </summary>
     public void rotateModel(bool isRight)
     {
         RotatePlayer(isRight ? -rotateStep : rotateStep);
     }
 
-    /// <summary>按住一直旋转，松开时 isRotateAlways = false</summary>
+    /// <summary>
+    /// 按住一直旋转，松开时 isRotateAlways = false
+    /// </summary>
     public void rotateAlways(bool isRight)
     {
         isRotate = false;
@@ -177,7 +199,9 @@ public class DemoSceneManager : MonoBehaviour
         isRotateAlways = true;
     }
 
-    /// <summary>拖动松手后按惯性继续旋转（向左拖为正方向）</summary>
+    /// <summary>
+    /// 拖动松手后按惯性继续旋转（向左拖为正方向）
+    /// </summary>
     public void rotateModelAuto(bool dragLeft, float degrees)
     {
         autoDegrees = dragLeft ? degrees : -degrees;

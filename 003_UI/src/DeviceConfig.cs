@@ -4,11 +4,17 @@
 public class DeviceConfig
 {
     public int id;
-    /// <summary>设备所属角色</summary>
+    /// <summary>
+    /// 设备所属角色
+    /// </summary>
     public int targetRoleId;
-    /// <summary>购买的计费点</summary>
+    /// <summary>
+    /// 购买的计费点
+    /// </summary>
     public int payConfigId;
-    /// <summary>一键满级的计费点</summary>
+    /// <summary>
+    /// 一键满级的计费点
+    /// </summary>
     public int OneKeyPriceID;
     public string SkillName;
 }

@@ -44,14 +44,18 @@ public class DeviceManager
         return ItemManager.instance.GetItem(id);
     }
 
-    /// <summary>角色的专属神光棒</summary>
+    /// <summary>
+    /// 角色的专属神光棒
+    /// </summary>
     public int GetDeviceIdByRole(int roleId)
     {
         DeviceConfig cfg = configs.Find(c => c.targetRoleId == roleId);
         return cfg == null ? -1 : cfg.id;
     }
 
-    /// <summary>设备模型（没有美术资源时是空白占位），放到 parent 下归位</summary>
+    /// <summary>
+    /// 设备模型（没有美术资源时是空白占位），放到 parent 下归位
+    /// </summary>
     public GameObject GetDeviceModel(int id, Transform parent)
     {
         GameObject go = Object.Instantiate(Resources.Load("Devices/UIDevice" + id) as GameObject);
@@ -86,7 +90,9 @@ public class DeviceManager
         return ItemManager.instance.GetItem(id).Level >= DeviceMaxLevel;
     }
 
-    /// <summary>当前角色的神光棒已获得</summary>
+    /// <summary>
+    /// 当前角色的神光棒已获得
+    /// </summary>
     public bool IsGetCurrentDevice()
     {
         return ItemManager.instance.GetItem(GetDeviceIdByRole(GameDataManager.getCurrentRoleId())).Count > 0;

@@ -8,7 +8,9 @@ using UnityEngine.EventSystems;
 public class DragPagePanel : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 {
     public int pageCount = 3;
-    /// <summary>拖动超过这个距离才翻页</summary>
+    /// <summary>
+    /// 拖动超过这个距离才翻页
+    /// </summary>
     public float dragDistance = 100f;
     public event Action<int> pageChangeEvent;
 

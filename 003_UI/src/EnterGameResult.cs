@@ -4,10 +4,16 @@
 public enum EnterGameResult
 {
     Access,
-    /// <summary>上一关尚未通过</summary>
+    /// <summary>
+    /// 上一关尚未通过
+    /// </summary>
     PreLevelIsNotPass,
-    /// <summary>已获得的星星数不足</summary>
+    /// <summary>
+    /// 已获得的星星数不足
+    /// </summary>
     StarBarrier,
-    /// <summary>体力不足</summary>
+    /// <summary>
+    /// 体力不足
+    /// </summary>
     PhysicsIsNotEnough,
 }

@@ -3,6 +3,8 @@
 /// </summary>
 public enum EnterPauseType
 {
-    /// <summary>点击暂停按钮</summary>
+    /// <summary>
+    /// 点击暂停按钮
+    /// </summary>
     PauseButton,
 }

@@ -23,7 +23,9 @@ public class EquipAttribute
         get { return ItemManager.instance.GetItem(m_Config.id); }
     }
 
-    /// <summary>进化阶段：1 B，2 A，3 S</summary>
+    /// <summary>
+    /// 进化阶段：1 B，2 A，3 S
+    /// </summary>
     public int m_EvoLevel
     {
         get { return Mathf.Clamp((item.Level - 1) / LevelsPerEvo + 1, 1, MaxEvoLevel); }
@@ -39,13 +41,17 @@ public class EquipAttribute
         return MaxEvoLevel * LevelsPerEvo;
     }
 
-    /// <summary>从 evoLevel 阶段进化后到达的等级（最高阶段为满级）</summary>
+    /// <summary>
+    /// 从 evoLevel 阶段进化后到达的等级（最高阶段为满级）
+    /// </summary>
     public int GetEvoTargetLevel(int evoLevel)
     {
         return Mathf.Min(evoLevel * LevelsPerEvo + 1, GetMaxLevel());
     }
 
-    /// <summary>本阶段已满 5 级、还能进化</summary>
+    /// <summary>
+    /// 本阶段已满 5 级、还能进化
+    /// </summary>
     public bool IsEvolvable()
     {
         int level = item.Level;
@@ -57,7 +63,9 @@ public class EquipAttribute
         return item.Level >= GetMaxLevel();
     }
 
-    /// <summary>升一级的计费点</summary>
+    /// <summary>
+    /// 升一级的计费点
+    /// </summary>
     public int GetEquipUpgradeItem()
     {
         return m_Config.upgradePriceIds[m_EvoLevel - 1];
@@ -73,14 +81,18 @@ public class EquipAttribute
         return m_Config.oneKeyEvoPriceIds[Mathf.Min(m_EvoLevel, m_Config.oneKeyEvoPriceIds.Length) - 1];
     }
 
-    /// <summary>技能冷却：star 为本阶段星数，-1 为满级</summary>
+    /// <summary>
+    /// 技能冷却：star 为本阶段星数，-1 为满级
+    /// </summary>
     public float GetSkillCD(int star)
     {
         float[] cds = m_Config.skillCDs;
         return (star < 0 || star >= cds.Length) ? cds[cds.Length - 1] : cds[star];
     }
 
-    /// <summary>花费升一级</summary>
+    /// <summary>
+    /// 花费升一级
+    /// </summary>
     public void OnBuyUpgradeCount()
     {
         if (item.Count <= 0 || IsMaxLevel() || IsEvolvable())
@@ -91,7 +103,9 @@ public class EquipAttribute
         PayTools.UpgradeMaxLevel(m_Config.id, item.Level + 1, GetEquipUpgradeItem(), PayPos.武器大师, OnUpgradeResult);
     }
 
-    /// <summary>花费进化一个阶段</summary>
+    /// <summary>
+    /// 花费进化一个阶段
+    /// </summary>
     public void AddEvoLevel(PayPos pos)
     {
         if (!IsEvolvable())
@@ -101,7 +115,9 @@ public class EquipAttribute
         PayTools.UpgradeMaxLevel(m_Config.id, item.Level + 1, GetEvoPriceId(), pos, OnUpgradeResult);
     }
 
-    /// <summary>一键进化：升满本阶段并进化到下一阶段</summary>
+    /// <summary>
+    /// 一键进化：升满本阶段并进化到下一阶段
+    /// </summary>
     public void OneKeyUpgradeEquip(PayPos pos)
     {
         if (item.Count <= 0 || m_EvoLevel >= MaxEvoLevel)

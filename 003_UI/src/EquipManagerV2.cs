@@ -23,7 +23,9 @@ public class EquipManagerV2
     }
 
     public int EquipStartId = 850;
-    /// <summary>武器模块对游戏的接口</summary>
+    /// <summary>
+    /// 武器模块对游戏的接口
+    /// </summary>
     public EquipInf equipInf = new EquipInfImpl();
 
     private List<EquipConfig> configs = new List<EquipConfig>();
@@ -61,7 +63,9 @@ public class EquipManagerV2
         return ItemManager.instance.GetItem(id);
     }
 
-    /// <summary>角色的专属武器</summary>
+    /// <summary>
+    /// 角色的专属武器
+    /// </summary>
     public int GetEquipidByRole(int roleId)
     {
         foreach (EquipConfig cfg in configs)
@@ -74,7 +78,9 @@ public class EquipManagerV2
         return -1;
     }
 
-    /// <summary>武器模型（没有美术资源时是空白占位），parent 不为空时放到 parent 下归位</summary>
+    /// <summary>
+    /// 武器模型（没有美术资源时是空白占位），parent 不为空时放到 parent 下归位
+    /// </summary>
     public GameObject GetEquipModel(int id, Transform parent = null)
     {
         GameObject go = Object.Instantiate(Resources.Load("Weapons/UIWeapon" + id) as GameObject);
@@ -119,7 +125,9 @@ public class EquipManagerV2
         return attr != null && attr.IsMaxLevel();
     }
 
-    /// <summary>当前角色的武器已获得</summary>
+    /// <summary>
+    /// 当前角色的武器已获得
+    /// </summary>
     public bool IsGetCurrentEquip()
     {
         return ItemManager.instance.GetItem(GetEquipidByRole(GameDataManager.getCurrentRoleId())).Count > 0;
@@ -161,19 +169,25 @@ public class EquipManagerV2
         return GetEquipConfig(id).buffDamages[Mathf.Min(GetImbueLevel(id) + 1, ImbueMaxLevel)];
     }
 
-    /// <summary>花费附魔一级</summary>
+    /// <summary>
+    /// 花费附魔一级
+    /// </summary>
     public void BuyImbueLevel(int id)
     {
         PayImbue(id, GetImbueUpPrice(id), GetImbueLevel(id) + 1);
     }
 
-    /// <summary>花费一键附魔满级</summary>
+    /// <summary>
+    /// 花费一键附魔满级
+    /// </summary>
     public void OneKeyImbue(int id)
     {
         PayImbue(id, GetOneKeyImbuePrice(id), ImbueMaxLevel);
     }
 
-    /// <summary>已获得且未满级时付 priceId，付成功后附魔等级升到 level</summary>
+    /// <summary>
+    /// 已获得且未满级时付 priceId，付成功后附魔等级升到 level
+    /// </summary>
     private void PayImbue(int id, int priceId, int level)
     {
         if (ItemManager.instance.GetItem(id).Count <= 0 || IsImbueMax(id))

@@ -9,7 +9,9 @@ using UnityEngine;
 /// </summary>
 public static class FileUtil
 {
-    /// <summary>按名字读取配置到 config；找不到配置时 config 不变</summary>
+    /// <summary>
+    /// 按名字读取配置到 config；找不到配置时 config 不变
+    /// </summary>
     public static void loadConfig<T>(string cfgName, ref T config, Action<string> onUpdate, bool canUpdate = true)
     {
         string updated = Path.Combine(Application.persistentDataPath, cfgName + ".json");
@@ -34,8 +36,10 @@ public static class FileUtil
         config = JsonMapper.ToObject<T>(json);
     }
 
-    /// <summary>把配置写成 JSON：可热更新的写到 persistentDataPath（loadConfig 优先读它），
-    /// 否则写到 persistentDataPath/Resources 下，供拷进工程的 Resources 目录</summary>
+    /// <summary>
+    /// 把配置写成 JSON：可热更新的写到 persistentDataPath（loadConfig 优先读它），
+    /// 否则写到 persistentDataPath/Resources 下，供拷进工程的 Resources 目录
+    /// </summary>
     public static void writeConfigToFile<T>(string cfgName, T config, bool canUpdate = true)
     {
         string dir = canUpdate ? Application.persistentDataPath : Path.Combine(Application.persistentDataPath, "Resources");

@@ -3,10 +3,16 @@
 /// </summary>
 public enum GameChannel
 {
-    /// <summary>官方包</summary>
+    /// <summary>
+    /// 官方包
+    /// </summary>
     DEFAULT,
-    /// <summary>360</summary>
+    /// <summary>
+    /// 360
+    /// </summary>
     QIHU_DAO,
-    /// <summary>安智</summary>
+    /// <summary>
+    /// 安智
+    /// </summary>
     ANZHI,
 }

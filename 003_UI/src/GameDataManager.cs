@@ -6,7 +6,9 @@ using UnityEngine;
 /// </summary>
 public static class GameDataManager
 {
-    /// <summary>第一个角色的 id</summary>
+    /// <summary>
+    /// 第一个角色的 id
+    /// </summary>
     public const int FirstRoleId = 100;
 
     private static Dictionary<G_DataType, int> cache = new Dictionary<G_DataType, int>();
@@ -16,7 +18,9 @@ public static class GameDataManager
         return "G_" + type;
     }
 
-    /// <summary>读数值：fromCache 为 false 时直接读存档</summary>
+    /// <summary>
+    /// 读数值：fromCache 为 false 时直接读存档
+    /// </summary>
     public static int getVali(G_DataType type, bool fromCache = true)
     {
         int val;
@@ -41,7 +45,9 @@ public static class GameDataManager
         setVal(type, getVali(type) + val);
     }
 
-    /// <summary>拾取物加到对应的数值</summary>
+    /// <summary>
+    /// 拾取物加到对应的数值
+    /// </summary>
     public static void addVal(PickUpType type, int val)
     {
         switch (type)
@@ -52,26 +58,34 @@ public static class GameDataManager
         }
     }
 
-    /// <summary>本包的渠道</summary>
+    /// <summary>
+    /// 本包的渠道
+    /// </summary>
     public static GameChannel getCurrentChannel()
     {
         return GameChannel.DEFAULT;
     }
 
-    /// <summary>当前角色 id（没选过时是第一个角色）</summary>
+    /// <summary>
+    /// 当前角色 id（没选过时是第一个角色）
+    /// </summary>
     public static int getCurrentRoleId()
     {
         int roleId = getVali(G_DataType.player_role_id);
         return roleId < FirstRoleId ? FirstRoleId : roleId;
     }
 
-    /// <summary>当前角色的序号（从 0 开始）</summary>
+    /// <summary>
+    /// 当前角色的序号（从 0 开始）
+    /// </summary>
     public static int getCurrentRoleIndex()
     {
         return getCurrentRoleId() - FirstRoleId;
     }
 
-    /// <summary>当前（选中的）宠物 id</summary>
+    /// <summary>
+    /// 当前（选中的）宠物 id
+    /// </summary>
     public static int getCurrentPetId()
     {
         return PetManager.SharedPetManager().GetSelectedPetId();

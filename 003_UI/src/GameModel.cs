@@ -3,7 +3,9 @@
 /// </summary>
 public enum GameModel
 {
-    /// <summary>关卡模式</summary>
+    /// <summary>
+    /// 关卡模式
+    /// </summary>
     LevelModel = 0,
 }
 

@@ -13,7 +13,9 @@ public class GameRunUI : MonoBehaviour
 
     public Text coinText;
     public Text targetText;
-    /// <summary>暂停结束的倒计时</summary>
+    /// <summary>
+    /// 暂停结束的倒计时
+    /// </summary>
     public Text countDownText;
     public Transform coinIcon;
     public GameObject skillBtn;
@@ -40,7 +42,9 @@ public class GameRunUI : MonoBehaviour
         RefreshTarget();
     }
 
-    /// <summary>关卡目标：当前数/目标数</summary>
+    /// <summary>
+    /// 关卡目标：当前数/目标数
+    /// </summary>
     private void RefreshTarget()
     {
         LevelModelManager level = LevelModelManager.Instance;
@@ -50,7 +54,9 @@ public class GameRunUI : MonoBehaviour
         }
     }
 
-    /// <summary>暂停按钮</summary>
+    /// <summary>
+    /// 暂停按钮
+    /// </summary>
     public void OnPause()
     {
         if (Master.GameState != GameState.Running || !Master.canPause)
@@ -62,7 +68,9 @@ public class GameRunUI : MonoBehaviour
         PauseUI.Show(EnterPauseType.PauseButton);
     }
 
-    /// <summary>从暂停返回：倒计时后继续游戏</summary>
+    /// <summary>
+    /// 从暂停返回：倒计时后继续游戏
+    /// </summary>
     public void ShowPauseTimeCount()
     {
         StopCoroutine("PauseTimeCount");
@@ -100,7 +108,9 @@ public class GameRunUI : MonoBehaviour
         skillBtn.SetActive(false);
     }
 
-    /// <summary>关卡目标变了（如进入守护）：刷新并提示</summary>
+    /// <summary>
+    /// 关卡目标变了（如进入守护）：刷新并提示
+    /// </summary>
     public void ChangeTarget()
     {
         RefreshTarget();

@@ -3,6 +3,8 @@
 /// </summary>
 public enum GiftIndex
 {
-    /// <summary>新手礼包</summary>
+    /// <summary>
+    /// 新手礼包
+    /// </summary>
     straggerPackage = 62,
 }

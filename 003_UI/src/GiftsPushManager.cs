@@ -24,7 +24,9 @@ public class GiftsPushManager
         CheckIsShowGift((int)index);
     }
 
-    /// <summary>检查 index 位置的礼包今天是否要弹出，要弹就弹</summary>
+    /// <summary>
+    /// 检查 index 位置的礼包今天是否要弹出，要弹就弹
+    /// </summary>
     public void CheckIsShowGift(int index)
     {
         if (index != (int)GiftIndex.straggerPackage)

@@ -6,16 +6,22 @@ using UnityEngine.UI;
 /// </summary>
 public static class ImageUtil
 {
-    /// <summary>图片所在的 Resources 目录</summary>
+    /// <summary>
+    /// 图片所在的 Resources 目录
+    /// </summary>
     public const string SpritePath = "Sprites/";
 
-    /// <summary>按名字设置图片，名字为空时清空图片</summary>
+    /// <summary>
+    /// 按名字设置图片，名字为空时清空图片
+    /// </summary>
     public static void SetSprite(this Image image, string spriteName)
     {
         image.sprite = string.IsNullOrEmpty(spriteName) ? null : Resources.Load<Sprite>(SpritePath + spriteName);
     }
 
-    /// <summary>保持图片宽高比，较长的一边设为 size</summary>
+    /// <summary>
+    /// 保持图片宽高比，较长的一边设为 size
+    /// </summary>
     public static void SetSizeByScale(this Image image, float size)
     {
         Vector2 native = image.sprite != null ? image.sprite.rect.size : Vector2.zero;

@@ -5,15 +5,21 @@ public class Item
 {
     public int itemId;
     public string name = "";
-    /// <summary>类别：currency、role、pet、device、equip、armor、gift ...</summary>
+    /// <summary>
+    /// 类别：currency、role、pet、device、equip、armor、gift ...
+    /// </summary>
     public string tag = "";
     public string spriteName = "";
-    /// <summary>价格 id（PayTools.GetPrice）</summary>
+    /// <summary>
+    /// 价格 id（PayTools.GetPrice）
+    /// </summary>
     public int price = -1;
     public int Count;
     public int Level = 1;
 
-    /// <summary>同一物品，指定数量</summary>
+    /// <summary>
+    /// 同一物品，指定数量
+    /// </summary>
     public Item Clone(int count)
     {
         Item item = (Item)MemberwiseClone();

@@ -42,7 +42,9 @@ public class ItemManager
         return "item_level_" + itemId;
     }
 
-    /// <summary>取物品（不会为 null：配置里没有的物品是只有 id 的空物品）</summary>
+    /// <summary>
+    /// 取物品（不会为 null：配置里没有的物品是只有 id 的空物品）
+    /// </summary>
     public Item GetItem(int itemId)
     {
         Item item;
@@ -62,13 +64,17 @@ public class ItemManager
         return GetItem((int)itemId);
     }
 
-    /// <summary>物品的一份拷贝，数量为 count</summary>
+    /// <summary>
+    /// 物品的一份拷贝，数量为 count
+    /// </summary>
     public Item CloneItem(int itemId, int count)
     {
         return GetItem(itemId).Clone(count);
     }
 
-    /// <summary>加物品并存档，发 ItemCountChangeEvent</summary>
+    /// <summary>
+    /// 加物品并存档，发 ItemCountChangeEvent
+    /// </summary>
     public void AddItem(int itemId, int count)
     {
         if (count == 0)
@@ -85,7 +91,9 @@ public class ItemManager
         AddItem((int)itemId, count);
     }
 
-    /// <summary>消耗物品：够才扣，返回是否扣了</summary>
+    /// <summary>
+    /// 消耗物品：够才扣，返回是否扣了
+    /// </summary>
     public bool UseItem(int itemId, int count)
     {
         Item item = GetItem(itemId);
@@ -98,7 +106,9 @@ public class ItemManager
         return true;
     }
 
-    /// <summary>设物品等级并存档，发 ItemUpgradeEvent</summary>
+    /// <summary>
+    /// 设物品等级并存档，发 ItemUpgradeEvent
+    /// </summary>
     public void SetLevel(int itemId, int level)
     {
         Item item = GetItem(itemId);

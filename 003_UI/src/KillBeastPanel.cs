@@ -8,10 +8,14 @@ public class KillBeastPanel : MonoBehaviour
 {
     public const string Name = "KillBeastPanel";
     public static KillBeastPanel instance;
-    /// <summary>打怪兽玩法经此接口调用界面（程序启动时放入 BeastImp）</summary>
+    /// <summary>
+    /// 打怪兽玩法经此接口调用界面（程序启动时放入 BeastImp）
+    /// </summary>
     public static BeastInterface BeastImpl;
 
-    /// <summary>金币数提示（模板，显示时复制一份）</summary>
+    /// <summary>
+    /// 金币数提示（模板，显示时复制一份）
+    /// </summary>
     public MonsterWorldItem coinTipPrefab;
     public float tipRise = 80f;
     public float tipTime = 1f;

@@ -6,17 +6,23 @@ using UnityEngine;
 /// </summary>
 public class LTUIInterface : MonoBehaviour
 {
-    /// <summary>主场景（菜单与3D展示）</summary>
+    /// <summary>
+    /// 主场景（菜单与3D展示）
+    /// </summary>
     public const string MenuScene = "game";
 
     public static LTUIInterface instance;
 
     public LevelType CurLevelType = LevelType.GetPickup;
-    /// <summary>当前挑战id，-1 为普通关卡</summary>
+    /// <summary>
+    /// 当前挑战id，-1 为普通关卡
+    /// </summary>
     public int CurChallengeId = -1;
     public GameModel gameModel = GameModel.LevelModel;
     public bool isWidthModel;
-    /// <summary>主场景选角时镜头是否移动</summary>
+    /// <summary>
+    /// 主场景选角时镜头是否移动
+    /// </summary>
     public bool isCameraMove;
     public MenuInf mInf = new MenuInf();
 
@@ -31,28 +37,36 @@ public class LTUIInterface : MonoBehaviour
     }
 
     #region 首次标记与设置（存档）
-    /// <summary>开场CG已播放过（CG 的美术资源不在此处，视为已播放）</summary>
+    /// <summary>
+    /// 开场CG已播放过（CG 的美术资源不在此处，视为已播放）
+    /// </summary>
     public bool IsCgStartPlay
     {
         get { return PlayerPrefs.GetInt("IsCgStartPlay", 1) == 1; }
         set { PlayerPrefs.SetInt("IsCgStartPlay", value ? 1 : 0); }
     }
 
-    /// <summary>首充礼包：0 未领取</summary>
+    /// <summary>
+    /// 首充礼包：0 未领取
+    /// </summary>
     public int IsFirstPlayerGif
     {
         get { return PlayerPrefs.GetInt("IsFirstPlayerGif", 0); }
         set { PlayerPrefs.SetInt("IsFirstPlayerGif", value); }
     }
 
-    /// <summary>首次复活（免费）：0 还没用过</summary>
+    /// <summary>
+    /// 首次复活（免费）：0 还没用过
+    /// </summary>
     public int IsFirstResurrect
     {
         get { return PlayerPrefs.GetInt("IsFirstResurrect", 0); }
         set { PlayerPrefs.SetInt("IsFirstResurrect", value); }
     }
 
-    /// <summary>新手礼包还可购买</summary>
+    /// <summary>
+    /// 新手礼包还可购买
+    /// </summary>
     public bool UINewPlayerGifFirst
     {
         get { return PlayerPrefs.GetInt("UINewPlayerGifFirst", 1) == 1; }
@@ -67,14 +81,18 @@ public class LTUIInterface : MonoBehaviour
     #endregion
 
     #region 场景切换
-    /// <summary>进入当前关卡：显示加载界面并加载关卡场景，等 ActivateScene 后切换</summary>
+    /// <summary>
+    /// 进入当前关卡：显示加载界面并加载关卡场景，等 ActivateScene 后切换
+    /// </summary>
     public void GoToLevelModelScene()
     {
         LoadGameSceneUI.Show(true);
         StartCoroutine(LoadScene("level" + ModelLevelManager.instance.CurLevelID, false, null));
     }
 
-    /// <summary>回到主场景，加载完成后回调</summary>
+    /// <summary>
+    /// 回到主场景，加载完成后回调
+    /// </summary>
     public void GotoMenuScene(CallBack_Void onLoaded)
     {
         StartCoroutine(LoadScene(MenuScene, true, onLoaded));
@@ -105,7 +123,9 @@ public class LTUIInterface : MonoBehaviour
         return sceneLoad == null ? 0f : sceneLoad.progress;
     }
 
-    /// <summary>加载界面的门关好后切换到关卡场景</summary>
+    /// <summary>
+    /// 加载界面的门关好后切换到关卡场景
+    /// </summary>
     public void ActivateScene()
     {
         if (sceneLoad != null)
@@ -114,7 +134,9 @@ public class LTUIInterface : MonoBehaviour
         }
     }
 
-    /// <summary>回到主场景后：显示角色页，从关卡回来（fromGame）再打开关卡列表</summary>
+    /// <summary>
+    /// 回到主场景后：显示角色页，从关卡回来（fromGame）再打开关卡列表
+    /// </summary>
     public void ShowRandomRolePanel(bool fromGame)
     {
         RolesPanel.Show(GameDataManager.getCurrentRoleId());
@@ -126,7 +148,9 @@ public class LTUIInterface : MonoBehaviour
     #endregion
 
     #region 复活
-    /// <summary>复活：第一关或第一次复活免费，否则付复活的价格</summary>
+    /// <summary>
+    /// 复活：第一关或第一次复活免费，否则付复活的价格
+    /// </summary>
     public void PayResurrect(PayPos pos)
     {
         if (ModelLevelManager.instance.CurLevelID == 1 || IsFirstResurrect == 0)
@@ -147,7 +171,9 @@ public class LTUIInterface : MonoBehaviour
         }
     }
 
-    /// <summary>玩家在复活点复活，游戏继续</summary>
+    /// <summary>
+    /// 玩家在复活点复活，游戏继续
+    /// </summary>
     public void PlayerResurrection()
     {
         UIManager.instance.HidePanel("GameResurrectPanel", false);
@@ -200,7 +226,9 @@ public class LTUIInterface : MonoBehaviour
     #endregion
 
     #region 分数与货币
-    /// <summary>本局分数（含角色、宠物、VIP加成）</summary>
+    /// <summary>
+    /// 本局分数（含角色、宠物、VIP加成）
+    /// </summary>
     public int GetPlayerRunScoreWithAdd()
     {
         float add = AdditionManager.instance.GetScorePercentAddition();
@@ -208,7 +236,9 @@ public class LTUIInterface : MonoBehaviour
         return (int)(DynamicData.RunScore * (1f + add));
     }
 
-    /// <summary>本局获得的货币（金币含加成；魂为本局击杀数）</summary>
+    /// <summary>
+    /// 本局获得的货币（金币含加成；魂为本局击杀数）
+    /// </summary>
     public int GetPlayerSingleRoundCurrencyWithAdd(ItemID itemId)
     {
         if (itemId == ItemID.金币)
@@ -245,16 +275,22 @@ public class LTUIInterface : MonoBehaviour
         return UIManager.instance.GetTopPanelZ();
     }
 
-    /// <summary>记录打开的页面（页面统计）</summary>
+    /// <summary>
+    /// 记录打开的页面（页面统计）
+    /// </summary>
     public void UIOpenPageId(int pageId)
     {
         Debug.Log("UIOpenPageId " + pageId);
     }
 
-    /// <summary>主场景的角色表现</summary>
+    /// <summary>
+    /// 主场景的角色表现
+    /// </summary>
     public class MenuInf
     {
-        /// <summary>主场景里的角色打招呼</summary>
+        /// <summary>
+        /// 主场景里的角色打招呼
+        /// </summary>
         public void playHumanHello(GameObject human)
         {
             if (human == null)

@@ -3,14 +3,18 @@
 /// </summary>
 public interface ModelLevelInterface
 {
-    /// <summary>零星结算：只给本局金币</summary>
+    /// <summary>
+    /// 零星结算：只给本局金币
+    /// </summary>
     void ChallengeZeroStar();
     void SendGameOverLog(bool result);
     void StopBGMWhenModelLevelGameOver();
     void PlayGameResultVoice(bool isWin);
     void SetResurrectMessage(ChallengeFailedResultMessage message);
     PushMessage GetPushMessage(int levelId, int Position);
-    /// <summary>关卡结束，显示结算</summary>
+    /// <summary>
+    /// 关卡结束，显示结算
+    /// </summary>
     void GameFinish(float point);
     void ShowStoryPanel(StoryClass sc);
 }

@@ -7,9 +7,13 @@ using UnityEngine;
 /// </summary>
 public class ModelLevelManager
 {
-    /// <summary>每章（地图一页）的关卡数</summary>
+    /// <summary>
+    /// 每章（地图一页）的关卡数
+    /// </summary>
     public const int LevelsPerChapter = 10;
-    /// <summary>每天可挑战的次数</summary>
+    /// <summary>
+    /// 每天可挑战的次数
+    /// </summary>
     public const int DailyChallengeTimes = 3;
 
     private static ModelLevelManager _instance;
@@ -25,11 +29,15 @@ public class ModelLevelManager
         }
     }
 
-    /// <summary>当前（将要/正在进行的）关卡</summary>
+    /// <summary>
+    /// 当前（将要/正在进行的）关卡
+    /// </summary>
     public int CurLevelID = 1;
 
     private List<ModelLevelMessage> levels = new List<ModelLevelMessage>();
-    /// <summary>地图上的关卡（不含挑战关卡），按id排列</summary>
+    /// <summary>
+    /// 地图上的关卡（不含挑战关卡），按id排列
+    /// </summary>
     private List<ModelLevelMessage> mainLevels = new List<ModelLevelMessage>();
     private List<SpecialLevelConfig> specialLevels = new List<SpecialLevelConfig>();
 
@@ -62,7 +70,9 @@ public class ModelLevelManager
         return mainLevels.Count;
     }
 
-    /// <summary>已开启的最后一关（第一个未通过的关卡，全部通过则为最后一关）</summary>
+    /// <summary>
+    /// 已开启的最后一关（第一个未通过的关卡，全部通过则为最后一关）
+    /// </summary>
     public int lastLevelIndex()
     {
         foreach (ModelLevelMessage l in mainLevels)
@@ -96,14 +106,18 @@ public class ModelLevelManager
         return first != null ? first.levelID : -1;
     }
 
-    /// <summary>关卡地图上次显示到的关卡（与 lastLevelIndex 不同时播放新关卡开启动画）</summary>
+    /// <summary>
+    /// 关卡地图上次显示到的关卡（与 lastLevelIndex 不同时播放新关卡开启动画）
+    /// </summary>
     public int uiShowLevelId
     {
         get { return PlayerPrefs.GetInt("UIShowLevelId", lastLevelIndex()); }
         set { PlayerPrefs.SetInt("UIShowLevelId", value); }
     }
 
-    /// <summary>还没有进过关卡地图</summary>
+    /// <summary>
+    /// 还没有进过关卡地图
+    /// </summary>
     public bool IsFirstEnterGameLevelPanel
     {
         get { return !PlayerPrefs.HasKey("UIShowLevelId"); }
@@ -126,7 +140,9 @@ public class ModelLevelManager
     #endregion
 
     #region 星数进度
-    /// <summary>关卡的最好星数，0 为未通过</summary>
+    /// <summary>
+    /// 关卡的最好星数，0 为未通过
+    /// </summary>
     private int GetLevelStar(int levelId)
     {
         return PlayerPrefs.GetInt("ModelLevelStar" + levelId, 0);
@@ -184,7 +200,9 @@ public class ModelLevelManager
     #endregion
 
     #region 进入与结算
-    /// <summary>能否进入当前关卡</summary>
+    /// <summary>
+    /// 能否进入当前关卡
+    /// </summary>
     public EnterGameResult enterGame()
     {
         ModelLevelMessage level = GetLevel(CurLevelID);
@@ -199,7 +217,9 @@ public class ModelLevelManager
         return EnterGameResult.Access;
     }
 
-    /// <summary>关卡结束（成功或失败）：交给界面显示结算</summary>
+    /// <summary>
+    /// 关卡结束（成功或失败）：交给界面显示结算
+    /// </summary>
     public void GameFinish(float point)
     {
         ModelLevelInterface impl = ModelLevelUIController.ModelLevelImpl;
@@ -212,7 +232,9 @@ public class ModelLevelManager
         impl.GameFinish(point);
     }
 
-    /// <summary>玩家死亡：暂停并打开复活界面</summary>
+    /// <summary>
+    /// 玩家死亡：暂停并打开复活界面
+    /// </summary>
     public void GameDead(float point)
     {
         Master.GameState = GameState.Pause;
@@ -220,7 +242,9 @@ public class ModelLevelManager
         UIManager.instance.ShowPanel("GameResurrectPanel", 0);
     }
 
-    /// <summary>结算当前关卡：算星数；通过则发关卡奖励和新达到星级的奖励，记录最好星数</summary>
+    /// <summary>
+    /// 结算当前关卡：算星数；通过则发关卡奖励和新达到星级的奖励，记录最好星数
+    /// </summary>
     public GameOverMessage gameOverAndGetReward(int point)
     {
         ModelLevelMessage level = GetLevel(CurLevelID);
@@ -264,7 +288,9 @@ public class ModelLevelManager
         return specialLevels.Find(s => s.ChId == chId);
     }
 
-    /// <summary>挑战主奖励状态：0 未领取，1 已领取</summary>
+    /// <summary>
+    /// 挑战主奖励状态：0 未领取，1 已领取
+    /// </summary>
     public int GetSpeLvState(int chId)
     {
         return PlayerPrefs.GetInt("SpeLvState" + chId, 0);
@@ -275,7 +301,9 @@ public class ModelLevelManager
         PlayerPrefs.SetInt("SpeLvState" + chId, 1);
     }
 
-    /// <summary>挑战已完成的次数</summary>
+    /// <summary>
+    /// 挑战已完成的次数
+    /// </summary>
     public int GetSpeLvCompCount(int chId)
     {
         return PlayerPrefs.GetInt("SpeLvCompCount" + chId, 0);
@@ -286,7 +314,9 @@ public class ModelLevelManager
         PlayerPrefs.SetInt("SpeLvCompCount" + chId, count);
     }
 
-    /// <summary>今天剩余的挑战次数（每天恢复）</summary>
+    /// <summary>
+    /// 今天剩余的挑战次数（每天恢复）
+    /// </summary>
     public int SpecialLvChCount
     {
         get

@@ -6,26 +6,42 @@ using System.Collections.Generic;
 public class ModelLevelMessage
 {
     public int levelID;
-    /// <summary>LevelType 的值</summary>
+    /// <summary>
+    /// LevelType 的值
+    /// </summary>
     public int levelType;
     public string levelName;
-    /// <summary>Boss关卡在地图上显示的模型名（Resources/ModelLevel/下）</summary>
+    /// <summary>
+    /// Boss关卡在地图上显示的模型名（Resources/ModelLevel/下）
+    /// </summary>
     public string iconSpriteName;
-    /// <summary>目标图标</summary>
+    /// <summary>
+    /// 目标图标
+    /// </summary>
     public string targetSprite;
-    /// <summary>目标描述，x 处填星级目标数</summary>
+    /// <summary>
+    /// 目标描述，x 处填星级目标数
+    /// </summary>
     public string target;
-    /// <summary>计入目标的物品/敌人id，-1 为任意</summary>
+    /// <summary>
+    /// 计入目标的物品/敌人id，-1 为任意
+    /// </summary>
     public int[] targetIds;
     public int finishNumber;
     public float limitTime;
-    /// <summary>一、二、三星各需达到的数值</summary>
+    /// <summary>
+    /// 一、二、三星各需达到的数值
+    /// </summary>
     public int[] starConditions;
     public int ShootMode;
-    /// <summary>开启本关需要的星星总数</summary>
+    /// <summary>
+    /// 开启本关需要的星星总数
+    /// </summary>
     public int needStar;
     public List<LevelReward> rewards = new List<LevelReward>();
-    /// <summary>首次达到一、二、三星的奖励</summary>
+    /// <summary>
+    /// 首次达到一、二、三星的奖励
+    /// </summary>
     public List<List<LevelReward>> starRewards = new List<List<LevelReward>>();
     public List<LevelReward> vipRewards = new List<LevelReward>();
 
@@ -49,7 +65,9 @@ public class ModelLevelMessage
         return starConditions;
     }
 
-    /// <summary>按本关星级条件算出成绩得到的星数</summary>
+    /// <summary>
+    /// 按本关星级条件算出成绩得到的星数
+    /// </summary>
     public int GetStarNumber(float point)
     {
         int stars = 0;
@@ -72,7 +90,9 @@ public class LevelReward
     public int itemId;
     public int count;
 
-    /// <summary>奖励列表转成物品列表</summary>
+    /// <summary>
+    /// 奖励列表转成物品列表
+    /// </summary>
     public static List<Item> ToItems(List<LevelReward> rewards)
     {
         List<Item> items = new List<Item>();

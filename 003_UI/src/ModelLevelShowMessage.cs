@@ -11,11 +11,15 @@ public class ModelLevelShowMessage
     public string target;
     public int[] starTargets;
     public string iconSprite;
-    /// <summary>已获得的星数</summary>
+    /// <summary>
+    /// 已获得的星数
+    /// </summary>
     public int starNumber;
     public List<Item> levelRewards = new List<Item>();
     public List<string> probablyRewardSpriteName = new List<string>();
-    /// <summary>每颗星的奖励</summary>
+    /// <summary>
+    /// 每颗星的奖励
+    /// </summary>
     public List<Item>[] Star_Reward;
     public List<Item> vipReward = new List<Item>();
 }

@@ -9,7 +9,9 @@ public class MusicManager : MonoBehaviour
 
     private const string MusicOnKey = "IsMusicOn";
     private const string MenuBGM = "主界面背景音乐";
-    /// <summary>进入游戏时背景音乐降低到的音量</summary>
+    /// <summary>
+    /// 进入游戏时背景音乐降低到的音量
+    /// </summary>
     private const float LowVolume = 0.3f;
 
     private AudioSource bgmSource;
@@ -45,7 +47,9 @@ public class MusicManager : MonoBehaviour
         bgmSource.mute = effectSource.mute = voiceSource.mute = !IsMusicOn;
     }
 
-    /// <summary>音乐打开时在 source 上播放一次名为 clipName 的声音</summary>
+    /// <summary>
+    /// 音乐打开时在 source 上播放一次名为 clipName 的声音
+    /// </summary>
     private void PlayClip(AudioSource source, string clipName)
     {
         if (!IsMusicOn)
@@ -56,7 +60,9 @@ public class MusicManager : MonoBehaviour
         source.PlayOneShot(source.clip);
     }
 
-    /// <summary>游戏中的音效</summary>
+    /// <summary>
+    /// 游戏中的音效
+    /// </summary>
     public static void PlayOneShotGame(string clipName)
     {
         if (instance != null)
@@ -65,7 +71,9 @@ public class MusicManager : MonoBehaviour
         }
     }
 
-    /// <summary>界面语音：语音组 voice 的第 index 个；interrupt 时先停掉正在播的语音</summary>
+    /// <summary>
+    /// 界面语音：语音组 voice 的第 index 个；interrupt 时先停掉正在播的语音
+    /// </summary>
     public static void PlayOneShotUI(string voice, bool interrupt, int index)
     {
         if (instance == null)
@@ -79,7 +87,9 @@ public class MusicManager : MonoBehaviour
         instance.PlayClip(instance.voiceSource, voice + "/" + index);
     }
 
-    /// <summary>音乐开关</summary>
+    /// <summary>
+    /// 音乐开关
+    /// </summary>
     public void Toogle()
     {
         IsMusicOn = !IsMusicOn;
@@ -92,7 +102,9 @@ public class MusicManager : MonoBehaviour
         }
     }
 
-    /// <summary>进入游戏时降低背景音乐音量</summary>
+    /// <summary>
+    /// 进入游戏时降低背景音乐音量
+    /// </summary>
     public void TurnVolumeDown()
     {
         bgmSource.volume = LowVolume;
@@ -113,7 +125,9 @@ public class MusicManager : MonoBehaviour
         bgmSource.Stop();
     }
 
-    /// <summary>停止界面（主界面）背景音乐</summary>
+    /// <summary>
+    /// 停止界面（主界面）背景音乐
+    /// </summary>
     public void StopUIMusic()
     {
         if (bgmSource.clip != null && bgmSource.clip.name == MenuBGM)
@@ -157,13 +171,17 @@ public class MusicManager : MonoBehaviour
         PlayClip(voiceSource, "武器升级" + weaponId);
     }
 
-    /// <summary>结算：角色 roleId 胜利或失败的语音</summary>
+    /// <summary>
+    /// 结算：角色 roleId 胜利或失败的语音
+    /// </summary>
     public void PlayGameResult(int roleId, bool isWin)
     {
         PlayClip(voiceSource, (isWin ? "胜利" : "失败") + roleId);
     }
 
-    /// <summary>结算时第 starIndex 颗星的音效</summary>
+    /// <summary>
+    /// 结算时第 starIndex 颗星的音效
+    /// </summary>
     public void PlayStarReward(int starIndex)
     {
         PlayClip(effectSource, "星级奖励" + starIndex);

@@ -3,10 +3,16 @@
 /// </summary>
 public enum OpenEggFrom
 {
-    /// <summary>十连抽界面</summary>
+    /// <summary>
+    /// 十连抽界面
+    /// </summary>
     LOTTERY_NORMAL,
-    /// <summary>装备</summary>
+    /// <summary>
+    /// 装备
+    /// </summary>
     Equip,
-    /// <summary>铠甲</summary>
+    /// <summary>
+    /// 铠甲
+    /// </summary>
     Armor,
 }

@@ -6,7 +6,9 @@ using UnityEngine;
 /// </summary>
 public class OpenEggManager
 {
-    /// <summary>奖池里的一项：count 个 itemId，权重 weight</summary>
+    /// <summary>
+    /// 奖池里的一项：count 个 itemId，权重 weight
+    /// </summary>
     public class LotteryEntry
     {
         public int itemId;
@@ -14,14 +16,18 @@ public class OpenEggManager
         public int weight;
     }
 
-    /// <summary>一个来源的奖池</summary>
+    /// <summary>
+    /// 一个来源的奖池
+    /// </summary>
     public class LotteryPool
     {
         public OpenEggFrom from;
         public List<LotteryEntry> items = new List<LotteryEntry>();
     }
 
-    /// <summary>十连抽的次数</summary>
+    /// <summary>
+    /// 十连抽的次数
+    /// </summary>
     public const int SuperCount = 10;
 
     static OpenEggManager _instance;
@@ -37,7 +43,9 @@ public class OpenEggManager
         }
     }
 
-    /// <summary>开蛋模块调用游戏的接口</summary>
+    /// <summary>
+    /// 开蛋模块调用游戏的接口
+    /// </summary>
     public OpenEggInf eggInf = new OpenEggInfImpl();
 
     private List<LotteryPool> pools = new List<LotteryPool>();
@@ -60,7 +68,9 @@ public class OpenEggManager
         return pools[0];
     }
 
-    /// <summary>抽一次</summary>
+    /// <summary>
+    /// 抽一次
+    /// </summary>
     public Item GetSingleItem(OpenEggFrom from)
     {
         LotteryPool pool = GetPool(from);
@@ -82,7 +92,9 @@ public class OpenEggManager
         return ItemManager.instance.CloneItem(last.itemId, last.count);
     }
 
-    /// <summary>十连抽；itemId 大于 0 时第一个必出该物品</summary>
+    /// <summary>
+    /// 十连抽；itemId 大于 0 时第一个必出该物品
+    /// </summary>
     public OpenEggItem GetOpenEggItem(OpenEggFrom from, int itemId)
     {
         OpenEggItem result = new OpenEggItem();

@@ -3,15 +3,21 @@
 /// </summary>
 public class OpenEggParam
 {
-    /// <summary>开蛋原因</summary>
+    /// <summary>
+    /// 开蛋原因
+    /// </summary>
     public enum OpenEggReason
     {
         NORMAL,
     }
 
-    /// <summary>蛋的类型（0 普通、1 高级，-1 未指定）</summary>
+    /// <summary>
+    /// 蛋的类型（0 普通、1 高级，-1 未指定）
+    /// </summary>
     public int eggType;
-    /// <summary>必出的物品，-1 为不指定</summary>
+    /// <summary>
+    /// 必出的物品，-1 为不指定
+    /// </summary>
     public int itemId;
     public int count;
     public bool isFree;

@@ -8,7 +8,9 @@ public class PayPrice
     public int payNum;
     public int chargeId = -1;
 
-    /// <summary>价格 id 对应的价格（同 PayTools.GetPrice）</summary>
+    /// <summary>
+    /// 价格 id 对应的价格（同 PayTools.GetPrice）
+    /// </summary>
     public PayPrice(int priceId)
     {
         PayConfigItem cfg = PayTools.FindConfig(priceId);

@@ -10,7 +10,9 @@ public static class PayTools
     private static int specialItemId = -1;
     private static PayReason specialReason;
 
-    /// <summary>价格配置，没有时为 null</summary>
+    /// <summary>
+    /// 价格配置，没有时为 null
+    /// </summary>
     public static PayConfigItem FindConfig(int priceId)
     {
         if (configs == null)
@@ -28,13 +30,17 @@ public static class PayTools
         return null;
     }
 
-    /// <summary>价格 id 对应的价格（没有配置时是付不了的人民币价格）</summary>
+    /// <summary>
+    /// 价格 id 对应的价格（没有配置时是付不了的人民币价格）
+    /// </summary>
     public static PayPrice GetPrice(int priceId)
     {
         return new PayPrice(priceId);
     }
 
-    /// <summary>付一个价格：游戏币够就扣掉并回调 true，不够回调 false 并弹出付费确认框；人民币价格走计费</summary>
+    /// <summary>
+    /// 付一个价格：游戏币够就扣掉并回调 true，不够回调 false 并弹出付费确认框；人民币价格走计费
+    /// </summary>
     public static void Pay(PayPrice price, CallBack_Void_B callback)
     {
         if (price.payType == PayType.MONEY)
@@ -55,7 +61,9 @@ public static class PayTools
         }
     }
 
-    /// <summary>买 count 个 itemId，价格为 priceId；成功后发放并回调 true</summary>
+    /// <summary>
+    /// 买 count 个 itemId，价格为 priceId；成功后发放并回调 true
+    /// </summary>
     public static void BuyItem(int itemId, int priceId, int count, PayPos pos, CallBack_Void_B callback = null)
     {
         LogSender.SaveIntentPayInfo(Reason(itemId, PayReason.PayForCommodity), itemId, -1, count, pos, "price " + priceId);
@@ -72,7 +80,9 @@ public static class PayTools
         });
     }
 
-    /// <summary>付 priceId 把 itemId 直接升到 maxLevel</summary>
+    /// <summary>
+    /// 付 priceId 把 itemId 直接升到 maxLevel
+    /// </summary>
     public static void UpgradeMaxLevel(int itemId, int maxLevel, int priceId, PayPos pos, CallBack_Void_B callback = null)
     {
         Item item = ItemManager.instance.GetItem(itemId);
@@ -90,13 +100,17 @@ public static class PayTools
         });
     }
 
-    /// <summary>同 UpgradeMaxLevel（参数顺序不同）</summary>
+    /// <summary>
+    /// 同 UpgradeMaxLevel（参数顺序不同）
+    /// </summary>
     public static void UpgradeMaxItem(int itemId, int priceId, int maxLevel, PayPos pos)
     {
         UpgradeMaxLevel(itemId, maxLevel, priceId, pos);
     }
 
-    /// <summary>记下接下来要买的物品和付费原因（付费意向统计用）</summary>
+    /// <summary>
+    /// 记下接下来要买的物品和付费原因（付费意向统计用）
+    /// </summary>
     public static void SetShowSpecialUserBuyItem(int itemId, PayReason reason)
     {
         specialItemId = itemId;
@@ -108,7 +122,9 @@ public static class PayTools
         return itemId == specialItemId ? specialReason : otherwise;
     }
 
-    /// <summary>付费确认框：确认就打开商店</summary>
+    /// <summary>
+    /// 付费确认框：确认就打开商店
+    /// </summary>
     private class GoToStore : OnConfirmPaymentListener
     {
         public void OnConfirm()

@@ -3,8 +3,12 @@
 /// </summary>
 public enum PayType
 {
-    /// <summary>游戏内货币（物品）</summary>
+    /// <summary>
+    /// 游戏内货币（物品）
+    /// </summary>
     ITEM,
-    /// <summary>人民币（计费）</summary>
+    /// <summary>
+    /// 人民币（计费）
+    /// </summary>
     MONEY,
 }

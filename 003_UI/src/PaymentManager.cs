@@ -6,16 +6,24 @@ using UnityEngine;
 /// </summary>
 public class PaymentManager
 {
-    /// <summary>计费点类别</summary>
+    /// <summary>
+    /// 计费点类别
+    /// </summary>
     public enum ChargeType
     {
-        /// <summary>货币</summary>
+        /// <summary>
+        /// 货币
+        /// </summary>
         currency,
-        /// <summary>物品（商店里卖的）</summary>
+        /// <summary>
+        /// 物品（商店里卖的）
+        /// </summary>
         item,
     }
 
-    /// <summary>付费结果：resultCode 1 成功、0 失败；alreadyAddToUserData 物品是否已发放</summary>
+    /// <summary>
+    /// 付费结果：resultCode 1 成功、0 失败；alreadyAddToUserData 物品是否已发放
+    /// </summary>
     public delegate void PayResultListener(int requestCode, int resultCode, int chargeId, bool alreadyAddToUserData);
 
     static PaymentManager _instance;
@@ -31,10 +39,14 @@ public class PaymentManager
         }
     }
 
-    /// <summary>计费 SDK</summary>
+    /// <summary>
+    /// 计费 SDK
+    /// </summary>
     public BillingSdk paymentSdk = new BillingSdk();
 
-    /// <summary>每次付费结束时通知</summary>
+    /// <summary>
+    /// 每次付费结束时通知
+    /// </summary>
     public PayResultListener onPayResult;
 
     private const string ChargeTotalKey = "charge_total";
@@ -46,7 +58,9 @@ public class PaymentManager
         FileUtil.loadConfig("ChargeConfig", ref chargeItems, null);
     }
 
-    /// <summary>类别、物品、数量对应的计费点（没有时是 chargeId 为 -1、0 元的空计费点）</summary>
+    /// <summary>
+    /// 类别、物品、数量对应的计费点（没有时是 chargeId 为 -1、0 元的空计费点）
+    /// </summary>
     public chargeConfig getChargeConfig(ChargeType type, int itemId, int count)
     {
         foreach (ChargeItem ci in chargeItems)
@@ -63,7 +77,9 @@ public class PaymentManager
         return new chargeConfig { type = type, itemId = itemId, count = count };
     }
 
-    /// <summary>按 id 取计费点（没有时同上）</summary>
+    /// <summary>
+    /// 按 id 取计费点（没有时同上）
+    /// </summary>
     public chargeConfig getChargeItem(int chargeId)
     {
         foreach (ChargeItem ci in chargeItems)
@@ -80,7 +96,9 @@ public class PaymentManager
         return new chargeConfig();
     }
 
-    /// <summary>按标签取计费点组，没有时为 null</summary>
+    /// <summary>
+    /// 按标签取计费点组，没有时为 null
+    /// </summary>
     public ChargeItem FindChargeItemByTag(string tag)
     {
         foreach (ChargeItem ci in chargeItems)
@@ -94,13 +112,17 @@ public class PaymentManager
         return null;
     }
 
-    /// <summary>累计付费金额（元）</summary>
+    /// <summary>
+    /// 累计付费金额（元）
+    /// </summary>
     public float getChargeCount()
     {
         return PlayerPrefs.GetFloat(ChargeTotalKey, 0f);
     }
 
-    /// <summary>买 count 个 itemId：付费成功后发放</summary>
+    /// <summary>
+    /// 买 count 个 itemId：付费成功后发放
+    /// </summary>
     public void StartBuyItem(int requestCode, int itemId, int count, CallBack_Void_BII callback = null)
     {
         chargeConfig charge = null;
@@ -122,14 +144,18 @@ public class PaymentManager
         StartBuyItem(requestCode, (int)itemId, count, callback);
     }
 
-    /// <summary>买标签对应的礼包：付费成功后发放礼包物品（礼包内容由调用者发放）</summary>
+    /// <summary>
+    /// 买标签对应的礼包：付费成功后发放礼包物品（礼包内容由调用者发放）
+    /// </summary>
     public void StartPayByTag(int requestCode, string tag, int count, CallBack_Void_BII callback)
     {
         ChargeItem ci = FindChargeItemByTag(tag);
         Pay(requestCode, ci == null || ci.content.Count == 0 ? null : ci.content[0], true, callback);
     }
 
-    /// <summary>按计费点付费，不发放（调用者在成功后发放）</summary>
+    /// <summary>
+    /// 按计费点付费，不发放（调用者在成功后发放）
+    /// </summary>
     public void StartPayByChargeId(int requestCode, int chargeId, CallBack_Void_BII callback)
     {
         chargeConfig charge = getChargeItem(chargeId);

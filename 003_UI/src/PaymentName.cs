@@ -3,6 +3,8 @@
 /// </summary>
 public static class PaymentName
 {
-    /// <summary>奥特家族礼包（全部角色）</summary>
+    /// <summary>
+    /// 奥特家族礼包（全部角色）
+    /// </summary>
     public const string automFamily = "automFamily";
 }

@@ -6,10 +6,14 @@ using UnityEngine;
 public class PetAnimsCtrl : MonoBehaviour
 {
     public Animator animator;
-    /// <summary>各进化阶段的外观，按 PetEvoQuality</summary>
+    /// <summary>
+    /// 各进化阶段的外观，按 PetEvoQuality
+    /// </summary>
     public GameObject[] EvoParts;
 
-    /// <summary>界面上选中宠物的动画，playSound 时放该宠物的技能音效</summary>
+    /// <summary>
+    /// 界面上选中宠物的动画，playSound 时放该宠物的技能音效
+    /// </summary>
     public void PlayUISelect(int petId, bool playSound = true)
     {
         animator.SetTrigger("UI_Select");
@@ -19,7 +23,9 @@ public class PetAnimsCtrl : MonoBehaviour
         }
     }
 
-    /// <summary>只显示该进化阶段的外观</summary>
+    /// <summary>
+    /// 只显示该进化阶段的外观
+    /// </summary>
     public void ShowEvoPart(PetEvoQuality quality)
     {
         for (int i = 0; i < EvoParts.Length; i++)
@@ -28,7 +34,9 @@ public class PetAnimsCtrl : MonoBehaviour
         }
     }
 
-    /// <summary>进化动画，换成宠物当前阶段的外观</summary>
+    /// <summary>
+    /// 进化动画，换成宠物当前阶段的外观
+    /// </summary>
     public void PlayEvo(int petId)
     {
         animator.SetTrigger("Evo");

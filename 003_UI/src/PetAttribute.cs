@@ -30,27 +30,35 @@ public class PetAttribute
         return MaxEvoLevel;
     }
 
-    /// <summary>从 evoLevel 阶段进化后到达的阶段</summary>
+    /// <summary>
+    /// 从 evoLevel 阶段进化后到达的阶段
+    /// </summary>
     public int GetEvoTargetLevel(int evoLevel)
     {
         return Mathf.Min(evoLevel + 1, MaxEvoLevel);
     }
 
-    /// <summary>进化到下一阶段的计费点</summary>
+    /// <summary>
+    /// 进化到下一阶段的计费点
+    /// </summary>
     public int GetOneKeyEvoPrice()
     {
         int[] ids = m_Config.oneKeyEvoPriceIds;
         return ids[Mathf.Min(m_EvoLevel, ids.Length) - 1];
     }
 
-    /// <summary>evoLevel 阶段的加成值</summary>
+    /// <summary>
+    /// evoLevel 阶段的加成值
+    /// </summary>
     public float GetBuffBonus(int evoLevel)
     {
         float[] bonus = m_Config.buff.m_Bonus;
         return bonus[Mathf.Clamp(evoLevel, 1, bonus.Length) - 1];
     }
 
-    /// <summary>一键进化到下一阶段；成功后发 PetUpgradeChangeEvent</summary>
+    /// <summary>
+    /// 一键进化到下一阶段；成功后发 PetUpgradeChangeEvent
+    /// </summary>
     public void OneKeyUpgradePet(PayPos pos)
     {
         if (item.Count <= 0 || m_EvoLevel >= MaxEvoLevel)

@@ -4,6 +4,8 @@
 public class PetBuff
 {
     public int m_Id;
-    /// <summary>加成值，按进化阶段 1..3</summary>
+    /// <summary>
+    /// 加成值，按进化阶段 1..3
+    /// </summary>
     public float[] m_Bonus;
 }

@@ -4,9 +4,13 @@
 public class PetConfig
 {
     public int id;
-    /// <summary>购买宠物的计费点</summary>
+    /// <summary>
+    /// 购买宠物的计费点
+    /// </summary>
     public int payConfigId;
-    /// <summary>一键进化的计费点，按当前进化阶段 1..2</summary>
+    /// <summary>
+    /// 一键进化的计费点，按当前进化阶段 1..2
+    /// </summary>
     public int[] oneKeyEvoPriceIds;
     public PetBuff buff;
     public PetSkill[] skills;

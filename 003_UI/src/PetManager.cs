@@ -31,7 +31,9 @@ public class PetManager
         }
     }
 
-    /// <summary>船上的宠物（G_DataType.PET_ID：选中的或本局拾取的），没有为 -1</summary>
+    /// <summary>
+    /// 船上的宠物（G_DataType.PET_ID：选中的或本局拾取的），没有为 -1
+    /// </summary>
     public int m_OnBoatPetId
     {
         get
@@ -66,7 +68,9 @@ public class PetManager
         return GetPetAttribute(petId).m_Config.skills;
     }
 
-    /// <summary>选中的宠物：G_DataType.PET_ID 的宠物已拥有时取它，否则取第一只已拥有的，都没有为 -1</summary>
+    /// <summary>
+    /// 选中的宠物：G_DataType.PET_ID 的宠物已拥有时取它，否则取第一只已拥有的，都没有为 -1
+    /// </summary>
     public int GetSelectedPetId()
     {
         int petId = GameDataManager.getVali(G_DataType.PET_ID);
@@ -84,7 +88,9 @@ public class PetManager
         return -1;
     }
 
-    /// <summary>还没拥有的宠物</summary>
+    /// <summary>
+    /// 还没拥有的宠物
+    /// </summary>
     public List<int> GetLockedIds()
     {
         List<int> ids = new List<int>();
@@ -98,7 +104,9 @@ public class PetManager
         return ids;
     }
 
-    /// <summary>已拥有、还能进化的宠物</summary>
+    /// <summary>
+    /// 已拥有、还能进化的宠物
+    /// </summary>
     public List<int> GetUnMaxPetIds()
     {
         List<int> ids = new List<int>();
@@ -117,7 +125,9 @@ public class PetManager
         return GetLockedIds().Count == 0;
     }
 
-    /// <summary>已拥有的宠物都进化满了</summary>
+    /// <summary>
+    /// 已拥有的宠物都进化满了
+    /// </summary>
     public bool IsAllPetEvoleToMax()
     {
         return GetUnMaxPetIds().Count == 0;

@@ -17,16 +17,22 @@ public class PetModelManager
         return _instance;
     }
 
-    /// <summary>最近加载模型的宠物</summary>
+    /// <summary>
+    /// 最近加载模型的宠物
+    /// </summary>
     public int curLoadId = PetManager.PetStartId;
 
-    /// <summary>宠物模型已在本地（随包的宠物都是）</summary>
+    /// <summary>
+    /// 宠物模型已在本地（随包的宠物都是）
+    /// </summary>
     public bool IsLoadPetModel(int petId)
     {
         return petId >= PetManager.PetStartId && petId < PetManager.PetStartId + PetManager.SharedPetManager().GetPetCount();
     }
 
-    /// <summary>新建宠物模型；界面用的放在 UI 层</summary>
+    /// <summary>
+    /// 新建宠物模型；界面用的放在 UI 层
+    /// </summary>
     public GameObject GetPetModel(int petId, ModelType type)
     {
         string name = IsLoadPetModel(petId) ? "Pet" + petId : "PetEgg";
@@ -43,7 +49,9 @@ public class PetModelManager
         return go;
     }
 
-    /// <summary>新建宠物的 Spine 动画</summary>
+    /// <summary>
+    /// 新建宠物的 Spine 动画
+    /// </summary>
     public GameObject getPetSpine(int petId)
     {
         return Object.Instantiate(Resources.Load<GameObject>("Pets/PetSpine" + petId));

@@ -28,7 +28,9 @@ public class PreviewBox : MonoBehaviour
         }
     }
 
-    /// <summary>武器所属角色放出武器技能</summary>
+    /// <summary>
+    /// 武器所属角色放出武器技能
+    /// </summary>
     public void ShowWeapon(int weaponId)
     {
         UIAnimatorControl ani = ShowRoleModel(EquipManagerV2.instance.GetEquipConfig(weaponId).targetRoleId);
@@ -38,7 +40,9 @@ public class PreviewBox : MonoBehaviour
         }
     }
 
-    /// <summary>神光棒所属角色对着障碍物放神光棒技能</summary>
+    /// <summary>
+    /// 神光棒所属角色对着障碍物放神光棒技能
+    /// </summary>
     public void ShowDevice(int deviceId)
     {
         UIAnimatorControl ani = ShowRoleModel(DeviceManager.instance.GetDeviceConfig(deviceId).targetRoleId);
@@ -68,7 +72,9 @@ public class PreviewBox : MonoBehaviour
         }
     }
 
-    /// <summary>机甲礼包：展示机甲模型</summary>
+    /// <summary>
+    /// 机甲礼包：展示机甲模型
+    /// </summary>
     public void ShowRobotGift()
     {
         Reset();
@@ -87,7 +93,9 @@ public class PreviewBox : MonoBehaviour
         robotGiftCamera.gameObject.SetActive(false);
     }
 
-    /// <summary>武器界面的武器模型：放在 DemoSceneManager.weaponPos，按进化品质、附魔、满级特效</summary>
+    /// <summary>
+    /// 武器界面的武器模型：放在 DemoSceneManager.weaponPos，按进化品质、附魔、满级特效
+    /// </summary>
     public void CreateWeapon(int weaponId, bool isImbue, bool showEffect)
     {
         Transform pos = DemoSceneManager.instance.weaponPos.transform;
@@ -98,7 +106,9 @@ public class PreviewBox : MonoBehaviour
         ctrl.SetPars(showEffect);
     }
 
-    /// <summary>收起预览：清空各位置，关预览相机</summary>
+    /// <summary>
+    /// 收起预览：清空各位置，关预览相机
+    /// </summary>
     public void Reset()
     {
         rolePos.DeleteAllChild();

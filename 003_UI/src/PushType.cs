@@ -3,7 +3,9 @@
 /// </summary>
 public enum PushType
 {
-    /// <summary>不推送</summary>
+    /// <summary>
+    /// 不推送
+    /// </summary>
     Default = 0,
     RoleUnlock = 1,
     RoleLevelUP = 2,

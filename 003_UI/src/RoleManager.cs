@@ -39,13 +39,17 @@ public class RoleManager
         return roleConfigs[0].levels.Count;
     }
 
-    /// <summary>角色等级：roleId 可以是 id（100 起）或序号（0 起）</summary>
+    /// <summary>
+    /// 角色等级：roleId 可以是 id（100 起）或序号（0 起）
+    /// </summary>
     public int GetRoleLevel(int roleId)
     {
         return ItemManager.instance.GetItem(ToRoleId(roleId)).Level;
     }
 
-    /// <summary>当前角色是否满级</summary>
+    /// <summary>
+    /// 当前角色是否满级
+    /// </summary>
     public bool IsCruRoleMaxLevel()
     {
         return GetRoleLevel(GameDataManager.getCurrentRoleId()) >= GetRoleMaxLevel();
@@ -56,7 +60,9 @@ public class RoleManager
         return GetLockedRoleIds().Count == 0;
     }
 
-    /// <summary>还没拥有的角色</summary>
+    /// <summary>
+    /// 还没拥有的角色
+    /// </summary>
     public List<int> GetLockedRoleIds()
     {
         List<int> ids = new List<int>();
@@ -83,20 +89,26 @@ public class RoleManager
         return null;
     }
 
-    /// <summary>角色 level 级的属性（超出范围取两端）</summary>
+    /// <summary>
+    /// 角色 level 级的属性（超出范围取两端）
+    /// </summary>
     public RoleLevelAttribute getRoleLevelAttr(int roleId, int level)
     {
         List<RoleLevelAttribute> levels = getRoleAttr(roleId).levels;
         return levels[Mathf.Clamp(level, 1, levels.Count) - 1];
     }
 
-    /// <summary>新建场景用的角色模型（roleId 可以是 id 或序号）</summary>
+    /// <summary>
+    /// 新建场景用的角色模型（roleId 可以是 id 或序号）
+    /// </summary>
     public GameObject getRoleModel(int roleId)
     {
         return Object.Instantiate(Resources.Load<GameObject>(getRoleAttr(ToRoleId(roleId)).modelPath));
     }
 
-    /// <summary>界面用的带武器角色模型预设（由调用者 AddChild 实例化）</summary>
+    /// <summary>
+    /// 界面用的带武器角色模型预设（由调用者 AddChild 实例化）
+    /// </summary>
     public GameObject GetRoleModelWithWeapon(int roleId)
     {
         return Resources.Load<GameObject>(getRoleAttr(roleId).weaponModelPath);

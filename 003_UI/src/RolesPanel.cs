@@ -22,7 +22,9 @@ public class RolesPanel : MonoBehaviour
         instance = this;
     }
 
-    /// <summary>显示角色 roleId，playSelect 时模型播选中动画</summary>
+    /// <summary>
+    /// 显示角色 roleId，playSelect 时模型播选中动画
+    /// </summary>
     public static void Show(int roleId, bool playSelect = false)
     {
         UIManager.instance.ShowPanel(Name, 0);
@@ -32,7 +34,9 @@ public class RolesPanel : MonoBehaviour
         DemoSceneManager.instance.SetChoiceRole(roleId, playSelect);
     }
 
-    /// <summary>两边按钮延迟出现</summary>
+    /// <summary>
+    /// 两边按钮延迟出现
+    /// </summary>
     public void ShowMidBtnDelay()
     {
         StartCoroutine("showBtnDelay");

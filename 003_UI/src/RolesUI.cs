@@ -27,7 +27,9 @@ public class RolesUI : MonoBehaviour
         }
     }
 
-    /// <summary>roleId 为 -1 时显示当前选中的角色</summary>
+    /// <summary>
+    /// roleId 为 -1 时显示当前选中的角色
+    /// </summary>
     public static void Show(int roleId)
     {
         UIManager.instance.ShowPanel(Name, 0);

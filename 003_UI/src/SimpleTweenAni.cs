@@ -6,7 +6,9 @@ using UnityEngine;
 /// </summary>
 public class SimpleTweenAni : MonoBehaviour
 {
-    /// <summary>补间的属性</summary>
+    /// <summary>
+    /// 补间的属性
+    /// </summary>
     public enum AniType
     {
         Position,

@@ -39,7 +39,9 @@ public class SplineMoveAni : MonoBehaviour
         }
     }
 
-    /// <summary>路径上 0..1 处的位置</summary>
+    /// <summary>
+    /// 路径上 0..1 处的位置
+    /// </summary>
     private Vector3 Evaluate(float u)
     {
         int segments = Mathf.Max(PathNodes.Length - 1, 1);

@@ -6,7 +6,9 @@ using System.Collections.Generic;
 public class StoryClass
 {
     public int id;
-    /// <summary>当前关卡为此关时播放</summary>
+    /// <summary>
+    /// 当前关卡为此关时播放
+    /// </summary>
     public int levelId;
     public string speaker;
     public List<string> lines = new List<string>();

@@ -39,7 +39,9 @@ public class StoryManager
         }
     }
 
-    /// <summary>当前关卡有未播放的剧情就显示</summary>
+    /// <summary>
+    /// 当前关卡有未播放的剧情就显示
+    /// </summary>
     public void ShowStoryPanel()
     {
         int levelId = ModelLevelManager.instance.lastLevelIndex();

@@ -3,7 +3,9 @@
 /// </summary>
 public static class StringExtension
 {
-    /// <summary>转为整数，格式不对时为 0</summary>
+    /// <summary>
+    /// 转为整数，格式不对时为 0
+    /// </summary>
     public static int ToInt(this string s)
     {
         int value;

@@ -31,7 +31,9 @@ public class UIArmorManager
         return configs.Find(c => c.id == id);
     }
 
-    /// <summary>level 级铠甲的第 index 个模型（没有美术资源时是空白占位），未放入场景层级</summary>
+    /// <summary>
+    /// level 级铠甲的第 index 个模型（没有美术资源时是空白占位），未放入场景层级
+    /// </summary>
     public GameObject GetLevelModel(int level, int index)
     {
         return Object.Instantiate(Resources.Load("Armors/Armor" + level + "_" + index) as GameObject);

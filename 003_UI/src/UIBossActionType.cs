@@ -3,10 +3,16 @@
 /// </summary>
 public enum UIBossActionType
 {
-    /// <summary>停在关卡上</summary>
+    /// <summary>
+    /// 停在关卡上
+    /// </summary>
     stayIn,
-    /// <summary>移动到下一个关卡</summary>
+    /// <summary>
+    /// 移动到下一个关卡
+    /// </summary>
     move,
-    /// <summary>被击败消失</summary>
+    /// <summary>
+    /// 被击败消失
+    /// </summary>
     destroy,
 }

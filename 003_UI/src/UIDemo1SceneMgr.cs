@@ -17,7 +17,9 @@ public class UIDemo1SceneMgr : MonoBehaviour
         gameObject.SetActive(visible);
     }
 
-    /// <summary>回菜单前：收起预览台，清空模型位置，相机回选角色机位</summary>
+    /// <summary>
+    /// 回菜单前：收起预览台，清空模型位置，相机回选角色机位
+    /// </summary>
     public void Reset()
     {
         DemoSceneManager scene = DemoSceneManager.instance;

@@ -9,17 +9,23 @@ public class UIManager : MonoBehaviour
 {
     public static UIManager instance;
 
-    /// <summary>面板的父节点</summary>
+    /// <summary>
+    /// 面板的父节点
+    /// </summary>
     public Transform UIRoot;
 
-    /// <summary>飘字提示的父节点</summary>
+    /// <summary>
+    /// 飘字提示的父节点
+    /// </summary>
     public GameObject AlertTipPanel;
 
     private GameObject alertTip;
     private Dictionary<string, GameObject> panels = new Dictionary<string, GameObject>();
     private Dictionary<GameObject, int> depths = new Dictionary<GameObject, int>();
 
-    /// <summary>飘字提示模板（Resources/UI/AlertTip：Text + AlertItem）</summary>
+    /// <summary>
+    /// 飘字提示模板（Resources/UI/AlertTip：Text + AlertItem）
+    /// </summary>
     public GameObject AlertTip
     {
         get
@@ -46,7 +52,9 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    /// <summary>显示面板（第一次显示时创建，Awake 在返回前已执行），深度大的在上面</summary>
+    /// <summary>
+    /// 显示面板（第一次显示时创建，Awake 在返回前已执行），深度大的在上面
+    /// </summary>
     public void ShowPanel(string name, int depth = 0)
     {
         GameObject panel = GetPanel(name);
@@ -66,7 +74,9 @@ public class UIManager : MonoBehaviour
         panel.SetActive(true);
     }
 
-    /// <summary>隐藏面板；destroy 为 true 时销毁它，下次显示重新创建</summary>
+    /// <summary>
+    /// 隐藏面板；destroy 为 true 时销毁它，下次显示重新创建
+    /// </summary>
     public void HidePanel(string name, bool destroy = false)
     {
         GameObject panel = GetPanel(name);
@@ -83,7 +93,9 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    /// <summary>已创建的面板（显示或隐藏），没有则为 null</summary>
+    /// <summary>
+    /// 已创建的面板（显示或隐藏），没有则为 null
+    /// </summary>
     public GameObject GetPanel(string name)
     {
         GameObject panel;
@@ -96,7 +108,9 @@ public class UIManager : MonoBehaviour
         return panel;
     }
 
-    /// <summary>最上层的显示中的面板</summary>
+    /// <summary>
+    /// 最上层的显示中的面板
+    /// </summary>
     public GameObject GetTopPanel()
     {
         for (int i = UIRoot.childCount - 1; i >= 0; i--)
@@ -110,14 +124,18 @@ public class UIManager : MonoBehaviour
         return null;
     }
 
-    /// <summary>最上层面板的深度（没有面板时为 0）</summary>
+    /// <summary>
+    /// 最上层面板的深度（没有面板时为 0）
+    /// </summary>
     public int GetTopPanelZ()
     {
         GameObject top = GetTopPanel();
         return top == null ? 0 : depths[top];
     }
 
-    /// <summary>调用面板上的方法</summary>
+    /// <summary>
+    /// 调用面板上的方法
+    /// </summary>
     public void CallPanelFunction(string name, string method, object arg)
     {
         GameObject panel = GetPanel(name);
@@ -127,13 +145,17 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    /// <summary>飘字提示</summary>
+    /// <summary>
+    /// 飘字提示
+    /// </summary>
     public void showAlertTip(string tip)
     {
         this.showMyTips(tip, true);
     }
 
-    /// <summary>面板的深度；不是面板的子节点（如提示层）总在面板之上</summary>
+    /// <summary>
+    /// 面板的深度；不是面板的子节点（如提示层）总在面板之上
+    /// </summary>
     private int DepthOf(Transform child)
     {
         int depth;

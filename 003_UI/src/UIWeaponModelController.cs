@@ -30,7 +30,9 @@ public class UIWeaponModelController : MonoBehaviour
         }
     }
 
-    /// <summary>进化后：播进化特效，换成武器当前品质的外观</summary>
+    /// <summary>
+    /// 进化后：播进化特效，换成武器当前品质的外观
+    /// </summary>
     public void PlayEvo(int weaponId)
     {
         if (evoEffect != null)

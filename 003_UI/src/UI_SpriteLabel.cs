@@ -7,9 +7,13 @@ using UnityEngine.UI;
 public class UI_SpriteLabel : MonoBehaviour
 {
     public string spritePrefix = "";
-    /// <summary>字符间距</summary>
+    /// <summary>
+    /// 字符间距
+    /// </summary>
     public float spacing = 30f;
-    /// <summary>当前显示的内容</summary>
+    /// <summary>
+    /// 当前显示的内容
+    /// </summary>
     public string content;
 
     public void ShowContent(string text)

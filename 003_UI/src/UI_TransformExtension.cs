@@ -5,7 +5,9 @@ using UnityEngine;
 /// </summary>
 public static class UI_TransformExtension
 {
-    /// <summary>在 parent 下实例化 prefab，本地位置、旋转归零，缩放为 scale</summary>
+    /// <summary>
+    /// 在 parent 下实例化 prefab，本地位置、旋转归零，缩放为 scale
+    /// </summary>
     public static GameObject AddChild(this Transform parent, GameObject prefab, float scale = 1f)
     {
         GameObject go = Object.Instantiate(prefab);
@@ -14,7 +16,9 @@ public static class UI_TransformExtension
         return go;
     }
 
-    /// <summary>删除全部子物体</summary>
+    /// <summary>
+    /// 删除全部子物体
+    /// </summary>
     public static void DeleteAllChild(this Transform t)
     {
         for (int i = t.childCount - 1; i >= 0; i--)
@@ -23,7 +27,9 @@ public static class UI_TransformExtension
         }
     }
 
-    /// <summary>设置自身及全部子物体的层</summary>
+    /// <summary>
+    /// 设置自身及全部子物体的层
+    /// </summary>
     public static void SetRecursivelyLayer(this GameObject go, int layer)
     {
         go.layer = layer;
@@ -33,7 +39,9 @@ public static class UI_TransformExtension
         }
     }
 
-    /// <summary>设置父节点，本地位置、旋转归零，缩放为 1</summary>
+    /// <summary>
+    /// 设置父节点，本地位置、旋转归零，缩放为 1
+    /// </summary>
     public static void SetParentAndInit(this Transform t, Transform parent)
     {
         t.SetParent(parent, false);

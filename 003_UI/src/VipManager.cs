@@ -7,18 +7,26 @@ using UnityEngine;
 /// </summary>
 public class VipManager
 {
-    /// <summary>一个 VIP 等级的配置</summary>
+    /// <summary>
+    /// 一个 VIP 等级的配置
+    /// </summary>
     public class VipLevelConfig
     {
         public int level;
         public VIPPanelShowMessage message = new VIPPanelShowMessage();
-        /// <summary>升到这一级的价格 id</summary>
+        /// <summary>
+        /// 升到这一级的价格 id
+        /// </summary>
         public int upgradePriceId = -1;
         public List<Item> dailyReward = new List<Item>();
         public int resurrectCount;
-        /// <summary>金币加成，如 "10%"</summary>
+        /// <summary>
+        /// 金币加成，如 "10%"
+        /// </summary>
         public string coinAdd = "0%";
-        /// <summary>得分加成，如 "10%"</summary>
+        /// <summary>
+        /// 得分加成，如 "10%"
+        /// </summary>
         public string scoreAdd = "0%";
     }
 
@@ -58,7 +66,9 @@ public class VipManager
         return new VipLevelConfig { level = level };
     }
 
-    /// <summary>当前 VIP 等级（没有 VIP 卡时为 0）</summary>
+    /// <summary>
+    /// 当前 VIP 等级（没有 VIP 卡时为 0）
+    /// </summary>
     public int getVipLevel()
     {
         Item card = ItemManager.instance.GetItem(ItemID.VIP);
@@ -77,7 +87,9 @@ public class VipManager
         return false;
     }
 
-    /// <summary>升一级（第一次是得到 VIP 卡）</summary>
+    /// <summary>
+    /// 升一级（第一次是得到 VIP 卡）
+    /// </summary>
     public void levelUp()
     {
         if (!hasNextLevel())
@@ -93,19 +105,25 @@ public class VipManager
         ItemManager.instance.SetLevel((int)ItemID.VIP, next);
     }
 
-    /// <summary>升级之后：记日志</summary>
+    /// <summary>
+    /// 升级之后：记日志
+    /// </summary>
     public void OnVIPLevelUp()
     {
         HowinLog.Log("VIP 升级为 " + getVIPNameByLevel(getVipLevel()));
     }
 
-    /// <summary>升到下一级的价格 id，满级时为 -1</summary>
+    /// <summary>
+    /// 升到下一级的价格 id，满级时为 -1
+    /// </summary>
     public int GetVipUpgradePrice()
     {
         return hasNextLevel() ? GetConfig(getVipLevel() + 1).upgradePriceId : -1;
     }
 
-    /// <summary>付费升到下一级</summary>
+    /// <summary>
+    /// 付费升到下一级
+    /// </summary>
     public void OnUpgradeVip()
     {
         int priceId = GetVipUpgradePrice();
@@ -133,13 +151,17 @@ public class VipManager
         return GetConfig(level).message;
     }
 
-    /// <summary>每日奖励今天是否还能领（有 VIP 且今天没领过）</summary>
+    /// <summary>
+    /// 每日奖励今天是否还能领（有 VIP 且今天没领过）
+    /// </summary>
     public bool isTodayCanGetDailyReward()
     {
         return getVipLevel() > 0 && PlayerPrefs.GetString(DailyRewardKey, "") != DateTime.Now.ToString("yyyy-MM-dd");
     }
 
-    /// <summary>领取今天的每日奖励（发放并记下今天），返回奖励；今天已领过时为空</summary>
+    /// <summary>
+    /// 领取今天的每日奖励（发放并记下今天），返回奖励；今天已领过时为空
+    /// </summary>
     public List<Item> getDailyReward()
     {
         List<Item> rewards = new List<Item>();
@@ -158,13 +180,17 @@ public class VipManager
         return rewards;
     }
 
-    /// <summary>某一级每天的免费复活次数（level 小于 0 为当前等级）</summary>
+    /// <summary>
+    /// 某一级每天的免费复活次数（level 小于 0 为当前等级）
+    /// </summary>
     public int GetVipRessurectCount(int level)
     {
         return GetConfig(level < 0 ? getVipLevel() : level).resurrectCount;
     }
 
-    /// <summary>今天已用的免费复活次数</summary>
+    /// <summary>
+    /// 今天已用的免费复活次数
+    /// </summary>
     public int TodayFreeResurrectCount
     {
         get
@@ -178,7 +204,9 @@ public class VipManager
         }
     }
 
-    /// <summary>上次免费复活的时间</summary>
+    /// <summary>
+    /// 上次免费复活的时间
+    /// </summary>
     public DateTime LastFreeResurrectTime
     {
         get

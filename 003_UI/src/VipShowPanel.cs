@@ -28,7 +28,9 @@ public class VipShowPanel : MonoBehaviour
         GameEventDispatcher.removeListener(ItemUpgradeEvent.Evt_Tag, OnVipChange);
     }
 
-    /// <summary>打开 VIP 界面，from 为打开它的界面（统计用）</summary>
+    /// <summary>
+    /// 打开 VIP 界面，from 为打开它的界面（统计用）
+    /// </summary>
     public static void Show(string from)
     {
         HowinLog.Log("VIP 界面 from " + from);

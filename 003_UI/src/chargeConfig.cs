@@ -7,6 +7,8 @@ public class chargeConfig
     public PaymentManager.ChargeType type;
     public int itemId;
     public int count;
-    /// <summary>价格（元）</summary>
+    /// <summary>
+    /// 价格（元）
+    /// </summary>
     public float money;
 }

@@ -20,7 +20,9 @@ public class AldeniaManager
     public PageLogSender logSender = new PageLogSender();
     public SDK aldeniaSDK = new SDK();
 
-    /// <summary>页面/按钮统计：写入日志</summary>
+    /// <summary>
+    /// 页面/按钮统计：写入日志
+    /// </summary>
     public class PageLogSender
     {
         public void SendPageLog(bool isPage, string page, string button, string extra = "")
@@ -34,10 +36,14 @@ public class AldeniaManager
         }
     }
 
-    /// <summary>平台功能：不可用</summary>
+    /// <summary>
+    /// 平台功能：不可用
+    /// </summary>
     public class SDK
     {
-        /// <summary>联通卡检测：无运营商 SDK，答 false</summary>
+        /// <summary>
+        /// 联通卡检测：无运营商 SDK，答 false
+        /// </summary>
         public bool IsCU()
         {
             Debug.Log("[Aldenia] IsCU: not available");
@@ -54,7 +60,9 @@ public class AldeniaManager
             Debug.Log("[Aldenia] openOldRank(" + id + ", " + type + "): not available");
         }
 
-        /// <summary>活动页：未开启，答 false</summary>
+        /// <summary>
+        /// 活动页：未开启，答 false
+        /// </summary>
         public bool showActivityPage(bool force)
         {
             Debug.Log("[Aldenia] showActivityPage: not available");

@@ -22,7 +22,9 @@ public class JoymengManager
 
     public class PlayLogSender
     {
-        /// <summary>一局结束的统计</summary>
+        /// <summary>
+        /// 一局结束的统计
+        /// </summary>
         public void sendPlayLog(bool result)
         {
             Debug.Log("[Joymeng] play log: " + (result ? "win" : "lose"));
@@ -30,7 +32,9 @@ public class JoymengManager
     }
 }
 
-/// <summary>支付意向统计</summary>
+/// <summary>
+/// 支付意向统计
+/// </summary>
 public static class LogSender
 {
     public enum PayReason
@@ -38,20 +42,26 @@ public static class LogSender
         START
     }
 
-    /// <summary>商店用的形式（LogSender.PayReason）</summary>
+    /// <summary>
+    /// 商店用的形式（LogSender.PayReason）
+    /// </summary>
     public static void SaveIntentPayInfo(PayReason reason, int itemId, int from, int to, Enum pos)
     {
         Debug.Log("[LogSender] pay intent: " + reason + ", item " + itemId + ", " + from + " -> " + to + ", pos " + pos);
     }
 
-    /// <summary>其他界面用的形式（游戏的 PayReason）</summary>
+    /// <summary>
+    /// 其他界面用的形式（游戏的 PayReason）
+    /// </summary>
     public static void SaveIntentPayInfo(Enum reason, int itemId, int from, int to, Enum pos, string extra)
     {
         Debug.Log("[LogSender] pay intent: " + reason + ", item " + itemId + ", " + from + " -> " + to + ", pos " + pos + (string.IsNullOrEmpty(extra) ? "" : ", " + extra));
     }
 }
 
-/// <summary>设备启动/加载统计</summary>
+/// <summary>
+/// 设备启动/加载统计
+/// </summary>
 public class DevieceLogManager
 {
     static DevieceLogManager _instance;
@@ -83,7 +93,9 @@ public class DevieceLogManager
     }
 }
 
-/// <summary>新手步骤统计</summary>
+/// <summary>
+/// 新手步骤统计
+/// </summary>
 public class StepLoggerManager
 {
     static StepLoggerManager _instance;
@@ -105,7 +117,9 @@ public class StepLoggerManager
     }
 }
 
-/// <summary>页面访问统计</summary>
+/// <summary>
+/// 页面访问统计
+/// </summary>
 public class LogPageManager
 {
     static LogPageManager _instance;
@@ -121,17 +135,23 @@ public class LogPageManager
         }
     }
 
-    /// <summary>最后记录的页面 id（没有记录时为 0）</summary>
+    /// <summary>
+    /// 最后记录的页面 id（没有记录时为 0）
+    /// </summary>
     public int TopPageId;
 
-    /// <summary>退出前发送缓存的页面记录</summary>
+    /// <summary>
+    /// 退出前发送缓存的页面记录
+    /// </summary>
     public void Flush()
     {
         Debug.Log("[PageLog] flush, top page " + TopPageId);
     }
 }
 
-/// <summary>调试日志</summary>
+/// <summary>
+/// 调试日志
+/// </summary>
 public static class DortanorLog
 {
     public static void Log(string message)

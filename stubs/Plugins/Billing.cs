@@ -4,17 +4,25 @@
 using System;
 using UnityEngine;
 
-/// <summary>The stand-in's own switch (not part of any SDK): set only by a test's own call.</summary>
+/// <summary>
+/// The stand-in's own switch (not part of any SDK): set only by a test's own call.
+/// </summary>
 public static class BillingStandIn
 {
-    /// <summary>When a test sets it, purchases answer paid; nothing in the game, the host or a setting sets it.</summary>
+    /// <summary>
+    /// When a test sets it, purchases answer paid; nothing in the game, the host or a setting sets it.
+    /// </summary>
     public static bool AnswerPaidForTests;
 }
 
-/// <summary>运营商计费 SDK</summary>
+/// <summary>
+/// 运营商计费 SDK
+/// </summary>
 public class BillingSdk
 {
-    /// <summary>是否有网络（打开移动网络后为 true）</summary>
+    /// <summary>
+    /// 是否有网络（打开移动网络后为 true）
+    /// </summary>
     public bool isHaveInternet = true;
 
     public void InitOperator()
@@ -28,13 +36,17 @@ public class BillingSdk
         isHaveInternet = on;
     }
 
-    /// <summary>是否联通卡</summary>
+    /// <summary>
+    /// 是否联通卡
+    /// </summary>
     public bool isCUCard()
     {
         return false;
     }
 
-    /// <summary>更多游戏：不可用</summary>
+    /// <summary>
+    /// 更多游戏：不可用
+    /// </summary>
     public bool haveMoreGame()
     {
         return false;
@@ -45,7 +57,9 @@ public class BillingSdk
         Debug.Log("[Billing] startMoreGame: not available");
     }
 
-    /// <summary>计费点付费，结果（是否付费成功）经回调返回</summary>
+    /// <summary>
+    /// 计费点付费，结果（是否付费成功）经回调返回
+    /// </summary>
     public void pay(int chargeId, string productName, float money, Action<bool> callback)
     {
         bool paid = BillingStandIn.AnswerPaidForTests;
@@ -57,7 +71,9 @@ public class BillingSdk
     }
 }
 
-/// <summary>iOS 应用内购买</summary>
+/// <summary>
+/// iOS 应用内购买
+/// </summary>
 public class IOSPaymentManager
 {
     static IOSPaymentManager _instance;
@@ -73,7 +89,9 @@ public class IOSPaymentManager
         }
     }
 
-    /// <summary>恢复购买：每件恢复的商品回调一次；这里没有购买过的商品，不回调</summary>
+    /// <summary>
+    /// 恢复购买：每件恢复的商品回调一次；这里没有购买过的商品，不回调
+    /// </summary>
     public void restoreCompletedTransactions(OnIOSPaySuccess callback)
     {
         Debug.Log("[Billing] restoreCompletedTransactions: nothing to restore");

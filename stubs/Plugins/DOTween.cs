@@ -8,8 +8,10 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    /// <summary>A running tween. It reads its start value on its first frame, then moves towards its end
-    /// value, one step per frame of the hidden runner, and reaches it exactly after its duration.</summary>
+    /// <summary>
+    /// A running tween. It reads its start value on its first frame, then moves towards its end
+    /// value, one step per frame of the hidden runner, and reaches it exactly after its duration.
+    /// </summary>
     public sealed class Tweener
     {
         internal object target;
@@ -26,7 +28,9 @@ namespace DG.Tweening
         {
         }
 
-        /// <summary>Stops the tween; with complete, it first jumps to its end value and calls OnComplete.</summary>
+        /// <summary>
+        /// Stops the tween; with complete, it first jumps to its end value and calls OnComplete.
+        /// </summary>
         internal void Kill(bool complete)
         {
             if (!alive)
@@ -71,7 +75,9 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>Chained settings (DOTween's TweenSettingsExtensions).</summary>
+    /// <summary>
+    /// Chained settings (DOTween's TweenSettingsExtensions).
+    /// </summary>
     public static class TweenSettingsExtensions
     {
         public static Tweener OnComplete(this Tweener t, TweenCallback action)
@@ -87,7 +93,9 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>The DO... shortcuts on engine objects.</summary>
+    /// <summary>
+    /// The DO... shortcuts on engine objects.
+    /// </summary>
     public static class ShortcutExtensions
     {
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
@@ -123,8 +131,10 @@ namespace DG.Tweening
             return To(target, () => target.localScale, v => target.localScale = v, endValue, duration, Lerp);
         }
 
-        /// <summary>Shakes localPosition (evenly in time): about vibrato random offsets a second, up to strength,
-        /// fading out, each turned from the opposite of the last by up to randomness degrees; ends where it began.</summary>
+        /// <summary>
+        /// Shakes localPosition (evenly in time): about vibrato random offsets a second, up to strength,
+        /// fading out, each turned from the opposite of the last by up to randomness degrees; ends where it began.
+        /// </summary>
         public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f)
         {
             Tweener tween = new Tweener { target = target, duration = duration };
@@ -163,14 +173,18 @@ namespace DG.Tweening
                 (a, b, p) => new Color(Lerp(a.r, b.r, p), Lerp(a.g, b.g, p), Lerp(a.b, b.b, p), Lerp(a.a, b.a, p)));
         }
 
-        /// <summary>Stops the tweens whose target is this object (with complete, they first jump to their end);
-        /// returns how many were stopped.</summary>
+        /// <summary>
+        /// Stops the tweens whose target is this object (with complete, they first jump to their end);
+        /// returns how many were stopped.
+        /// </summary>
         public static int DOKill(this Component target, bool complete = false)
         {
             return TweenRunner.Kill(target, complete);
         }
 
-        /// <summary>A tween from the value at its start to endValue with DOTween's default ease, OutQuad.</summary>
+        /// <summary>
+        /// A tween from the value at its start to endValue with DOTween's default ease, OutQuad.
+        /// </summary>
         static Tweener To<T>(object target, Func<T> get, Action<T> set, T endValue, float duration, Func<T, T, float, T> lerp)
         {
             Tweener tween = new Tweener { target = target, duration = duration };
@@ -203,8 +217,10 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>The hidden runner: a MonoBehaviour on an object kept across scene loads (made again if it was
-    /// destroyed) whose Update advances every live tween by Time.deltaTime and drops those whose target was destroyed.</summary>
+    /// <summary>
+    /// The hidden runner: a MonoBehaviour on an object kept across scene loads (made again if it was
+    /// destroyed) whose Update advances every live tween by Time.deltaTime and drops those whose target was destroyed.
+    /// </summary>
     sealed class TweenRunner : MonoBehaviour
     {
         static TweenRunner instance;

@@ -5,8 +5,10 @@ namespace LitJson
 {
     public static class JsonMapper
     {
-        /// <summary>Like LitJson: public fields and properties, case-sensitive names, enums as numbers;
-        /// the reader also takes comments and trailing commas.</summary>
+        /// <summary>
+        /// Like LitJson: public fields and properties, case-sensitive names, enums as numbers;
+        /// the reader also takes comments and trailing commas.
+        /// </summary>
         static JsonSerializerOptions Options = new JsonSerializerOptions
         {
             IncludeFields = true,

@@ -3,10 +3,14 @@
 // not shown and answers its first button.
 using UnityEngine;
 
-/// <summary>SDK 回调（视频结果 "1" 看完 / "0" 未加载或失败；弹框按钮序号）</summary>
+/// <summary>
+/// SDK 回调（视频结果 "1" 看完 / "0" 未加载或失败；弹框按钮序号）
+/// </summary>
 public delegate void OnServerCallback(string data);
 
-/// <summary>iOS 支付/恢复购买的结果</summary>
+/// <summary>
+/// iOS 支付/恢复购买的结果
+/// </summary>
 public delegate void OnIOSPaySuccess(bool result, int chargeId, string productIdentifier);
 
 public class SDKManager
@@ -33,7 +37,9 @@ public class SDKManager
             Debug.Log("[SDK] Login: not available");
         }
 
-        /// <summary>渠道退出框：不可用，游戏不退出</summary>
+        /// <summary>
+        /// 渠道退出框：不可用，游戏不退出
+        /// </summary>
         public void ExitGame()
         {
             Debug.Log("[SDK] ExitGame: not available");
@@ -58,9 +64,13 @@ public class SDKManager
 
 public class IOSSDKManager
 {
-    /// <summary>视频未加载完毕或播放失败</summary>
+    /// <summary>
+    /// 视频未加载完毕或播放失败
+    /// </summary>
     const string VideoFailed = "0";
-    /// <summary>弹框的确定按钮（第一个按钮，如同玩家点了它）</summary>
+    /// <summary>
+    /// 弹框的确定按钮（第一个按钮，如同玩家点了它）
+    /// </summary>
     const string AlertOkIndex = "0";
 
     static IOSSDKManager _instance;
@@ -76,7 +86,9 @@ public class IOSSDKManager
         }
     }
 
-    /// <summary>免费视频：没有广告，回调失败码</summary>
+    /// <summary>
+    /// 免费视频：没有广告，回调失败码
+    /// </summary>
     public void ShowDomobVideo(int pos, OnServerCallback callback)
     {
         Debug.Log("[IOSSDK] ShowDomobVideo(" + pos + "): not shown");

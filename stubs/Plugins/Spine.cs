@@ -2,7 +2,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>A Spine skeleton on a GameObject; the game calls state.SetAnimation on it.</summary>
+/// <summary>
+/// A Spine skeleton on a GameObject; the game calls state.SetAnimation on it.
+/// </summary>
 public class SkeletonAnimation : MonoBehaviour
 {
     [System.NonSerialized]
@@ -31,7 +33,9 @@ namespace Spine
         public Animation Animation;
     }
 
-    /// <summary>Keeps the current entry of each track.</summary>
+    /// <summary>
+    /// Keeps the current entry of each track.
+    /// </summary>
     public class AnimationState
     {
         Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
@@ -43,7 +47,9 @@ namespace Spine
             return entry;
         }
 
-        /// <summary>The entry playing on the track, or null.</summary>
+        /// <summary>
+        /// The entry playing on the track, or null.
+        /// </summary>
         public TrackEntry GetCurrent(int trackIndex)
         {
             TrackEntry entry;

@@ -3,22 +3,30 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>An animation clip asset (the game reads only its name).</summary>
+    /// <summary>
+    /// An animation clip asset (the game reads only its name).
+    /// </summary>
     public class AnimationClip : Object
     {
     }
 
-    /// <summary>The playback state of one named animation of an Animation component.</summary>
+    /// <summary>
+    /// The playback state of one named animation of an Animation component.
+    /// </summary>
     public sealed class AnimationState
     {
         internal string name;
         internal WrapMode wrapMode;
         internal bool enabled;
 
-        /// <summary>Every state lasts one second: no clip data is loaded.</summary>
+        /// <summary>
+        /// Every state lasts one second: no clip data is loaded.
+        /// </summary>
         public float length { get; } = 1f;
 
-        /// <summary>Seconds since the start; goes past length while a looping animation plays, as in Unity.</summary>
+        /// <summary>
+        /// Seconds since the start; goes past length while a looping animation plays, as in Unity.
+        /// </summary>
         public float time { get; set; }
 
         public float normalizedTime
@@ -28,13 +36,17 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Legacy animation: named states with a length, advanced each frame while playing.</summary>
+    /// <summary>
+    /// Legacy animation: named states with a length, advanced each frame while playing.
+    /// </summary>
     public class Animation : Behaviour
     {
         private List<AnimationState> m_States = new List<AnimationState>();
         private WrapMode m_WrapMode;
 
-        /// <summary>Sets the wrap mode of every state, and of states made later.</summary>
+        /// <summary>
+        /// Sets the wrap mode of every state, and of states made later.
+        /// </summary>
         public WrapMode wrapMode
         {
             get { return m_WrapMode; }
@@ -48,13 +60,17 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The state of that name; an unknown name gets a new state.</summary>
+        /// <summary>
+        /// The state of that name; an unknown name gets a new state.
+        /// </summary>
         public AnimationState this[string name]
         {
             get { return GetState(name); }
         }
 
-        /// <summary>Plays the animation and stops (rewinds) the others; one already playing carries on.</summary>
+        /// <summary>
+        /// Plays the animation and stops (rewinds) the others; one already playing carries on.
+        /// </summary>
         public bool Play(string animation)
         {
             AnimationState state = GetState(animation);
@@ -80,7 +96,9 @@ namespace UnityEngine
             m_States.ForEach(Rewind);
         }
 
-        /// <summary>Applies the current pose: nothing is drawn.</summary>
+        /// <summary>
+        /// Applies the current pose: nothing is drawn.
+        /// </summary>
         public void Sample()
         {
         }
@@ -120,7 +138,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>What GetCurrentAnimatorStateInfo answers: the stand-in's Animator is never in a state, so it has no tag.</summary>
+    /// <summary>
+    /// What GetCurrentAnimatorStateInfo answers: the stand-in's Animator is never in a state, so it has no tag.
+    /// </summary>
     public struct AnimatorStateInfo
     {
         public bool IsTag(string tag)
@@ -129,7 +149,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps parameters and triggers (until reset); it has no controller, so it never enters a state.</summary>
+    /// <summary>
+    /// Keeps parameters and triggers (until reset); it has no controller, so it never enters a state.
+    /// </summary>
     public class Animator : Behaviour
     {
         private sealed class Parameter
@@ -146,7 +168,9 @@ namespace UnityEngine
             Param(name).flag = value;
         }
 
-        /// <summary>Also reads a trigger: true while it is set.</summary>
+        /// <summary>
+        /// Also reads a trigger: true while it is set.
+        /// </summary>
         public bool GetBool(string name)
         {
             return Param(name).flag;
@@ -177,7 +201,9 @@ namespace UnityEngine
             return default(AnimatorStateInfo);
         }
 
-        /// <summary>No transition is ever in progress.</summary>
+        /// <summary>
+        /// No transition is ever in progress.
+        /// </summary>
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
         {
             return default(AnimatorStateInfo);
@@ -195,7 +221,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A sound asset; a blank clip has no samples and lasts 0 s.</summary>
+    /// <summary>
+    /// A sound asset; a blank clip has no samples and lasts 0 s.
+    /// </summary>
     public class AudioClip : Object
     {
         private int m_Samples;
@@ -212,7 +240,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps its settings; plays for the clip's length unless looping. Nothing is heard.</summary>
+    /// <summary>
+    /// Keeps its settings; plays for the clip's length unless looping. Nothing is heard.
+    /// </summary>
     public class AudioSource : Behaviour
     {
         private AudioClip m_Clip;
@@ -295,12 +325,16 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps its start size; no particles are made.</summary>
+    /// <summary>
+    /// Keeps its start size; no particles are made.
+    /// </summary>
     public class ParticleSystem : Component
     {
         private float m_StartSize = 1f;
 
-        /// <summary>Obsolete in Unity (main.startSize), still used by the game.</summary>
+        /// <summary>
+        /// Obsolete in Unity (main.startSize), still used by the game.
+        /// </summary>
         public float startSize
         {
             get { return m_StartSize; }
@@ -308,7 +342,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Has one material, a blank one of its own made when first read (nothing sets a renderer's materials).</summary>
+    /// <summary>
+    /// Has one material, a blank one of its own made when first read (nothing sets a renderer's materials).
+    /// </summary>
     public class Renderer : Component
     {
         private Material[] m_Materials;
@@ -341,7 +377,9 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Keeps colours by property name and the main texture.</summary>
+    /// <summary>
+    /// Keeps colours by property name and the main texture.
+    /// </summary>
     public class Material : Object
     {
         private Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
@@ -369,20 +407,26 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        /// <summary>Frees the GPU copy: there is none.</summary>
+        /// <summary>
+        /// Frees the GPU copy: there is none.
+        /// </summary>
         public void Release()
         {
         }
     }
 
-    /// <summary>A sprite asset: a blank placeholder (its art is not loaded), so the area it shows is empty.</summary>
+    /// <summary>
+    /// A sprite asset: a blank placeholder (its art is not loaded), so the area it shows is empty.
+    /// </summary>
     public class Sprite : Object
     {
         public Rect rect { get; }
     }
 
-    /// <summary>A perspective camera over the whole screen (Screen.width x Screen.height), with Unity's default
-    /// 60 degree field of view and 0.3 near plane; nothing is drawn.</summary>
+    /// <summary>
+    /// A perspective camera over the whole screen (Screen.width x Screen.height), with Unity's default
+    /// 60 degree field of view and 0.3 near plane; nothing is drawn.
+    /// </summary>
     public class Camera : Behaviour
     {
         private const float FieldOfView = 60f;
@@ -394,7 +438,9 @@ namespace UnityEngine
             s_Cameras.Add(this);
         }
 
-        /// <summary>The first enabled camera tagged "MainCamera" in an active object.</summary>
+        /// <summary>
+        /// The first enabled camera tagged "MainCamera" in an active object.
+        /// </summary>
         public static Camera main
         {
             get
@@ -404,7 +450,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The ray from the near plane through a screen point (pixels, origin bottom left).</summary>
+        /// <summary>
+        /// The ray from the near plane through a screen point (pixels, origin bottom left).
+        /// </summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
             float tan = Mathf.Tan(FieldOfView * 0.5f * Mathf.Deg2Rad);
@@ -414,7 +462,9 @@ namespace UnityEngine
             return new Ray(transform.position + rotation * (local * NearClipPlane), rotation * local);
         }
 
-        /// <summary>Screen pixels of a world point; z is its distance in front of the camera.</summary>
+        /// <summary>
+        /// Screen pixels of a world point; z is its distance in front of the camera.
+        /// </summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
@@ -427,7 +477,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Editor drawing: nothing is drawn.</summary>
+    /// <summary>
+    /// Editor drawing: nothing is drawn.
+    /// </summary>
     public static class Gizmos
     {
         public static void DrawLine(Vector3 from, Vector3 to)

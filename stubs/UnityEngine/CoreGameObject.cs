@@ -92,7 +92,9 @@ namespace UnityEngine
             StandIn.RefreshActive(this);
         }
 
-        /// <summary>Obsolete Unity call: sets this object and every child.</summary>
+        /// <summary>
+        /// Obsolete Unity call: sets this object and every child.
+        /// </summary>
         public void SetActiveRecursively(bool state)
         {
             foreach (Transform t in transform.GetComponentsInChildren<Transform>(true))
@@ -190,7 +192,9 @@ namespace UnityEngine
             SendMessage(methodName, null, options);
         }
 
-        /// <summary>Calls the method of that name on every MonoBehaviour of this object, by reflection.</summary>
+        /// <summary>
+        /// Calls the method of that name on every MonoBehaviour of this object, by reflection.
+        /// </summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!StandIn.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -199,7 +203,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>An active object by name, or by path from a root ("/Root/Child" or "Root/Child").</summary>
+        /// <summary>
+        /// An active object by name, or by path from a root ("/Root/Child" or "Root/Child").
+        /// </summary>
         public static GameObject Find(string name)
         {
             string path = name.TrimStart('/');
@@ -293,7 +299,9 @@ namespace UnityEngine
             return GetComponentsInChildren<T>(false);
         }
 
-        /// <summary>Depth first, this object first; inactive objects only when asked.</summary>
+        /// <summary>
+        /// Depth first, this object first; inactive objects only when asked.
+        /// </summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -371,7 +379,9 @@ namespace UnityEngine
             get { return m_Enabled && m_GameObject != null && m_GameObject.m_Live && m_GameObject.activeInHierarchy; }
         }
 
-        /// <summary>Stand-in hook: called once a frame, after LateUpdate, while enabled in an active object.</summary>
+        /// <summary>
+        /// Stand-in hook: called once a frame, after LateUpdate, while enabled in an active object.
+        /// </summary>
         protected internal virtual void StandInTick(float deltaTime)
         {
         }
@@ -389,7 +399,9 @@ namespace UnityEngine
             return StartCoroutine(methodName, null);
         }
 
-        /// <summary>Starts the IEnumerator method of that name; it can be stopped by name.</summary>
+        /// <summary>
+        /// Starts the IEnumerator method of that name; it can be stopped by name.
+        /// </summary>
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = StandIn.FindMethod(GetType(), methodName, value == null ? 0 : 1);

@@ -4,7 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>Base of every engine object; compares equal to null once destroyed, as in Unity.</summary>
+    /// <summary>
+    /// Base of every engine object; compares equal to null once destroyed, as in Unity.
+    /// </summary>
     public class Object
     {
         internal bool m_Destroyed;
@@ -52,7 +54,9 @@ namespace UnityEngine
             Destroy(obj, 0f);
         }
 
-        /// <summary>Destroys at the end of the frame (or after t seconds of game time).</summary>
+        /// <summary>
+        /// Destroys at the end of the frame (or after t seconds of game time).
+        /// </summary>
         public static void Destroy(Object obj, float t)
         {
             if (obj == null)
@@ -136,7 +140,9 @@ namespace UnityEngine
             return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         }
 
-        /// <summary>The live objects of the type in active GameObjects, as Unity finds them.</summary>
+        /// <summary>
+        /// The live objects of the type in active GameObjects, as Unity finds them.
+        /// </summary>
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
@@ -162,7 +168,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A position and rotation handed to Instantiate.</summary>
+    /// <summary>
+    /// A position and rotation handed to Instantiate.
+    /// </summary>
     public struct Pose
     {
         public Vector3 position;
@@ -184,7 +192,9 @@ namespace UnityEngine
         Exception = 4
     }
 
-    /// <summary>The game's log: written to standard output and raised through Application.logMessageReceived.</summary>
+    /// <summary>
+    /// The game's log: written to standard output and raised through Application.logMessageReceived.
+    /// </summary>
     public static class Debug
     {
         public static void Log(object message)
@@ -252,7 +262,9 @@ namespace UnityEngine
             return new LayerMask { value = intVal };
         }
 
-        /// <summary>Built-in layers keep Unity's numbers; the project's own layer names get the next free numbers from 8.</summary>
+        /// <summary>
+        /// Built-in layers keep Unity's numbers; the project's own layer names get the next free numbers from 8.
+        /// </summary>
         public static int NameToLayer(string layerName)
         {
             int index = Names.IndexOf(layerName);

@@ -96,7 +96,9 @@ namespace UnityEngine
             SetParent(p, true);
         }
 
-        /// <summary>Re-parents; with worldPositionStays the world position, rotation and scale are kept.</summary>
+        /// <summary>
+        /// Re-parents; with worldPositionStays the world position, rotation and scale are kept.
+        /// </summary>
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == this)
@@ -188,7 +190,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Obsolete Unity call: rotates about a local axis by an angle in radians.</summary>
+        /// <summary>
+        /// Obsolete Unity call: rotates about a local axis by an angle in radians.
+        /// </summary>
         public void RotateAroundLocal(Vector3 axis, float angle)
         {
             m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis);
@@ -218,7 +222,9 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        /// <summary>A child by name or by path ("a/b/c").</summary>
+        /// <summary>
+        /// A child by name or by path ("a/b/c").
+        /// </summary>
         public Transform Find(string n)
         {
             Transform t = this;
@@ -242,7 +248,9 @@ namespace UnityEngine
             return t;
         }
 
-        /// <summary>Obsolete Unity call, the same as Find.</summary>
+        /// <summary>
+        /// Obsolete Unity call, the same as Find.
+        /// </summary>
         public Transform FindChild(string n)
         {
             return Find(n);
@@ -275,7 +283,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Every stand-in GameObject carries one; anchored position is its local x/y.</summary>
+    /// <summary>
+    /// Every stand-in GameObject carries one; anchored position is its local x/y.
+    /// </summary>
     public class RectTransform : Transform
     {
         public enum Axis

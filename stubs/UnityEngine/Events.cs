@@ -3,8 +3,10 @@ using System;
 
 namespace UnityEngine.Events
 {
-    /// <summary>An event whose listeners are set in the editor; serializable, so a component's event field is never null.
-    /// The stand-in keeps no listeners (the game adds none), so Invoke calls nothing.</summary>
+    /// <summary>
+    /// An event whose listeners are set in the editor; serializable, so a component's event field is never null.
+    /// The stand-in keeps no listeners (the game adds none), so Invoke calls nothing.
+    /// </summary>
     [Serializable]
     public class UnityEvent
     {
@@ -31,12 +33,16 @@ namespace UnityEngine.EventSystems
         void OnEndDrag(PointerEventData eventData);
     }
 
-    /// <summary>Routes input to the UI in Unity; here only the owner of event data.</summary>
+    /// <summary>
+    /// Routes input to the UI in Unity; here only the owner of event data.
+    /// </summary>
     public class EventSystem : Behaviour
     {
     }
 
-    /// <summary>A pointer event: the pointer's screen position in pixels.</summary>
+    /// <summary>
+    /// A pointer event: the pointer's screen position in pixels.
+    /// </summary>
     public class PointerEventData
     {
         public PointerEventData(EventSystem eventSystem)

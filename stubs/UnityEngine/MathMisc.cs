@@ -94,7 +94,9 @@ namespace UnityEngine
             return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, FrameDeltaTime);
         }
 
-        /// <summary>Critically damped spring towards target (never overshoots).</summary>
+        /// <summary>
+        /// Critically damped spring towards target (never overshoots).
+        /// </summary>
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
         {
             if (deltaTime <= 0f)
@@ -233,7 +235,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Setting a min edge keeps the opposite edge where it is.</summary>
+        /// <summary>
+        /// Setting a min edge keeps the opposite edge where it is.
+        /// </summary>
         public float xMin
         {
             get => x;
@@ -283,13 +287,19 @@ namespace UnityEngine
     {
         private static System.Random rng = new System.Random();
 
-        /// <summary>A number from 0 to 1.</summary>
+        /// <summary>
+        /// A number from 0 to 1.
+        /// </summary>
         public static float value => (float)rng.NextDouble();
 
-        /// <summary>A number from min to max (both included).</summary>
+        /// <summary>
+        /// A number from min to max (both included).
+        /// </summary>
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 
-        /// <summary>A number from min (included) to max (excluded); min when max is not above min.</summary>
+        /// <summary>
+        /// A number from min (included) to max (excluded); min when max is not above min.
+        /// </summary>
         public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
     }
 
@@ -314,7 +324,9 @@ namespace UnityEngine
         public Vector3 GetPoint(float distance) => origin + dir * distance;
     }
 
-    /// <summary>Axis-aligned box.</summary>
+    /// <summary>
+    /// Axis-aligned box.
+    /// </summary>
     public struct Bounds
     {
         public Bounds(Vector3 center, Vector3 size)
@@ -364,7 +376,9 @@ namespace UnityEngine
 
         public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
 
-        /// <summary>Distance along the ray to where it enters the box (0 when the ray starts inside).</summary>
+        /// <summary>
+        /// Distance along the ray to where it enters the box (0 when the ray starts inside).
+        /// </summary>
         public bool IntersectRay(Ray ray, out float distance)
         {
             distance = 0f;
@@ -426,7 +440,9 @@ namespace UnityEngine
         public float outTangent { get; set; }
     }
 
-    /// <summary>Keys sorted by time, evaluated with Hermite curves built from their tangents.</summary>
+    /// <summary>
+    /// Keys sorted by time, evaluated with Hermite curves built from their tangents.
+    /// </summary>
     [System.Serializable]
     public class AnimationCurve
     {
@@ -462,7 +478,9 @@ namespace UnityEngine
 
         public Keyframe this[int index] => list[index];
 
-        /// <summary>Index of the new key, or -1 when a key already has that time.</summary>
+        /// <summary>
+        /// Index of the new key, or -1 when a key already has that time.
+        /// </summary>
         public int AddKey(Keyframe key)
         {
             int i = 0;

@@ -122,7 +122,9 @@ namespace UnityEngine
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
 
-        /// <summary>Turns the direction of a towards b along the sphere and interpolates the length linearly.</summary>
+        /// <summary>
+        /// Turns the direction of a towards b along the sphere and interpolates the length linearly.
+        /// </summary>
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -156,7 +158,9 @@ namespace UnityEngine
             return current + d / m * maxDistanceDelta;
         }
 
-        /// <summary>Unsigned angle in degrees between two vectors.</summary>
+        /// <summary>
+        /// Unsigned angle in degrees between two vectors.
+        /// </summary>
         public static float Angle(Vector3 from, Vector3 to)
         {
             float d = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -208,7 +212,9 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        /// <summary>Rotation by angle degrees about axis.</summary>
+        /// <summary>
+        /// Rotation by angle degrees about axis.
+        /// </summary>
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             Vector3 n = axis.normalized;
@@ -221,7 +227,9 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, MathF.Cos(h));
         }
 
-        /// <summary>Rotates z degrees about z, then x about x, then y about y.</summary>
+        /// <summary>
+        /// Rotates z degrees about z, then x about x, then y about y.
+        /// </summary>
         public static Quaternion Euler(float x, float y, float z)
         {
             return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
@@ -229,7 +237,9 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
-        /// <summary>Euler angles in degrees, each in 0..360.</summary>
+        /// <summary>
+        /// Euler angles in degrees, each in 0..360.
+        /// </summary>
         public Vector3 eulerAngles
         {
             get
@@ -265,7 +275,9 @@ namespace UnityEngine
             return r >= 360f ? 0f : r;
         }
 
-        /// <summary>Rotation whose forward (z) axis is forward and whose up axis lies towards upwards.</summary>
+        /// <summary>
+        /// Rotation whose forward (z) axis is forward and whose up axis lies towards upwards.
+        /// </summary>
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
             Vector3 zA = forward.normalized;
@@ -329,7 +341,9 @@ namespace UnityEngine
             return n < Mathf.Epsilon ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
 
-        /// <summary>Angle in degrees between two rotations.</summary>
+        /// <summary>
+        /// Angle in degrees between two rotations.
+        /// </summary>
         public static float Angle(Quaternion a, Quaternion b)
         {
             float d = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
@@ -363,7 +377,9 @@ namespace UnityEngine
                 a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
         }
 
-        /// <summary>Applies b first, then a.</summary>
+        /// <summary>
+        /// Applies b first, then a.
+        /// </summary>
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(

@@ -39,14 +39,18 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>Android unless the host or a test says otherwise, so iOS-only branches stay off.</summary>
+        /// <summary>
+        /// Android unless the host or a test says otherwise, so iOS-only branches stay off.
+        /// </summary>
         public static RuntimePlatform platform = RuntimePlatform.Android;
 
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "Assembly-CSharp-data");
 
         public static string loadedLevelName = "";
 
-        /// <summary>Stand-in: the last URL the game asked to open.</summary>
+        /// <summary>
+        /// Stand-in: the last URL the game asked to open.
+        /// </summary>
         public static string openedURL;
 
         public static event Action<string, string, LogType> logMessageReceived;
@@ -85,7 +89,9 @@ namespace UnityEngine
         public static int height = 720;
     }
 
-    /// <summary>Mouse and touch state: the host or a test presses a button for the next frame.</summary>
+    /// <summary>
+    /// Mouse and touch state: the host or a test presses a button for the next frame.
+    /// </summary>
     public static class Input
     {
         public static Vector3 mousePosition;
@@ -97,7 +103,9 @@ namespace UnityEngine
             return s_Down.Contains(button);
         }
 
-        /// <summary>Stand-in only: the button goes down at this position for the next frame.</summary>
+        /// <summary>
+        /// Stand-in only: the button goes down at this position for the next frame.
+        /// </summary>
         public static void StandInPress(int button, Vector3 position)
         {
             mousePosition = position;
@@ -117,7 +125,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written on every change.</summary>
+    /// <summary>
+    /// Kept in PlayerPrefs.json under Application.persistentDataPath, written on every change.
+    /// </summary>
     public static class PlayerPrefs
     {
         private static Dictionary<string, string> s_Values;

@@ -123,7 +123,9 @@ namespace UnityEngine
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
         }
 
-        /// <summary>The nearest enabled collider whose bounds the ray meets within maxDistance, on a layer in the mask.</summary>
+        /// <summary>
+        /// The nearest enabled collider whose bounds the ray meets within maxDistance, on a layer in the mask.
+        /// </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();

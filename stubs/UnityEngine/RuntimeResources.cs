@@ -26,8 +26,10 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
-        /// <summary>path.prefab: a prefab asset (Instantiate puts it in the scene); .json/.txt: a TextAsset;
-        /// no file: a blank placeholder of the kind asked for (a GameObject when no kind is named), null for a TextAsset.</summary>
+        /// <summary>
+        /// path.prefab: a prefab asset (Instantiate puts it in the scene); .json/.txt: a TextAsset;
+        /// no file: a blank placeholder of the kind asked for (a GameObject when no kind is named), null for a TextAsset.
+        /// </summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
             string key = path + "|" + systemTypeInstance.Name;
@@ -133,7 +135,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A web request; the game only keeps a field of this type, and no network is here.</summary>
+    /// <summary>
+    /// A web request; the game only keeps a field of this type, and no network is here.
+    /// </summary>
     public class WWW
     {
     }

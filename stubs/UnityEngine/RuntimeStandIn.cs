@@ -11,13 +11,19 @@ namespace UnityEngine
 {
     public static class StandIn
     {
-        /// <summary>Seconds of one frame (scaled by Time.timeScale for Time.deltaTime).</summary>
+        /// <summary>
+        /// Seconds of one frame (scaled by Time.timeScale for Time.deltaTime).
+        /// </summary>
         public static float FrameTime = 1f / 30f;
 
-        /// <summary>Folder of the game's Resources (prefab, json and txt files).</summary>
+        /// <summary>
+        /// Folder of the game's Resources (prefab, json and txt files).
+        /// </summary>
         public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-        /// <summary>Builds the root objects of a scene the game loads by name (set by the host).</summary>
+        /// <summary>
+        /// Builds the root objects of a scene the game loads by name (set by the host).
+        /// </summary>
         public static Action<string> SceneLoader;
 
         private static List<GameObject> s_Roots = new List<GameObject>();
@@ -40,7 +46,9 @@ namespace UnityEngine
 
         // ---- frames ----
 
-        /// <summary>Destroys every object and clears time, input, pending work and cached assets.</summary>
+        /// <summary>
+        /// Destroys every object and clears time, input, pending work and cached assets.
+        /// </summary>
         public static void Reset()
         {
             foreach (GameObject go in s_Roots.ToArray())
@@ -70,13 +78,17 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs frames until that much unscaled time has passed.</summary>
+        /// <summary>
+        /// Runs frames until that much unscaled time has passed.
+        /// </summary>
         public static void RunSeconds(float seconds)
         {
             RunFrames(Mathf.CeilToInt(seconds / FrameTime - 0.001f));
         }
 
-        /// <summary>One frame: scene load, Start, FixedUpdate, triggers, Update, coroutines, Invoke, LateUpdate, end of frame, Destroy.</summary>
+        /// <summary>
+        /// One frame: scene load, Start, FixedUpdate, triggers, Update, coroutines, Invoke, LateUpdate, end of frame, Destroy.
+        /// </summary>
         public static void Step()
         {
             Time.Advance(FrameTime);
@@ -172,7 +184,9 @@ namespace UnityEngine
             s_Roots.Remove(go);
         }
 
-        /// <summary>Every live object, depth first from the roots.</summary>
+        /// <summary>
+        /// Every live object, depth first from the roots.
+        /// </summary>
         public static IEnumerable<GameObject> AllLiveObjects()
         {
             foreach (GameObject root in s_Roots.ToArray())
@@ -192,7 +206,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Dispatches Awake/OnEnable or OnDisable where activeInHierarchy changed, down the tree.</summary>
+        /// <summary>
+        /// Dispatches Awake/OnEnable or OnDisable where activeInHierarchy changed, down the tree.
+        /// </summary>
         internal static void RefreshActive(GameObject go)
         {
             if (!go.m_Live || go.m_Destroyed)
@@ -370,7 +386,9 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>Calls a message method (0 or 1 argument); an exception is logged and the frame goes on, as in Unity.</summary>
+        /// <summary>
+        /// Calls a message method (0 or 1 argument); an exception is logged and the frame goes on, as in Unity.
+        /// </summary>
         internal static object Call(Component c, string method, object arg)
         {
             MethodInfo m = FindMethod(c.GetType(), method, arg == null ? 0 : 1) ?? FindMethod(c.GetType(), method, arg == null ? 1 : 0);
@@ -660,7 +678,9 @@ namespace UnityEngine
             return t.Assembly.GetName().Name == "Assembly-CSharp";
         }
 
-        /// <summary>The fields Unity serializes: public or [SerializeField], not static, readonly or [NonSerialized].</summary>
+        /// <summary>
+        /// The fields Unity serializes: public or [SerializeField], not static, readonly or [NonSerialized].
+        /// </summary>
         private static bool IsSerialized(FieldInfo f)
         {
             return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral
@@ -736,7 +756,9 @@ namespace UnityEngine
 
         // ---- prefab text ----
 
-        /// <summary>Builds a live object from prefab text (the format of Resources/*.prefab): what the host uses for scene objects.</summary>
+        /// <summary>
+        /// Builds a live object from prefab text (the format of Resources/*.prefab): what the host uses for scene objects.
+        /// </summary>
         public static GameObject Build(string name, string prefabText)
         {
             GameObject asset = BuildAsset(name, prefabText);
@@ -745,14 +767,16 @@ namespace UnityEngine
             return live;
         }
 
-        /// <summary>Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
+        /// <summary>
+        /// Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
         /// "Type.field = a/b, c" points references at objects by path (made where they are not there; "/" is the root),
         /// "= None" leaves one empty, "= Resources/path" points one at a prefab under Resources (an asset, as the editor
         /// sets it); "Type[1].field = value" sets a field of the second component of that type;
         /// "Type.field.member = value" sets a member of a serializable object the field holds.
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
-        /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.</summary>
+        /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.
+        /// </summary>
         internal static GameObject BuildAsset(string name, string prefabText)
         {
             GameObject go = new GameObject(name, false);
@@ -877,7 +901,9 @@ namespace UnityEngine
             return list;
         }
 
-        /// <summary>The object at a path below go (made where it is not there), or its component of the type.</summary>
+        /// <summary>
+        /// The object at a path below go (made where it is not there), or its component of the type.
+        /// </summary>
         private static object Reference(GameObject go, string path, Type type)
         {
             Transform t = go.transform;
@@ -937,8 +963,10 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>What the editor would have set: blank children for unset references of the game's components,
-        /// blank placeholders for missing art, empty arrays/lists and strings, new [Serializable] objects.</summary>
+        /// <summary>
+        /// What the editor would have set: blank children for unset references of the game's components,
+        /// blank placeholders for missing art, empty arrays/lists and strings, new [Serializable] objects.
+        /// </summary>
         private static void Fill(GameObject go, int depth)
         {
             foreach (Component c in go.m_Components.ToArray())
@@ -984,7 +1012,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A component type by name, in any loaded assembly (the game's first).</summary>
+        /// <summary>
+        /// A component type by name, in any loaded assembly (the game's first).
+        /// </summary>
         public static Type FindType(string name)
         {
             if (s_Types.TryGetValue(name, out Type found))

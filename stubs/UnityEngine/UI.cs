@@ -23,7 +23,9 @@ namespace UnityEngine.UI
     {
         private string m_Text = "";
 
-        /// <summary>Never null: null is kept as "".</summary>
+        /// <summary>
+        /// Never null: null is kept as "".
+        /// </summary>
         public virtual string text
         {
             get { return m_Text; }
@@ -42,7 +44,9 @@ namespace UnityEngine.UI
             set { m_Sprite = value; }
         }
 
-        /// <summary>From 0 to 1.</summary>
+        /// <summary>
+        /// From 0 to 1.
+        /// </summary>
         public float fillAmount
         {
             get { return m_FillAmount; }
@@ -50,7 +54,9 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A value kept between 0 and 1 (Unity's default minValue and maxValue).</summary>
+    /// <summary>
+    /// A value kept between 0 and 1 (Unity's default minValue and maxValue).
+    /// </summary>
     public class Slider : Behaviour
     {
         private float m_Value;
@@ -62,7 +68,9 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>Dragging would move the content, but nothing gives the stand-in's ScrollRect a content: the drags move nothing.</summary>
+    /// <summary>
+    /// Dragging would move the content, but nothing gives the stand-in's ScrollRect a content: the drags move nothing.
+    /// </summary>
     public class ScrollRect : Behaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public virtual void OnBeginDrag(PointerEventData eventData)
