@@ -7,14 +7,18 @@ using Xunit;
 public class TrackTests : EngineTest
 {
     [Fact]
-    public void GoldRotSpinsFasterEachFrame()
+    public void GoldRotSpinsTheTracksCoinsFasterEachFrame()
     {
-        GoldRot gold = Spawn<GoldRot>();
-        StandIn.RunFrames(2);
-        float first = gold.transform.localEulerAngles.z;
+        BootToMenu();
+        EnterLevel(0);
+        Transform coin = GameObject.Find("Coin3").transform;
+        float before = coin.localEulerAngles.z;
         StandIn.RunFrames(1);
-        float second = gold.transform.localEulerAngles.z - first;
-        Assert.True(first > 0f && second > first / 2f, first + " then " + second);
+        float first = (coin.localEulerAngles.z - before + 360f) % 360f;
+        before = coin.localEulerAngles.z;
+        StandIn.RunFrames(1);
+        float second = (coin.localEulerAngles.z - before + 360f) % 360f;
+        Assert.True(first > 0f && second > first, first + " then " + second);
     }
 
     [Fact]
