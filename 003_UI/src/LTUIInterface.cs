@@ -155,7 +155,11 @@ public class LTUIInterface : MonoBehaviour
     {
         if (ModelLevelManager.instance.CurLevelID == 1 || IsFirstResurrect == 0)
         {
-            IsFirstResurrect = 1;
+            // 第一关总是免费，不占用第一次免费复活
+            if (ModelLevelManager.instance.CurLevelID != 1)
+            {
+                IsFirstResurrect = 1;
+            }
             PlayerResurrection();
             return;
         }
