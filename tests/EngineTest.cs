@@ -115,6 +115,17 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>
+    /// The first kill level (the third), from the menu, the two levels before it passed.
+    /// </summary>
+    protected static PlayerControl EnterKillLevel()
+    {
+        BootToMenu();
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        PlayerPrefs.SetInt("ModelLevelStar2", 1);
+        return EnterLevel(2);
+    }
+
+    /// <summary>
     /// Map, level button, detail panel's start button: into the level's scene.
     /// </summary>
     protected static PlayerControl EnterLevel(int index)

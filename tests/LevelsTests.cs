@@ -163,10 +163,7 @@ public class LevelsTests : EngineTest
     [Fact]
     public void KillLevelIsWonByTappingItsEnemies()
     {
-        BootToMenu();
-        PlayerPrefs.SetInt("ModelLevelStar1", 1);
-        PlayerPrefs.SetInt("ModelLevelStar2", 1);
-        EnterLevel(2);
+        EnterKillLevel();
         RunTapping(52f);
         Assert.Equal(10, GameDataManager.getVali(G_DataType.KILL_NUM));
         Assert.Equal("下一关", Panel<GameResultUI>("GameResultPanel").restartText.text);
@@ -204,10 +201,7 @@ public class LevelsTests : EngineTest
     [Fact]
     public void PauseShowsTheRunCountsDownToResumeAndCanLeaveForTheMenu()
     {
-        BootToMenu();
-        PlayerPrefs.SetInt("ModelLevelStar1", 1);
-        PlayerPrefs.SetInt("ModelLevelStar2", 1);
-        EnterLevel(2);
+        EnterKillLevel();
         RunTapping(9f);
         GameRunUI.instance.OnPause();
         PauseUI pause = Panel<PauseUI>("GamePausePanel");

@@ -24,10 +24,7 @@ public class RunTests : EngineTest
     [Fact]
     public void KillLevelCountsItsKillsAndEndsFailedWhenTheTrackEndsShortOfItsTarget()
     {
-        BootToMenu();
-        PlayerPrefs.SetInt("ModelLevelStar1", 1);
-        PlayerPrefs.SetInt("ModelLevelStar2", 1);
-        EnterLevel(2);
+        EnterKillLevel();
         RunUntil(() => (GameObject.Find("Monster1").transform.position - PlayerControl.Instance.trans.position).z < 20f);
         Program.Tap("Monster1");
         StandIn.RunFrames(2);

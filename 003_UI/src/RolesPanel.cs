@@ -51,15 +51,31 @@ public class RolesPanel : MonoBehaviour
 
     public void ShowFightValue()
     {
-        MusicManager.instance.PlayBtnClick();
-        UIManager.instance.HidePanel(Name, false);
-        UIFightValuePanel.Show(roleId, false);
+        OpenFightValue(Name, roleId);
     }
 
     public void StartGame()
     {
+        OpenLevelMap(Name);
+    }
+
+    /// <summary>
+    /// 从角色页 page 去角色 roleId 的战力界面
+    /// </summary>
+    public static void OpenFightValue(string page, int roleId)
+    {
         MusicManager.instance.PlayBtnClick();
-        UIManager.instance.HidePanel(Name, false);
+        UIManager.instance.HidePanel(page, false);
+        UIFightValuePanel.Show(roleId, false);
+    }
+
+    /// <summary>
+    /// 从角色页 page 去关卡地图
+    /// </summary>
+    public static void OpenLevelMap(string page)
+    {
+        MusicManager.instance.PlayBtnClick();
+        UIManager.instance.HidePanel(page, false);
         DemoSceneManager.instance.HideScCamera();
         GameLevelsPanel.Show();
     }

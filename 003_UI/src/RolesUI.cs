@@ -46,16 +46,11 @@ public class RolesUI : MonoBehaviour
 
     public void ShowFightValue()
     {
-        MusicManager.instance.PlayBtnClick();
-        UIManager.instance.HidePanel(Name, false);
-        UIFightValuePanel.Show(roleId, false);
+        RolesPanel.OpenFightValue(Name, roleId);
     }
 
     public void StartGame()
     {
-        MusicManager.instance.PlayBtnClick();
-        UIManager.instance.HidePanel(Name, false);
-        DemoSceneManager.instance.HideScCamera();
-        GameLevelsPanel.Show();
+        RolesPanel.OpenLevelMap(Name);
     }
 }
