@@ -1,6 +1,3 @@
-/// <summary>
-/// 玩家死亡
-/// </summary>
 public class CharacterDieEvent : GameEvent
 {
     public const string Evt_Tag = "CharacterDieEvent";

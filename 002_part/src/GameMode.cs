@@ -4,9 +4,6 @@
 public enum GameMode
 {
     None,
-    /// <summary>
-    /// 普通跑道
-    /// </summary>
     NormalRun,
     /// <summary>
     /// 沿样条线跑（飞行）

@@ -7,9 +7,6 @@ public class PlayerModelCtrl : MonoBehaviour
 {
     public GameObject weapon;
 
-    /// <summary>
-    /// 收起武器
-    /// </summary>
     public void UnloadWeapon()
     {
         if (weapon != null)

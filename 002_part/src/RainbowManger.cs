@@ -19,9 +19,6 @@ public class RainbowManger
 
     public bool isInRainbowRoad;
 
-    /// <summary>
-    /// 离开彩虹路
-    /// </summary>
     public void ExitRainbowRoad()
     {
         isInRainbowRoad = false;

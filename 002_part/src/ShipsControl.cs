@@ -83,9 +83,6 @@ public class ShipsControl : MonoBehaviour
         isHavePet = true;
     }
 
-    /// <summary>
-    /// 骑上座驾
-    /// </summary>
     public void startRide()
     {
         AnimatorControl animatorCtrl = PlayerAnimator();
@@ -95,9 +92,6 @@ public class ShipsControl : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// 下座驾
-    /// </summary>
     public void endRide()
     {
         AnimatorControl animatorCtrl = PlayerAnimator();

@@ -1,6 +1,3 @@
-/// <summary>
-/// 技能发射者
-/// </summary>
 public enum SkillLauncher
 {
     NONE,

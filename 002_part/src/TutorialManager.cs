@@ -14,9 +14,6 @@ public class TutorialManager : MonoBehaviour
     /// 点击手势提示
     /// </summary>
     public GameObject tapHint;
-    /// <summary>
-    /// 文字提示
-    /// </summary>
     public Text tipText;
 
     private bool isWaitInput;

@@ -1,6 +1,3 @@
-/// <summary>
-/// 无参回调
-/// </summary>
 public delegate void CallBack_Void();
 
 /// <summary>

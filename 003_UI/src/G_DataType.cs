@@ -23,9 +23,6 @@ public enum G_DataType
     /// 本局收集的目标物品数
     /// </summary>
     PICKUP_ITEM_NUM,
-    /// <summary>
-    /// 当前游戏模式
-    /// </summary>
     CUR_GAME_MODE,
     /// <summary>
     /// 本局筹码（得分）
@@ -35,17 +32,11 @@ public enum G_DataType
     /// 本局捡到的宠物
     /// </summary>
     PET_ID,
-    /// <summary>
-    /// 坐骑
-    /// </summary>
     RiderID,
     /// <summary>
     /// 界面上当前的模块关卡
     /// </summary>
     UINowModelLevel,
-    /// <summary>
-    /// 当前角色
-    /// </summary>
     player_role_id,
     助手数量,
     等级,

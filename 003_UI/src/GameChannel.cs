@@ -1,11 +1,5 @@
-/// <summary>
-/// 发行渠道
-/// </summary>
 public enum GameChannel
 {
-    /// <summary>
-    /// 官方包
-    /// </summary>
     DEFAULT,
     /// <summary>
     /// 360

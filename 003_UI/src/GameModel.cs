@@ -3,9 +3,6 @@
 /// </summary>
 public enum GameModel
 {
-    /// <summary>
-    /// 关卡模式
-    /// </summary>
     LevelModel = 0,
 }
 

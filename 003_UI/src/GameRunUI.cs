@@ -54,9 +54,6 @@ public class GameRunUI : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// 暂停按钮
-    /// </summary>
     public void OnPause()
     {
         if (Master.GameState != GameState.Running || !Master.canPause)

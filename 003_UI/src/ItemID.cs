@@ -3,18 +3,12 @@
 /// </summary>
 public enum ItemID
 {
-    /// <summary>
-    /// 钻石
-    /// </summary>
     Diamond = 1,
     DIAMONDS = Diamond,
     钻石 = Diamond,
     currency_diamond = Diamond,
     Cash = Diamond,
 
-    /// <summary>
-    /// 金币
-    /// </summary>
     Coin = 2,
     COIN = Coin,
     Gold = Coin,

@@ -7,12 +7,6 @@ public enum OpenEggFrom
     /// 十连抽界面
     /// </summary>
     LOTTERY_NORMAL,
-    /// <summary>
-    /// 装备
-    /// </summary>
     Equip,
-    /// <summary>
-    /// 铠甲
-    /// </summary>
     Armor,
 }

@@ -68,9 +68,6 @@ public class OpenEggManager
         return pools[0];
     }
 
-    /// <summary>
-    /// 抽一次
-    /// </summary>
     public Item GetSingleItem(OpenEggFrom from)
     {
         LotteryPool pool = GetPool(from);

@@ -1,11 +1,5 @@
-/// <summary>
-/// 开蛋参数
-/// </summary>
 public class OpenEggParam
 {
-    /// <summary>
-    /// 开蛋原因
-    /// </summary>
     public enum OpenEggReason
     {
         NORMAL,

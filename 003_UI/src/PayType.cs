@@ -1,6 +1,3 @@
-/// <summary>
-/// 支付方式
-/// </summary>
 public enum PayType
 {
     /// <summary>

@@ -1,6 +1,3 @@
-/// <summary>
-/// 宠物技能
-/// </summary>
 public class PetSkill
 {
     public string m_Name;

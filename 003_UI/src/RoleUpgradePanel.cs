@@ -32,9 +32,6 @@ public class RoleUpgradePanel : MonoBehaviour
         instance.OneKeyPrice.Refresh(RoleManager.instance.getRoleAttr(roleId).oneKeyUpgradePrice);
     }
 
-    /// <summary>
-    /// 一键满级
-    /// </summary>
     public void OnOneKeyUpgrade()
     {
         MusicManager.instance.PlayBtnClick();

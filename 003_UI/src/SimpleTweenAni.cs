@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class SimpleTweenAni : MonoBehaviour
 {
-    /// <summary>
-    /// 补间的属性
-    /// </summary>
     public enum AniType
     {
         Position,

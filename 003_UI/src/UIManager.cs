@@ -145,9 +145,6 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// 飘字提示
-    /// </summary>
     public void showAlertTip(string tip)
     {
         this.showMyTips(tip, true);
