@@ -53,23 +53,22 @@ public static class Program
     }
 
     /// <summary>
-    /// Builds a scene's root objects from Host/Scenes/&lt;name&gt;.txt ("level12" from level.txt): a line
-    /// "== Name" starts a root object, the lines after it are its prefab text (as in Resources/*.prefab).
+    /// Builds a scene's root objects from Host/Scenes/&lt;name&gt;.txt; a numbered scene ("level12") from level.txt,
+    /// then what level12.txt adds where there is one. A line "== Name" starts a root object, the lines after it are its
+    /// prefab text (as in Resources/*.prefab).
     /// </summary>
     public static List<GameObject> BuildScene(string name)
     {
         Console.WriteLine("scene " + name);
         string dir = Path.Combine(AppContext.BaseDirectory, "Scenes");
-        string file = Path.Combine(dir, name + ".txt");
-        if (!File.Exists(file))
-        {
-            file = Path.Combine(dir, name.TrimEnd("0123456789".ToCharArray()) + ".txt");
-        }
         List<GameObject> roots = new List<GameObject>();
-        foreach (string part in File.ReadAllText(file).Split(new[] { "== " }, StringSplitOptions.RemoveEmptyEntries))
+        foreach (string file in new[] { name.TrimEnd("0123456789".ToCharArray()), name }.Distinct().Select(n => Path.Combine(dir, n + ".txt")).Where(File.Exists))
         {
-            int end = part.IndexOf('\n');
-            roots.Add(StandIn.Build(part.Substring(0, end).Trim(), part.Substring(end + 1)));
+            foreach (string part in File.ReadAllText(file).Split(new[] { "== " }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int end = part.IndexOf('\n');
+                roots.Add(StandIn.Build(part.Substring(0, end).Trim(), part.Substring(end + 1)));
+            }
         }
         return roots;
     }

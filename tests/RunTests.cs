@@ -61,11 +61,11 @@ public class RunTests : EngineTest
     {
         PlayerPrefs.SetInt("TutorialDone", 1);
         EnterLevel();
-        StandIn.RunSeconds(6.5f);
-        TapAttack monster = GameObject.Find("Monster").GetComponent<TapAttack>();
+        StandIn.RunSeconds(7.2f);
+        TapAttack monster = GameObject.Find("Monster1").GetComponent<TapAttack>();
         Vector3 start = monster.child.localPosition;
         int score = DynamicData.RunScore;
-        Program.Tap("Monster");
+        Program.Tap("Monster1");
         StandIn.RunFrames(1);
         Assert.Equal(score + 50, DynamicData.RunScore);
         Assert.Equal(1, GameDataManager.getVali(G_DataType.KILL_NUM));
