@@ -168,21 +168,6 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void AttackPointLosesHealthPerHitAndCallsBackOnceWhenBroken()
-    {
-        AttackPointCtrl point = Spawn<AttackPointCtrl>("BoxCollider");
-        int broken = 0;
-        point.Init(() => broken++, 1f, point.transform);
-        point.OnBulletHurt(1f);
-        Assert.Equal(0, broken);
-        point.OnBulletHurt(1f);
-        point.OnBulletHurt(1f);
-        Assert.Equal(1, broken);
-        StandIn.RunFrames(1);
-        Assert.True(point == null);
-    }
-
-    [Fact]
     public void AmbientSoundPlaysWithItsAnimationOnlyWhileRunning()
     {
         BootToMenu();

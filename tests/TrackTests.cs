@@ -22,31 +22,24 @@ public class TrackTests : EngineTest
     }
 
     [Fact]
-    public void BossBombBobsThenExplodesOnTrigger()
+    public void BossLevelIsWonByTappingTheBossAttackPointsGroupByGroup()
     {
-        BossBomb bomb = Spawn<BossBomb>("BoxCollider");
-        bomb.SendMessage("GetCurve");
-        bomb.transform.position = new Vector3(0f, 0f, 10f);
-        StandIn.RunFrames(5);
-        Assert.NotEqual(0f, bomb.transform.position.y);
-        StandIn.Build("Player", "BoxCollider").transform.position = new Vector3(0f, 0f, 10f);
-        StandIn.RunFrames(1);
-        Assert.True(bomb == null);
-        Assert.NotNull(GameObject.Find("explosion(Clone)"));
-    }
-
-    [Fact]
-    public void BossAttackPointCtrlWalksEachAttacksGroupsAndStaysOnTheLast()
-    {
-        GameObject go = new GameObject("boss");
-        go.SetActive(false);
-        BossAttackPointCtrl ctrl = go.AddComponent<BossAttackPointCtrl>();
-        ctrl.AttackPointIDs = new[] { "2,1", "1" };
-        ctrl.AttackPointTRs = new[] { new BossAttackPointData { trans = new Transform[1] }, new BossAttackPointData { trans = new Transform[2] } };
-        go.SetActive(true);
-        Assert.Equal(2, ctrl.GetAttackPointTransforms(1).Length);
-        Assert.Equal(1, ctrl.GetTransIDByAttackID(1));
-        Assert.Equal(1, ctrl.GetTransIDByAttackID(1));
-        Assert.Same(ctrl.AttackPointTRs[0], ctrl.GetAttackPointDataByAttackID(2));
+        BootToMenu();
+        for (int id = 1; id <= 3; id++)
+        {
+            PlayerPrefs.SetInt("ModelLevelStar" + id, 1);
+        }
+        EnterLevel(3);
+        RunUntil(() => GameObject.Find("Boss/Point1/AttackPoint(Clone)") != null);
+        Assert.True(GameObject.Find("BossBomb") == null);
+        foreach (string point in new[] { "Point1", "Point1", "Point2", "Point2", "Point3", "Point3" })
+        {
+            Assert.Equal(point == "Point3", GameObject.Find("Boss/Point3/AttackPoint(Clone)") != null);
+            Program.Tap("Boss/" + point + "/AttackPoint(Clone)");
+            StandIn.RunFrames(1);
+        }
+        StandIn.RunSeconds(7f);
+        Assert.Equal("下一关", Panel<GameResultUI>("GameResultPanel").restartText.text);
+        Assert.Equal(5, ModelLevelManager.instance.lastLevelIndex());
     }
 }

@@ -773,7 +773,7 @@ namespace UnityEngine
         /// "Type.field = a/b, c" points references at objects by path (made where they are not there; "/" is the root),
         /// "= None" leaves one empty, "= Resources/path" points one at a prefab under Resources (an asset, as the editor
         /// sets it); "Type[1].field = value" sets a field of the second component of that type;
-        /// "Type.field.member = value" sets a member of a serializable object the field holds.
+        /// "Type.field.member = value" sets a member of a serializable object the field holds ("Type.field.i.member": its i-th).
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
         /// to one (making the path's objects that are not there) and "child/path/Type.field = value" sets one of its fields; "GameObject.tag = T", "Transform.localPosition = (x, y, z)" and the like set an object's own values.
         /// </summary>
@@ -820,10 +820,12 @@ namespace UnityEngine
                     .ElementAtOrDefault(typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0);
                 string member = lhs.Substring(dot + 1);
                 int inner = member.IndexOf('.');
-                if (holder != null && inner > 0)
+                while (holder != null && inner > 0)
                 {
-                    holder = Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member.Substring(0, inner))?.GetValue(holder);
+                    holder = holder is IList items && int.TryParse(member.Substring(0, inner), out int i) ? items[i]
+                        : Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member.Substring(0, inner))?.GetValue(holder);
                     member = member.Substring(inner + 1);
+                    inner = member.IndexOf('.');
                 }
                 FieldInfo f = holder == null ? null : Fields(holder.GetType(), typeof(Component)).FirstOrDefault(x => x.Name == member);
                 if (f == null)
