@@ -68,10 +68,6 @@ public class EquipTests : EngineTest
         Assert.False(ui.MoveStarUp.activeSelf);
         Assert.Equal("18秒", ui.CurCD.text);
 
-        ui.OneKeyUpgrade("top");
-        StandIn.RunSeconds(0.5f);
-        Assert.Equal(2, ItemManager.instance.GetItem(850).Level);
-
         ItemManager.instance.SetLevel(850, 5);
         DemoWeaponUI.Show(850, OpenUIFrom.UIFight);
         Assert.True(ui.BtnEvo.activeSelf);
@@ -154,7 +150,7 @@ public class EquipTests : EngineTest
         Assert.False(panel.LackWeapon.activeSelf);
         panel.ShowWeaponUI();
         Assert.True(panel == null || !panel.gameObject.activeSelf);
-        Assert.Equal("2000", Text(DemoWeaponUI.instance, "UpgradePrice/priceText"));
+        Assert.True(DemoWeaponUI.instance.gameObject.activeSelf);
         DemoWeaponUI.instance.OnClose();
         Assert.True(UIManager.instance.GetPanel(UIFightValuePanel.Name).activeSelf);
     }

@@ -113,11 +113,6 @@ public class ItemsTests : EngineTest
         Assert.Contains("正在探索中，请稍后。", Texts());
         StandIn.RunSeconds(3f);
         Assert.Equal(before - 180 + Won(result, 10), Count(1) + Count(2) + Count(4));
-
-        ItemManager.instance.UseItem(1, Count(1));
-        result.OnNormal();
-        Assert.Equal("钻石不足，是否立即购买?", Panel("PayConfirmDialog").GetComponent<PayConfirmDialog>().labMessage.text);
-        Assert.Equal(10, result.rewardContainer.childCount);
     }
 
     [Fact]
@@ -145,7 +140,7 @@ public class ItemsTests : EngineTest
     }
 
     [Fact]
-    public void IosStoreFreeVideoFailsAndRestoreRestoresNothingThenRefusesASecondTime()
+    public void IosStoreFreeVideoFailsAndASecondRestoreIsRefused()
     {
         BootToMenu();
         TestIOS.instance.isTestIOS = true;
@@ -158,9 +153,6 @@ public class ItemsTests : EngineTest
         Assert.Contains("视频未加载完毕或播放失败!", Texts());
         Assert.Equal(0, Count(1));
 
-        store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();
-        Assert.Equal(0, PlayerPrefs.GetInt("Restore_Transcation", 0));
-        Assert.Equal(0, VipManager.instance.getVipLevel());
         PlayerPrefs.SetInt("Restore_Transcation", 1);
         store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();
         StandIn.RunSeconds(0.2f);

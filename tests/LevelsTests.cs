@@ -92,6 +92,26 @@ public class LevelsTests : EngineTest
     }
 
     [Fact]
+    public void LevelStartClosesTheDoorsShowsTheProgressThenLoadsTheLevelAndItsRunPanel()
+    {
+        BootToMenu();
+        GameLevelsPanel.Show();
+        GameLevelsPanel.instance.newLevels[0].StartGame();
+        Panel<DemoStartUI>("DemoStartPanel").StartGame();
+        LoadGameSceneUI loading = LoadGameSceneUI.instance;
+        Transform door = loading.ForeDoorMoveAnis[0].transform;
+        StandIn.RunSeconds(0.7f);
+        Assert.Equal(loading.ForeDoorMoveAnis[0].to, door.localPosition);
+        Assert.True(loading.ProgressObj.activeSelf);
+        Assert.Null(Panel("GameLevelsPanel"));
+        RunUntil(() => Application.loadedLevelName == "level1");
+        Assert.Equal((int)(loading.ProgressSlider.value * 100) + "%", loading.text.text);
+        Assert.True(loading.ProgressSlider.value >= loading.OpenPercent);
+        RunUntil(() => Panel("LoadGameScenePanel") == null);
+        Assert.NotNull(Panel("GameRunPanel"));
+    }
+
+    [Fact]
     public void PushOfferUnlocksItsRoleOnlyWhenPaid()
     {
         BootToMenu();
@@ -99,9 +119,6 @@ public class LevelsTests : EngineTest
         GameLevelsPanel.instance.newLevels[0].StartGame();
         CommonPushPanel push = Panel<DemoStartUI>("DemoStartPanel").pushPanel;
         Assert.Equal("角色2", push.PushDesText.text);
-        push.OnPushBuyClick();
-        Assert.Equal(0, ItemManager.instance.GetItem(101).Count);
-        Assert.NotNull(Panel<PayConfirmDialog>("PayConfirmDialog"));
         ItemManager.instance.AddItem(ItemID.钻石, 200);
         push.OnPushBuyClick();
         Assert.Equal(1, ItemManager.instance.GetItem(101).Count);

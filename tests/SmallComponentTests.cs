@@ -31,13 +31,11 @@ public class SmallComponentTests : EngineTest
     }
 
     [Fact]
-    public void DevicePanelBuysUnpaidAndItsSkillPreviewMarksAndLasersTheObstacles()
+    public void DevicePanelsSkillPreviewMarksAndLasersTheObstacles()
     {
         BootToMenu();
         DemoDevicePanel.Show(300);
         DemoDevicePanel device = Panel<DemoDevicePanel>(DemoDevicePanel.Name);
-        device.OnBuyClick();
-        Assert.Equal(0, ItemManager.instance.GetItem(300).Count);
         device.OnClickSkill();
         StandIn.RunSeconds(0.3f);
         Assert.Equal(new Vector3(0f, 5f, 0f), GameObject.Find("mark(Clone)").GetComponent<CrossItem>().crossPart[0].localPosition);

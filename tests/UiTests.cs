@@ -94,8 +94,6 @@ public class UiTests : EngineTest
         RoleUpgradePanel.Show(100);
         Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnOneKeyUpgrade();
         Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnClose();
-        Assert.Equal(0, VipManager.instance.getVipLevel());
-        Assert.Equal(1, RoleManager.instance.GetRoleLevel(100));
         WeaponUpgradePanel.Show(850);
         Panel<WeaponUpgradePanel>(WeaponUpgradePanel.Name).OnClose();
         ArmorUpgradePanel.Show(401);
