@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J14-J17, J19-J22, J31, J44: level map, level detail, push offers, results, resurrect, challenge, pause.
+/// J14-J22, J31, J44: level map, level detail, scene transition, push offers, results, resurrect, challenge, pause.
 /// </summary>
 public class LevelsTests : EngineTest
 {
