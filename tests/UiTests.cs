@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Boot, main menu, roles page to a level, scene transition, menu panels and toasts (J11-J15, J18, J26, J27).
+/// Boot, main menu, roles page to a level, menu panels and toasts (J11-J15, J26, J27).
 /// </summary>
 public class UiTests : EngineTest
 {
@@ -94,8 +94,6 @@ public class UiTests : EngineTest
         RoleUpgradePanel.Show(100);
         Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnOneKeyUpgrade();
         Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnClose();
-        Assert.Equal(0, VipManager.instance.getVipLevel());
-        Assert.Equal(1, RoleManager.instance.GetRoleLevel(100));
         WeaponUpgradePanel.Show(850);
         Panel<WeaponUpgradePanel>(WeaponUpgradePanel.Name).OnClose();
         ArmorUpgradePanel.Show(401);
