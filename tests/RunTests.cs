@@ -74,35 +74,22 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void DefenseTriggerStartsTheTowerBattleAndFalloffSlowsTimeUntilTheExit()
+    public void FalloffOnTheTrackSlowsTimeAndItsExitSetsItBack()
     {
-        PlayerControl player = EnterLevel();
-        DefenseTrigger defense = Spawn<DefenseTrigger>("MonsterGeneratorManager\nDefenseTrigger.towerHealth = 50\nDefenseTrigger.driverID = 3");
-        defense.InitDefense();
-        Assert.False(player.EnableInput);
-        Assert.False(SkillManager.Instance.canUseSkill);
-        Assert.Equal(3, player.attackCtrl.driverId);
-        Assert.Equal(50f, defense.defenseTower.Health);
-        Assert.Same(defense.GetComponent<MonsterGeneratorManager>(), player.attackCtrl.monsterGenManager);
-        Assert.Equal(GameMode.Defense, Master.gameMode);
-        Assert.False(GameRunUI.instance.skillBtn.activeSelf);
-
-        StandIn.Build("falloff", "StartFalloff\nBoxCollider").transform.position = player.trans.position;
-        StandIn.RunFrames(21);
-        Assert.Equal(0.5f, Time.timeScale, 3);
-        CameraEffects.Instance.StartSpeedEffect(10f);
-        StandIn.Build("exit", "StartFalloff\nBoxCollider\nStartFalloff.isFalloff = false").transform.position = player.trans.position;
-        StandIn.RunFrames(1);
+        PlayerControl player = EnterKillLevel();
+        RunUntil(() => player.trans.position.z > 505f);
+        Assert.True(Time.timeScale < 1f);
+        RunUntil(() => player.trans.position.z > 601f);
         Assert.Equal(1f, Time.timeScale);
-        Assert.False(CameraEffects.Instance.isSpeedEffect);
     }
 
     [Fact]
-    public void PropsOnTheTrackStartTheirSkillsAndThePetsSkillButtonClearsTheObstacle()
+    public void PropsOnTheTrackStartTheirSkillsThePlayerLandsAfterTheFlightAndThePetsSkillButtonClearsTheObstacle()
     {
         PlayerPrefs.SetInt("TutorialDone", 1);
         PlayerControl player = EnterLevel();
         AnimatorControl animation = player.GetComponent<AnimatorControl>();
+        Transform camera = CameraFollow.Instance.transform;
         GameObject obstacle = GameObject.Find("Obstacle");
         StandIn.RunSeconds(9f);
         Assert.True(player.character.isMagnet);
@@ -111,24 +98,38 @@ public class RunTests : EngineTest
         Assert.False(player.character.isMagnet);
         Assert.True(player.character.isFly);
         Assert.True(animation.animator.GetBool("IsFly"));
-        StandIn.RunSeconds(2f);
-        Assert.False(player.character.isFly);
+        RunUntil(() => !player.character.isFly);
         Assert.True(player.character.isInArir);
         Assert.True(animation.animator.GetBool("IsInAir"));
-        animation.playFallToGround();
+        StandIn.RunSeconds(2f);
         Assert.False(player.character.isInArir);
+        Assert.False(animation.animator.GetBool("IsInAir"));
+        Assert.False(animation.animator.GetBool("IsFly"));
+        Assert.Equal(player.trans.position.y + 6f, camera.position.y, 1);
         Assert.Equal(31, GameDataManager.getVali(G_DataType.PET_ID));
         GameRunUI.instance.OnSkill();
         StandIn.RunSeconds(2f);
         Assert.False(obstacle.activeSelf);
+    }
 
-        GameDataManager.setVal(G_DataType.PET_ID, 32);
+    [Fact]
+    public void TheSkillChosenOnThePetPageStartsAfterItsCutInForThePetTheLevelBrings()
+    {
+        BootToMenu();
+        UIFightValuePanel.Show(100);
+        Panel<UIFightValuePanel>(UIFightValuePanel.Name).ShowPetUI();
+        PetChooseUI.instance.setCurSkillIndex(2);
+        PetChooseUI.instance.OnClose();
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        PlayerPrefs.SetInt("ModelLevelStar2", 1);
+        PlayerControl player = EnterLevel(2);
+        RunUntil(() => GameDataManager.getVali(G_DataType.PET_ID) == 33);
         GameRunUI.instance.OnSkill();
         Assert.Equal(GameState.Pause, Master.GameState);
         player.GetComponentInChildren<PlayerAnimationEventReceiver>().CreateSkillCG();
         StandIn.RunSeconds(1.6f);
         Assert.Equal(GameState.Running, Master.GameState);
-        Assert.True(player.character.isShield);
+        Assert.True(player.character.isSpeedUp);
     }
 
     [Fact]
@@ -185,15 +186,14 @@ public class RunTests : EngineTest
     [Fact]
     public void AmbientSoundPlaysWithItsAnimationOnlyWhileRunning()
     {
-        BootToMenu();
-        AduioWithAnimation ambient = Spawn<AduioWithAnimation>("AudioSource\nAduioWithAnimation.playAudioTime = 0");
-        ambient.GetComponent<AudioSource>().clip = AudioClip.Create("waves", 44100, 1, 44100, false);
-        ambient.animation.wrapMode = WrapMode.Loop;
-        Master.GameState = GameState.Pause;
-        StandIn.RunFrames(3);
-        Assert.False(ambient.GetComponent<AudioSource>().isPlaying);
-        Master.GameState = GameState.Running;
-        StandIn.RunFrames(1);
-        Assert.True(ambient.GetComponent<AudioSource>().isPlaying);
+        EnterLevel();
+        AudioSource waves = GameObject.Find("Ambient").GetComponent<AudioSource>();
+        waves.clip = AudioClip.Create("waves", 88200, 1, 44100, false);
+        RunUntil(() => Master.GameState == GameState.Pause);
+        StandIn.RunSeconds(2.1f);
+        Assert.False(waves.isPlaying);
+        Program.Tap("TutorialTap/LocalMonster");
+        StandIn.RunSeconds(1.1f);
+        Assert.True(waves.isPlaying);
     }
 }

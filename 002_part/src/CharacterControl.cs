@@ -1,11 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// 角色控制：跑动（速度、加速、本局时间与距离），把动画事件交给 AnimatorControl，死亡时通知关卡
+/// 角色控制：跑动（速度、加速、本局时间与距离），飞行后升空再落回水面，把动画事件交给 AnimatorControl，死亡时通知关卡
 /// </summary>
 public class CharacterControl : MonoBehaviour
 {
     public CharacterState characterState = new CharacterState();
+    /// <summary>
+    /// 飞行结束升空后落回水面的时间
+    /// </summary>
+    public float riseTime = 1f;
+    private float airTime;
 
     private Character character;
     private AnimatorControl animatorCtrl;
@@ -36,6 +41,14 @@ public class CharacterControl : MonoBehaviour
         if (character != null && character.healthy.isDie)
         {
             return;
+        }
+        if (character != null && character.isJump)
+        {
+            airTime += Time.deltaTime;
+            if (airTime >= riseTime)
+            {
+                FallToGround();
+            }
         }
         float speed = characterState.speed;
         if (character != null && character.isFly)
@@ -69,6 +82,7 @@ public class CharacterControl : MonoBehaviour
                 animatorCtrl.playSkillAni(evt.aniId);
                 break;
             case AnimatorEventType.Rise_To_Air:
+                animatorCtrl.animator.SetBool("IsFly", false);
                 animatorCtrl.playRiseToAir();
                 break;
             case AnimatorEventType.Mission_Success:
@@ -77,6 +91,17 @@ public class CharacterControl : MonoBehaviour
             case AnimatorEventType.Mission_Failed:
                 animatorCtrl.playMissionFailed(evt.aniId);
                 break;
+        }
+    }
+
+    private void FallToGround()
+    {
+        character.isJump = false;
+        airTime = 0f;
+        if (HasAnimator())
+        {
+            HowinLog.Log(gameObject.name + "__playFallToGround");
+            animatorCtrl.playFallToGround();
         }
     }
 

@@ -87,7 +87,7 @@ public class GameRunUI : MonoBehaviour
     }
 
     /// <summary>
-    /// 技能按钮：船上的宠物放它的技能
+    /// 技能按钮：船上的宠物放宠物界面里选中的技能（没打开过宠物界面为第一个）
     /// </summary>
     public void OnSkill()
     {
@@ -96,7 +96,9 @@ public class GameRunUI : MonoBehaviour
         {
             return;
         }
-        PetSkill skill = PetManager.SharedPetManager().GetPetSkills(petId)[0];
+        // 进关卡时宠物界面已销毁，它选中的技能序号仍可读
+        int skillIndex = (object)PetChooseUI.instance == null ? 0 : PetChooseUI.instance.getCurSkillIndex();
+        PetSkill skill = PetManager.SharedPetManager().GetPetSkills(petId)[skillIndex];
         GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(skill.m_SkillType, skill.m_Duration));
     }
 
