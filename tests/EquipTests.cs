@@ -111,13 +111,13 @@ public class EquipTests : EngineTest
     {
         MenuWithCurrency(0, 0);
         PetDowlandUI.Show();
-        SkeletonAnimation spine = PetDowlandUI.instance.petPos.GetComponentInChildren<SkeletonAnimation>();
-        Assert.Equal("daiji", spine.state.GetCurrent(0).Animation.Name);
-        PetModelManager.SharedPetModelManager().curLoadId = 33;
+        Assert.Equal("PetSpine31(Clone)", PetDowlandUI.instance.petPos.GetChild(0).name);
+        PreviewPanel.Show(33, PreviewType.预览宠物, 300, OpenUIFrom.GameLevels);
+        StandIn.RunSeconds(0.5f);
         PetDowlandUI.Show();
         StandIn.RunFrames(1);
         Assert.Equal(1, PetDowlandUI.instance.petPos.childCount);
-        Assert.Equal("daiji2", PetDowlandUI.instance.petPos.GetComponentInChildren<SkeletonAnimation>().state.GetCurrent(0).Animation.Name);
+        Assert.Equal("PetSpine33(Clone)", PetDowlandUI.instance.petPos.GetChild(0).name);
     }
 
     [Fact]

@@ -19,12 +19,13 @@ public class LevelsTests : EngineTest
     /// </summary>
     private static void RunTapping(float seconds)
     {
+        HashSet<TapAttack> tapped = new HashSet<TapAttack>();
         for (float t = 0f; t < seconds; t += 0.25f)
         {
             foreach (TapAttack enemy in Object.FindObjectsOfType<TapAttack>())
             {
                 Vector3 ahead = enemy.transform.position - PlayerControl.Instance.trans.position;
-                if (ahead.z > 0f && ahead.z < 20f && !enemy.ani.IsPlaying("DeadFly"))
+                if (ahead.z > 0f && ahead.z < 20f && tapped.Add(enemy))
                 {
                     Input.StandInPress(0, Camera.main.WorldToScreenPoint(enemy.transform.position));
                     StandIn.RunFrames(1);
@@ -118,7 +119,7 @@ public class LevelsTests : EngineTest
         RunUntil(() => Panel("GameResurrectPanel") != null);
         Assert.Equal("免费复活", GameRessurectPanel.instance.btnText.text);
         GameRessurectPanel.instance.OnResurrection();
-        Assert.True(player.GetComponent<AnimatorControl>().animator.GetBool("ResurrectionTrigger"));
+        Assert.False(player.character.healthy.isDie);
         RunUntil(() => Panel("GameResultPanel") != null);
         StandIn.RunSeconds(2.5f);
         int runCoins = LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币);

@@ -1,5 +1,4 @@
-// Stand-in for Spine's runtime (SkeletonAnimation and its AnimationState): nothing is drawn; the animation set on each track is kept.
-using System.Collections.Generic;
+// Stand-in for Spine's runtime (SkeletonAnimation and its AnimationState): nothing is drawn, so an animation set is not kept.
 using UnityEngine;
 
 /// <summary>
@@ -13,47 +12,10 @@ public class SkeletonAnimation : MonoBehaviour
 
 namespace Spine
 {
-    public class Animation
-    {
-        public Animation(string name)
-        {
-            Name = name;
-        }
-
-        public string Name;
-    }
-
-    public class TrackEntry
-    {
-        internal TrackEntry(Animation animation)
-        {
-            Animation = animation;
-        }
-
-        public Animation Animation;
-    }
-
-    /// <summary>
-    /// Keeps the current entry of each track.
-    /// </summary>
     public class AnimationState
     {
-        Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
-
-        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
+        public void SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            TrackEntry entry = new TrackEntry(new Animation(animationName));
-            tracks[trackIndex] = entry;
-            return entry;
-        }
-
-        /// <summary>
-        /// The entry playing on the track, or null.
-        /// </summary>
-        public TrackEntry GetCurrent(int trackIndex)
-        {
-            TrackEntry entry;
-            return tracks.TryGetValue(trackIndex, out entry) ? entry : null;
         }
     }
 }

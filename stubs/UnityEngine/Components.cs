@@ -85,12 +85,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool IsPlaying(string name)
-        {
-            AnimationState state = m_States.Find(s => s.name == name);
-            return state != null && state.enabled;
-        }
-
         public void Stop()
         {
             m_States.ForEach(Rewind);
@@ -168,14 +162,6 @@ namespace UnityEngine
             Param(name).flag = value;
         }
 
-        /// <summary>
-        /// Also reads a trigger: true while it is set.
-        /// </summary>
-        public bool GetBool(string name)
-        {
-            return Param(name).flag;
-        }
-
         public void SetTrigger(string name)
         {
             Param(name).flag = true;
@@ -222,21 +208,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A sound asset; a blank clip has no samples and lasts 0 s.
+    /// A sound asset: a blank placeholder (no sound is loaded), so it has no samples and lasts 0 s.
     /// </summary>
     public class AudioClip : Object
     {
-        private int m_Samples;
-        private int m_Frequency;
-
         public float length
         {
-            get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; }
-        }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, m_Samples = lengthSamples, m_Frequency = frequency };
+            get { return 0f; }
         }
     }
 

@@ -23,14 +23,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         internal GameObject(string name, bool live)
         {
             this.name = name;
@@ -157,34 +149,14 @@ namespace UnityEngine
             return transform.GetComponentInChildren<T>(false);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return transform.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return transform.GetComponentsInChildren<T>(false);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return transform.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return transform.GetComponentInParent<T>();
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)
@@ -257,12 +229,6 @@ namespace UnityEngine
             set { m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         public bool CompareTag(string tag)
         {
             return m_GameObject.CompareTag(tag);
@@ -271,11 +237,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return m_GameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -338,16 +299,6 @@ namespace UnityEngine
         public void SendMessage(string methodName)
         {
             m_GameObject.SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            m_GameObject.SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            m_GameObject.SendMessage(methodName, value, options);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)
@@ -419,24 +370,9 @@ namespace UnityEngine
             StandIn.StopCoroutines(this, c => c.m_MethodName == methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            StandIn.StopCoroutines(this, c => c.m_Routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            StandIn.StopCoroutines(this, c => c == routine);
-        }
-
         public void Invoke(string methodName, float time)
         {
             StandIn.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void CancelInvoke()
-        {
-            StandIn.CancelInvoke(this, null);
         }
 
         public void CancelInvoke(string methodName)

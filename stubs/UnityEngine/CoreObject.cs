@@ -96,16 +96,6 @@ namespace UnityEngine
             return StandIn.Clone(original, null, false, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return StandIn.Clone(original, parent, false, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return StandIn.Clone(original, null, false, new Pose(position, rotation));
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)StandIn.Clone(original, null, false, null);
@@ -186,8 +176,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error = 0,
-        Assert = 1,
-        Warning = 2,
         Log = 3,
         Exception = 4
     }
@@ -234,13 +222,8 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     public struct LayerMask
@@ -249,18 +232,6 @@ namespace UnityEngine
         {
             "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", ""
         };
-
-        public int value;
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.value;
-        }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            return new LayerMask { value = intVal };
-        }
 
         /// <summary>
         /// Built-in layers keep Unity's numbers; the project's own layer names get the next free numbers from 8.
@@ -291,11 +262,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute
     {
-        public string menuItem;
-
         public ContextMenu(string itemName)
         {
-            menuItem = itemName;
         }
     }
 }

@@ -18,25 +18,17 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
+    // In Unity the EventSystem calls a drag handler's OnBeginDrag/OnDrag/OnEndDrag; the stand-in has no drag input,
+    // so nothing calls them through these.
     public interface IBeginDragHandler
     {
-        void OnBeginDrag(PointerEventData eventData);
     }
 
     public interface IDragHandler
     {
-        void OnDrag(PointerEventData eventData);
     }
 
     public interface IEndDragHandler
-    {
-        void OnEndDrag(PointerEventData eventData);
-    }
-
-    /// <summary>
-    /// Routes input to the UI in Unity; here only the owner of event data.
-    /// </summary>
-    public class EventSystem : Behaviour
     {
     }
 
@@ -45,10 +37,6 @@ namespace UnityEngine.EventSystems
     /// </summary>
     public class PointerEventData
     {
-        public PointerEventData(EventSystem eventSystem)
-        {
-        }
-
         public Vector2 position { get; set; }
     }
 }

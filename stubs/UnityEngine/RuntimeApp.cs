@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledDeltaTime { get; private set; }
-
         public static float time { get; private set; }
 
         public static float unscaledTime { get; private set; }
@@ -23,7 +21,6 @@ namespace UnityEngine
         internal static void Advance(float frame)
         {
             frameCount++;
-            unscaledDeltaTime = frame;
             deltaTime = frame * timeScale;
             unscaledTime += frame;
             time += deltaTime;
@@ -32,7 +29,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
+            deltaTime = time = unscaledTime = 0f;
             frameCount = 0;
         }
     }
@@ -47,11 +44,6 @@ namespace UnityEngine
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "Assembly-CSharp-data");
 
         public static string loadedLevelName = "";
-
-        /// <summary>
-        /// Stand-in: the last URL the game asked to open.
-        /// </summary>
-        public static string openedURL;
 
         public static event Action<string, string, LogType> logMessageReceived;
 
@@ -77,7 +69,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            openedURL = url;
             Debug.Log("Application.OpenURL " + url);
         }
 

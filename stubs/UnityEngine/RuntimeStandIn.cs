@@ -549,7 +549,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            s_Invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method));
+            s_Invokes.RemoveAll(e => e.owner == owner && e.method == method);
         }
 
         private static void RunInvokes()
