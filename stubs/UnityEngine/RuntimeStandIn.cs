@@ -771,7 +771,7 @@ namespace UnityEngine
         /// Prefab text: one component type name a line; "Type.field = value" sets a field (JSON for arrays and
         /// objects); "Type.field = N" on an array/list of references makes N blank children (named field0, field1 ...);
         /// "Type.field = a/b, c" points references at objects by path (made where they are not there; "/" is the root),
-        /// "= None" leaves one empty, "= Resources/path" points one at a prefab under Resources (an asset, as the editor
+        /// "= None" leaves one empty, "= Resources/path" points one at a prefab or other asset under Resources (as the editor
         /// sets it); "Type[1].field = value" sets a field of the second component of that type;
         /// "Type.field.member = value" sets a member of a serializable object the field holds ("Type.field.i.member": its i-th).
         /// Unset references are filled with blank children (named after the field); "child/path/Type" adds a component
@@ -875,9 +875,13 @@ namespace UnityEngine
             {
                 return System.Text.Json.JsonSerializer.Deserialize(text, t, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
             }
+            if (text.StartsWith("Resources/"))
+            {
+                return Resources.Load(text.Substring(10), t);
+            }
             if (IsReference(t))
             {
-                return text == "None" ? null : text.StartsWith("Resources/") ? Resources.Load(text.Substring(10), t) : Reference(go, text, t);
+                return text == "None" ? null : Reference(go, text, t);
             }
             if (element == null)
             {
