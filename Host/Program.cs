@@ -5,12 +5,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// The start: does the Unity player's part and no more. Builds the boot scene's root objects, builds each scene the
 /// game loads, runs frames, and reads typed commands: send &lt;object path&gt; &lt;method&gt; [arg], tap &lt;object path&gt;,
-/// wait &lt;seconds&gt;, show, quit.
+/// drag &lt;object path&gt; &lt;dx&gt; &lt;dy&gt;, wait &lt;seconds&gt;, show, quit.
 /// </summary>
 public static class Program
 {
@@ -19,7 +20,7 @@ public static class Program
         Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "save");
         Boot();
         StandIn.RunSeconds(3f);
-        Console.WriteLine("ready: send <object path or class> <method> [args] | tap <object path> | wait <seconds> | show | quit");
+        Console.WriteLine("ready: send <object path or class> <method> [args] | tap <object path> | drag <object path> <dx> <dy> | wait <seconds> | show | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -91,6 +92,9 @@ public static class Program
                 case "tap":
                     Tap(string.Join(" ", words, 1, words.Length - 1));
                     break;
+                case "drag":
+                    Drag(words[1], float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
+                    break;
                 default:
                     Console.WriteLine("unknown command " + words[0]);
                     break;
@@ -98,7 +102,7 @@ public static class Program
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException)
         {
-            Console.WriteLine("usage: send <object path or class> <method> [args] | tap <object path> | wait <seconds> | show | quit (" + e.Message + ")");
+            Console.WriteLine("usage: send <object path or class> <method> [args] | tap <object path> | drag <object path> <dx> <dy> | wait <seconds> | show | quit (" + e.Message + ")");
         }
     }
 
@@ -160,6 +164,35 @@ public static class Program
             return;
         }
         Input.StandInPress(0, Camera.main.WorldToScreenPoint(collider.bounds.center));
+    }
+
+    /// <summary>
+    /// What a finger dragged across a UI object does: its drag handlers get the pointer going down where the object is,
+    /// moved by dx, dy pixels in the next frame, and lifted there.
+    /// </summary>
+    public static void Drag(string path, float dx, float dy)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null)
+        {
+            Console.WriteLine("no active object " + path);
+            return;
+        }
+        PointerEventData pointer = new PointerEventData(null) { position = go.transform.position };
+        foreach (IBeginDragHandler handler in go.GetComponents<IBeginDragHandler>())
+        {
+            handler.OnBeginDrag(pointer);
+        }
+        StandIn.Step();
+        pointer.position += new Vector2(dx, dy);
+        foreach (IDragHandler handler in go.GetComponents<IDragHandler>())
+        {
+            handler.OnDrag(pointer);
+        }
+        foreach (IEndDragHandler handler in go.GetComponents<IEndDragHandler>())
+        {
+            handler.OnEndDrag(pointer);
+        }
     }
 
     private static object Convert(string text, Type type)

@@ -38,8 +38,6 @@ public enum G_DataType
     /// </summary>
     UINowModelLevel,
     player_role_id,
-    助手数量,
-    等级,
     /// <summary>
     /// 刚玩过的关卡：即界面上当前的模块关卡
     /// </summary>
@@ -48,4 +46,9 @@ public enum G_DataType
     /// 结算界面显示的角色：即当前角色
     /// </summary>
     当前模型 = player_role_id,
+    /// <summary>
+    /// 击杀关卡（3、6 类）结算显示的击杀数：即本局击杀数
+    /// </summary>
+    助手数量 = KILL_NUM,
+    等级 = KILL_NUM,
 }

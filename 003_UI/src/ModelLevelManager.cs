@@ -33,6 +33,10 @@ public class ModelLevelManager
     /// 当前（将要/正在进行的）关卡
     /// </summary>
     public int CurLevelID = 1;
+    /// <summary>
+    /// 本局结束后奖励已发放（结算界面再刷新不再发）
+    /// </summary>
+    private bool isRewarded = false;
 
     private List<ModelLevelMessage> levels = new List<ModelLevelMessage>();
     /// <summary>
@@ -222,6 +226,7 @@ public class ModelLevelManager
     /// </summary>
     public void GameFinish(float point)
     {
+        isRewarded = false;
         ModelLevelInterface impl = ModelLevelUIController.ModelLevelImpl;
         impl.StopBGMWhenModelLevelGameOver();
         impl.PlayGameResultVoice(getModelLevelMessage().GetStarNumber(point) > 0);
@@ -250,8 +255,9 @@ public class ModelLevelManager
         ModelLevelMessage level = GetLevel(CurLevelID);
         int stars = point < 0 ? 0 : level.GetStarNumber(point);
         int best = GetLevelStar(level.levelID);
-        if (stars > 0)
+        if (stars > 0 && !isRewarded)
         {
+            isRewarded = true;
             getRewardByItems(LevelReward.ToItems(level.rewards));
             for (int i = best; i < stars && i < level.starRewards.Count; i++)
             {

@@ -68,7 +68,7 @@ public class UILaserCtr : MonoBehaviour
 		//在对应物体上播放死亡动作
 		if (targetObstacle != null)
 		{
-			targetObstacle.GetComponentInChildren<UIObstacleCtr>().OnDie();
+			targetObstacle.GetComponentInChildren<UIObstacleCtr>(true).OnDie();
 		}
 		
 		GameObject _effect = (GameObject) Instantiate(HitEffect);
