@@ -178,7 +178,7 @@ public static class Program
             Console.WriteLine("no active object " + path);
             return;
         }
-        PointerEventData pointer = new PointerEventData(null) { position = go.transform.position };
+        PointerEventData pointer = new PointerEventData { position = go.transform.position };
         foreach (IBeginDragHandler handler in go.GetComponents<IBeginDragHandler>())
         {
             handler.OnBeginDrag(pointer);

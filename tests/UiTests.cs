@@ -62,9 +62,7 @@ public class UiTests : EngineTest
         RolesUI roles = Panel<RolesUI>(RolesUI.Name);
         Assert.Equal("热情女孩", roles.RoleName.text);
         Transform pos = DemoSceneManager.instance.playerPos.transform;
-        DragModelRotateItem drag = roles.GetComponentInChildren<DragModelRotateItem>();
-        drag.OnBeginDrag(new PointerEventData { position = new Vector2(100f, 0f) });
-        drag.OnDrag(new PointerEventData { position = new Vector2(70f, 0f) });
+        Program.Drag("UIManager/UIRoot/DemoRolesPanel1(Clone)/dragArea", -30f, 0f);
         Assert.Equal(30f, pos.localEulerAngles.y, 3);
         ItemManager.instance.SetLevel(850, 6);
         pos.GetComponentInChildren<UIDriverControl>().OnGunUpgradeHalf();

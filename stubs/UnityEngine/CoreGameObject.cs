@@ -149,6 +149,11 @@ namespace UnityEngine
             return transform.GetComponentInChildren<T>(false);
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return transform.GetComponentInChildren<T>(includeInactive);
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return transform.GetComponentsInChildren<T>(false);

@@ -18,18 +18,19 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    // In Unity the EventSystem calls a drag handler's OnBeginDrag/OnDrag/OnEndDrag; the stand-in has no drag input,
-    // so nothing calls them through these.
     public interface IBeginDragHandler
     {
+        void OnBeginDrag(PointerEventData eventData);
     }
 
     public interface IDragHandler
     {
+        void OnDrag(PointerEventData eventData);
     }
 
     public interface IEndDragHandler
     {
+        void OnEndDrag(PointerEventData eventData);
     }
 
     /// <summary>
