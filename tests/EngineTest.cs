@@ -63,14 +63,6 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>
-    /// A live object carrying T, built like a prefab: spec lines set fields, unset references get blank children.
-    /// </summary>
-    protected static T Spawn<T>(string spec = "") where T : Component
-    {
-        return StandIn.Build(typeof(T).Name, typeof(T).Name + "\n" + spec).GetComponent<T>();
-    }
-
-    /// <summary>
     /// The open (shown) panel of that name, else null.
     /// </summary>
     protected static GameObject Panel(string name)
