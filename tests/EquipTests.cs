@@ -103,7 +103,7 @@ public class EquipTests : EngineTest
     }
 
     [Fact]
-    public void PetDownloadScreenIdlesThePetSpine()
+    public void PetDownloadScreenShowsTheLastLoadedPetsSpine()
     {
         MenuWithCurrency(0, 0);
         PetDowlandUI.Show();
