@@ -107,14 +107,16 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>
-    /// The first kill level (the third), from the menu, the two levels before it passed.
+    /// The map's last kill level (the ninth), from the menu, the levels before it passed.
     /// </summary>
     protected static PlayerControl EnterKillLevel()
     {
         BootToMenu();
-        PlayerPrefs.SetInt("ModelLevelStar1", 1);
-        PlayerPrefs.SetInt("ModelLevelStar2", 1);
-        return EnterLevel(2);
+        for (int id = 1; id <= 8; id++)
+        {
+            PlayerPrefs.SetInt("ModelLevelStar" + id, 1);
+        }
+        return EnterLevel(8);
     }
 
     /// <summary>

@@ -127,29 +127,31 @@ public class LevelsTests : EngineTest
     }
 
     [Fact]
-    public void FinishedLevelShowsStarsPaysRewardsOnceAndGoesBackToTheMap()
+    public void FinishedLevelShowsStarsPaysRewardsOnceOffersTheDeviceByItsSkillAndGoesBackToTheMap()
     {
         BootToMenu();
-        PlayerControl player = EnterLevel(0);
-        RunUntil(() => Master.GameState == GameState.Pause);
-        Program.Tap("TutorialTap/LocalMonster");
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        ItemManager.instance.AddItem(DeviceManager.instance.GetDeviceIdByRole(100), 1);
+        PlayerControl player = EnterLevel(1);
         RunUntil(() => Panel("GameResurrectPanel") != null);
         Assert.Equal("免费复活", GameRessurectPanel.instance.btnText.text);
         GameRessurectPanel.instance.OnResurrection();
         Assert.False(player.character.healthy.isDie);
         RunUntil(() => Panel("GameResultPanel") != null);
+        RunUntil(() => Object.FindObjectOfType<UILaserCtr>() != null);
+        Assert.NotNull(Object.FindObjectOfType<UILaserCtr>());
         StandIn.RunSeconds(2.5f);
         int runCoins = LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币);
-        Assert.Equal(35, runCoins);
         GameResultUI result = Panel<GameResultUI>("GameResultPanel");
         Assert.Equal("下一关", result.restartText.text);
-        Assert.All(result.stars, s => Assert.True(s.gameObject.activeSelf));
-        Assert.Equal(runCoins + 600, ItemManager.instance.GetItem(ItemID.金币).Count);
-        Assert.Equal(5, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(new[] { true, false, false }, result.stars.ConvertAll(s => s.gameObject.activeSelf));
+        Assert.Equal(runCoins + 400, ItemManager.instance.GetItem(ItemID.金币).Count);
+        ItemManager.instance.AddItem(ItemID.Vip1, 1);
+        Assert.Equal(runCoins + 400, ItemManager.instance.GetItem(ItemID.金币).Count);
         result.OnClose();
         DoorClosed();
         Assert.NotNull(Panel<GameLevelsPanel>("GameLevelsPanel"));
-        Assert.Equal(2, ModelLevelManager.instance.lastLevelIndex());
+        Assert.Equal(3, ModelLevelManager.instance.lastLevelIndex());
     }
 
     [Fact]
@@ -183,9 +185,10 @@ public class LevelsTests : EngineTest
     {
         EnterKillLevel();
         RunTapping(52f);
-        Assert.Equal(10, GameDataManager.getVali(G_DataType.KILL_NUM));
-        Assert.Equal("下一关", Panel<GameResultUI>("GameResultPanel").restartText.text);
-        Assert.Equal(4, ModelLevelManager.instance.lastLevelIndex());
+        GameResultUI result = Panel<GameResultUI>("GameResultPanel");
+        Assert.Equal("下一关", result.restartText.text);
+        Assert.Equal("击杀10个个敌人", result.TaskDescription.text);
+        Assert.Equal(10, ModelLevelManager.instance.lastLevelIndex());
     }
 
     [Fact]

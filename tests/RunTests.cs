@@ -22,7 +22,7 @@ public class RunTests : EngineTest
         EnterKillLevel();
         RunUntil(() => Panel("GameResultPanel") != null);
         Assert.Equal("再玩一局", Panel<GameResultUI>("GameResultPanel").restartText.text);
-        Assert.Equal(3, ModelLevelManager.instance.lastLevelIndex());
+        Assert.Equal(9, ModelLevelManager.instance.lastLevelIndex());
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public class RunTests : EngineTest
     }
 
     [Fact]
-    public void PropsOnTheTrackStartTheirSkillsThePlayerLandsAfterTheFlightAndThePetsSkillButtonClearsTheObstacle()
+    public void PropsOnTheTrackStartTheirSkillsThePlayerLandsAfterTheFlightAndThePetsSkillButtonClearsTheObstacleButNotWhileThePlayerIsDead()
     {
         PlayerPrefs.SetInt("TutorialDone", 1);
         PlayerControl player = EnterLevel();
@@ -95,10 +95,16 @@ public class RunTests : EngineTest
         GameRunUI.instance.OnSkill();
         StandIn.RunSeconds(2f);
         Assert.False(obstacle.activeSelf);
+        RunUntil(() => player.character.healthy.isDie);
+        GameRunUI.instance.OnSkill();
+        StandIn.RunSeconds(2f);
+        Assert.Equal(GameState.Pause, Master.GameState);
     }
 
-    [Fact]
-    public void TheSkillChosenOnThePetPageStartsAfterItsCutInForThePetTheLevelBrings()
+    /// <summary>
+    /// The third skill chosen on the pet page (pet 31's flight, pet 33's speed-up), then into the third level.
+    /// </summary>
+    private static PlayerControl EnterTheThirdLevelWithThePetsThirdSkill()
     {
         BootToMenu();
         UIFightValuePanel.Show(100);
@@ -107,7 +113,13 @@ public class RunTests : EngineTest
         PetChooseUI.instance.OnClose();
         PlayerPrefs.SetInt("ModelLevelStar1", 1);
         PlayerPrefs.SetInt("ModelLevelStar2", 1);
-        PlayerControl player = EnterLevel(2);
+        return EnterLevel(2);
+    }
+
+    [Fact]
+    public void TheSkillChosenOnThePetPageStartsAfterItsCutInForThePetTheLevelBrings()
+    {
+        PlayerControl player = EnterTheThirdLevelWithThePetsThirdSkill();
         RunUntil(() => GameDataManager.getVali(G_DataType.PET_ID) == 33);
         GameRunUI.instance.OnSkill();
         Assert.Equal(GameState.Pause, Master.GameState);
@@ -115,6 +127,25 @@ public class RunTests : EngineTest
         StandIn.RunSeconds(1.6f);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.True(player.character.isSpeedUp);
+    }
+
+    [Fact]
+    public void APetsFlightJustAfterTheFlyersRiseKeepsThePlayerUpAndItsOwnRiseLandsHim()
+    {
+        PlayerControl player = EnterTheThirdLevelWithThePetsThirdSkill();
+        RunUntil(() => player.character.isFly);
+        RunUntil(() => !player.character.isFly);
+        RunUntil(() => GameDataManager.getVali(G_DataType.PET_ID) == 31);
+        GameRunUI.instance.OnSkill();
+        player.GetComponentInChildren<PlayerAnimationEventReceiver>().CreateSkillCG();
+        RunUntil(() => player.character.isFly);
+        StandIn.RunSeconds(2f);
+        Assert.True(player.character.isInArir);
+        RunUntil(() => !player.character.isFly);
+        StandIn.RunSeconds(0.8f);
+        Assert.True(player.character.isInArir);
+        StandIn.RunSeconds(0.5f);
+        Assert.False(player.character.isInArir);
     }
 
     [Fact]

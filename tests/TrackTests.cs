@@ -22,7 +22,7 @@ public class TrackTests : EngineTest
     }
 
     [Fact]
-    public void BossLevelIsWonByTappingTheBossAttackPointsGroupByGroup()
+    public void BossLevelsBombBobsAndTheLevelIsWonByTappingTheBossAttackPointsGroupByGroup()
     {
         BootToMenu();
         for (int id = 1; id <= 3; id++)
@@ -30,6 +30,10 @@ public class TrackTests : EngineTest
             PlayerPrefs.SetInt("ModelLevelStar" + id, 1);
         }
         EnterLevel(3);
+        Transform bomb = GameObject.Find("BossBomb").transform;
+        float height = bomb.localPosition.y;
+        StandIn.RunSeconds(0.1f);
+        Assert.NotEqual(height, bomb.localPosition.y);
         RunUntil(() => GameObject.Find("Boss/Point1/AttackPoint(Clone)") != null);
         Assert.True(GameObject.Find("BossBomb") == null);
         foreach (string point in new[] { "Point1", "Point1", "Point2", "Point2", "Point3", "Point3" })

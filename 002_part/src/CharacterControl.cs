@@ -42,7 +42,7 @@ public class CharacterControl : MonoBehaviour
         {
             return;
         }
-        if (character != null && character.isJump)
+        if (character != null && character.isJump && !character.isFly)
         {
             airTime += Time.deltaTime;
             if (airTime >= riseTime)
@@ -82,6 +82,7 @@ public class CharacterControl : MonoBehaviour
                 animatorCtrl.playSkillAni(evt.aniId);
                 break;
             case AnimatorEventType.Rise_To_Air:
+                airTime = 0f;
                 animatorCtrl.animator.SetBool("IsFly", false);
                 animatorCtrl.playRiseToAir();
                 break;

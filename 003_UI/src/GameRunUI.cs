@@ -92,7 +92,7 @@ public class GameRunUI : MonoBehaviour
     public void OnSkill()
     {
         int petId = PetManager.SharedPetManager().m_OnBoatPetId;
-        if (petId == -1)
+        if (petId == -1 || Master.GameState != GameState.Running)
         {
             return;
         }
