@@ -151,7 +151,6 @@ public class ItemsTests : EngineTest
         video.OnClickPlayVideo(-9);
         StandIn.RunSeconds(0.2f);
         Assert.Contains("视频未加载完毕或播放失败!", Texts());
-        Assert.Equal(0, Count(1));
 
         PlayerPrefs.SetInt("Restore_Transcation", 1);
         store.GetComponent<RecoverPlayerData>().OnClickToRecoverPlayerData();

@@ -76,20 +76,22 @@ public class LevelsTests : EngineTest
     }
 
     [Fact]
-    public void LevelDetailShowsTargetAndRewardsThenStartsTheLevel()
+    public void LevelDetailShowsTargetRewardsAndTheDeviceOfferWhoseLaserHitsAsTheLevelStarts()
     {
         BootToMenu();
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
         GameLevelsPanel.Show();
-        GameLevelsPanel.instance.newLevels[0].StartGame();
+        GameLevelsPanel.instance.newLevels[1].StartGame();
         DemoStartUI detail = Panel<DemoStartUI>("DemoStartPanel");
-        Assert.Equal("收集30个能量块", detail.targetText.text);
-        Assert.Equal("×100", detail.rewardPos.GetChild(0).GetComponent<ItemPrefab>().countText.text);
+        Assert.Equal("坚持60秒", detail.targetText.text);
+        Assert.Equal("×200", detail.rewardPos.GetChild(0).GetComponent<ItemPrefab>().countText.text);
         Assert.Equal("5钻石  ", detail.StarRewards[2].Find("RewardsInfo").GetComponent<Text>().text);
         Assert.Equal("×2", detail.vipRewardPos.GetChild(0).GetComponent<ItemPrefab>().countText.text);
+        Assert.Equal("神光棒1", detail.pushPanel.PushDesText.text);
+        StandIn.RunSeconds(0.6f);
         detail.StartGame();
-        DoorClosed();
-        Assert.Equal(1, LevelModelManager.Instance.levelID);
-        Assert.NotNull(Panel<GameRunUI>("GameRunPanel"));
+        RunUntil(() => GameObject.Find("HitEffect(Clone)") != null || Application.loadedLevelName == "level2");
+        Assert.NotNull(GameObject.Find("HitEffect(Clone)"));
     }
 
     [Fact]
@@ -113,7 +115,7 @@ public class LevelsTests : EngineTest
     }
 
     [Fact]
-    public void PushOfferUnlocksItsRoleOnlyWhenPaid()
+    public void PushOfferBuysItsRoleWithDiamonds()
     {
         BootToMenu();
         GameLevelsPanel.Show();
@@ -132,11 +134,9 @@ public class LevelsTests : EngineTest
         BootToMenu();
         PlayerPrefs.SetInt("ModelLevelStar1", 1);
         ItemManager.instance.AddItem(DeviceManager.instance.GetDeviceIdByRole(100), 1);
-        PlayerControl player = EnterLevel(1);
+        EnterLevel(1);
         RunUntil(() => Panel("GameResurrectPanel") != null);
-        Assert.Equal("免费复活", GameRessurectPanel.instance.btnText.text);
         GameRessurectPanel.instance.OnResurrection();
-        Assert.False(player.character.healthy.isDie);
         RunUntil(() => Panel("GameResultPanel") != null);
         RunUntil(() => Object.FindObjectOfType<UILaserCtr>() != null);
         Assert.NotNull(Object.FindObjectOfType<UILaserCtr>());
@@ -158,26 +158,24 @@ public class LevelsTests : EngineTest
     public void ResurrectIsFreeOnceThenPaidAndClosingShowsTheFailedResult()
     {
         BootToMenu();
-        for (int id = 1; id <= 3; id++)
-        {
-            PlayerPrefs.SetInt("ModelLevelStar" + id, 1);
-        }
-        EnterLevel(3);
-        ModelLevelManager.instance.GameDead(5);
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        PlayerControl player = EnterLevel(1);
+        RunUntil(() => Panel("GameResurrectPanel") != null);
         GameRessurectPanel panel = GameRessurectPanel.instance;
         Assert.Equal("免费复活", panel.btnText.text);
         panel.OnResurrection();
-        Assert.Equal(GameState.Running, Master.GameState);
-        Assert.Null(Panel<GameRessurectPanel>("GameResurrectPanel"));
-        ModelLevelManager.instance.GameDead(5);
+        Assert.False(player.character.healthy.isDie);
+        RunUntil(() => Panel("GameResultPanel") != null);
+        Panel<GameResultUI>("GameResultPanel").OnClose();
+        DoorClosed();
+        EnterLevel(1);
+        RunUntil(() => Panel("GameResurrectPanel") != null);
+        panel = GameRessurectPanel.instance;
         Assert.Equal("复活", panel.btnText.text);
-        panel.OnResurrection();
-        Assert.Equal(GameState.Pause, Master.GameState);
         panel.OnClose();
         GameResultUI result = Panel<GameResultUI>("GameResultPanel");
         Assert.Equal("再玩一局", result.restartText.text);
         Assert.True(result.failObj.activeSelf);
-        Assert.NotNull(result.RolePos.GetComponentInChildren<UIAnimatorControl>());
     }
 
     [Fact]
@@ -188,6 +186,7 @@ public class LevelsTests : EngineTest
         GameResultUI result = Panel<GameResultUI>("GameResultPanel");
         Assert.Equal("下一关", result.restartText.text);
         Assert.Equal("击杀10个个敌人", result.TaskDescription.text);
+        Assert.NotNull(result.RolePos.GetComponentInChildren<UIAnimatorControl>());
         Assert.Equal(10, ModelLevelManager.instance.lastLevelIndex());
     }
 

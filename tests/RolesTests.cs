@@ -115,6 +115,7 @@ public class RolesTests : EngineTest
         BootToMenu();
         DemoSceneManager.instance.SetChoiceRole(100, true);
         UIAnimatorControl ctl = DemoSceneManager.instance.playerPos.GetComponentInChildren<UIAnimatorControl>();
+        ctl.rolePars[0].SetActive(false);
         StandIn.RunFrames(2);
         Assert.True(ctl.rolePars[0].activeSelf);
         ctl.UnloadWeapon();

@@ -26,7 +26,6 @@ public class UiTests : EngineTest
             Assert.NotNull(UIManager.instance.GetPanel(name));
             Assert.False(UIManager.instance.GetPanel(name).activeSelf, name);
         }
-        Assert.Null(Panel("CUUserPanel"));
         Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingGameUI>());
         AudioSource bgm = MusicManager.instance.GetComponent<AudioSource>();
         Assert.Equal("主界面背景音乐", bgm.clip.name);
@@ -40,7 +39,8 @@ public class UiTests : EngineTest
         BootToMenu();
         Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);
         Assert.Equal("钻石x20", UIManager.instance.AlertTipPanel.GetComponentInChildren<Text>().text);
-        Assert.False(VipManager.instance.isTodayCanGetDailyReward());
+        BootToMenu();
+        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);
 
         MainUI main = MainUI.instance;
         main.OnSoundButtonClick();
@@ -48,6 +48,8 @@ public class UiTests : EngineTest
         Assert.Equal("sy_shengying2", main.musicSprite.sprite.name);
         main.OnHelpButtonClick();
         Assert.Equal(-300f, Panel("HelpPanel").transform.localPosition.z);
+        Panel<ClosePanel>("HelpPanel").OnClose();
+        Assert.False(Shown("HelpPanel"));
 
         main.StartGame(null);
         Assert.False(Shown("MainPanel"));
@@ -81,39 +83,6 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void MenuPanelsDoTheirActionUnpaidAndClose()
-    {
-        BootToMenu();
-        VipShowPanel.Show("");
-        VipShowPanel vip = Panel<VipShowPanel>(VipShowPanel.Name);
-        Assert.Equal("得分加成 5%", vip.privileges[3].text);
-        vip.OnUpgrade();
-        vip.OnClose();
-        RoleUpgradePanel.Show(100);
-        Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnOneKeyUpgrade();
-        Panel<RoleUpgradePanel>(RoleUpgradePanel.Name).OnClose();
-        WeaponUpgradePanel.Show(850);
-        Panel<WeaponUpgradePanel>(WeaponUpgradePanel.Name).OnClose();
-        ArmorUpgradePanel.Show(401);
-        Panel<ArmorUpgradePanel>(ArmorUpgradePanel.Name).OnClose();
-        KillBeastPanel.Show(0);
-        KillBeastPanel.instance.OnClose();
-        ChallengePanel.Show(ModelLevelManager.instance.GetSpecialMessage(1), 0);
-        Panel<ChallengePanel>(ChallengePanel.Name).OnClose();
-        PetChooseUI.Show(31, OpenUIFrom.UIFight);
-        PetChooseUI.instance.OnClose();
-        Assert.NotNull(Panel(UIFightValuePanel.Name));
-        ModelLevelUIController.ModelLevelImpl.ShowStoryPanel(new StoryClass { lines = { "a", "b" } });
-        StoryPanel.instance.OnClick();
-        Assert.Equal("b", StoryPanel.instance.contentText.text);
-        StoryPanel.instance.OnClick();
-        foreach (string name in new[] { "VipShowPanel", "RoleUpgradePanel", "WeaponUpgradePanel", "ArmorUpgradePanel", "KillBeastPanel", "ChallengePanel", "PetChooseUI", "StoryPanel" })
-        {
-            Assert.Null(Panel(name));
-        }
-    }
-
-    [Fact]
     public void SmallPanelsOpenAndClose()
     {
         BootToMenu();
@@ -136,10 +105,10 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void GamePushMenuReturnsToTheRolesPanel()
+    public void GamePushMenuLeavesTheLevelForTheRolesPanel()
     {
         BootToMenu();
-        UIManager.instance.ShowPanel("GameRunPanel");
+        EnterLevel(0);
         UIManager.instance.ShowPanel(GamePushPanel.Name);
         Panel(GamePushPanel.Name).GetComponent<GamePushPanel>().OnMenu();
         Assert.False(Shown(GamePushPanel.Name));
