@@ -133,6 +133,7 @@ public class LevelsTests : EngineTest
     {
         BootToMenu();
         PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        // level 2's result offers the upgrade of the role's device once it is owned: its skill is previewed
         ItemManager.instance.AddItem(DeviceManager.instance.GetDeviceIdByRole(100), 1);
         EnterLevel(1);
         RunUntil(() => Panel("GameResurrectPanel") != null);
