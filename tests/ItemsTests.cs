@@ -194,9 +194,15 @@ public class ItemsTests : EngineTest
         Assert.False(store.storeItems[7].gameObject.activeSelf);
         store.storeItems[6].OnPropClick();
         Assert.Equal(new[] { 4, 290 }, new[] { 4, 1 }.Select(Count));
-        store.OnRightClick();
+        // the items page with their content: a short drag snaps back, one past the middle turns the page
+        Transform item = store.storeItems[3].transform;
+        float firstPage = item.position.x;
+        Program.Drag("UIManager/UIRoot/StorePanel(Clone)/contentPos/storeItems3", -100, 0);
         StandIn.RunSeconds(0.5f);
-        Assert.Equal(store.rightPosX, store.contentPos.localPosition.x);
+        Assert.Equal(firstPage, item.position.x);
+        Program.Drag("UIManager/UIRoot/StorePanel(Clone)/contentPos/storeItems3", -400, 0);
+        StandIn.RunSeconds(0.5f);
+        Assert.Equal(firstPage + store.rightPosX - store.leftPosX, item.position.x, 3);
 
         store.OnClose();
         StandIn.RunSeconds(0.5f);

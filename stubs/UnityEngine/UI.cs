@@ -69,16 +69,24 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Dragging would move the content, but nothing gives the stand-in's ScrollRect a content: the drags move nothing.
+    /// A drag moves the content along x as far as the pointer moves (no inertia or elasticity: the game snaps the pages itself).
     /// </summary>
     public class ScrollRect : Behaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
+        public RectTransform content;
+
+        private float pointerStartX;
+        private Vector3 contentStart;
+
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
+            pointerStartX = eventData.position.x;
+            contentStart = content.localPosition;
         }
 
         public virtual void OnDrag(PointerEventData eventData)
         {
+            content.localPosition = contentStart + new Vector3(eventData.position.x - pointerStartX, 0f, 0f);
         }
 
         public virtual void OnEndDrag(PointerEventData eventData)
