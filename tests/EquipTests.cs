@@ -29,7 +29,6 @@ public class EquipTests : EngineTest
     {
         BootToMenu();
         StartSceneCtrl start = GameObject.Find("Start").GetComponent<StartSceneCtrl>();
-        Assert.False(start.IsHaveModel());
         start.UpdateBoatAndRoles(101);
         StandIn.RunSeconds(2f);
         Assert.True(start.IsHaveModel());

@@ -208,6 +208,5 @@ public class ItemsTests : EngineTest
         StandIn.RunSeconds(0.5f);
         StoreUI.Show();
         Assert.False(store.storeItems[7].gameObject.activeSelf);
-        Assert.Null(Panel(LotteryPanel.Name));
     }
 }

@@ -256,8 +256,11 @@ public class LevelsTests : EngineTest
         EggGiftPanel gift = Panel<EggGiftPanel>("ArmorGiftPanel");
         gift.OnBuy();
         UIArmorModelController armor = gift.modelPos.GetComponentInChildren<UIArmorModelController>();
+        armor.weaponPars[0].SetActive(false);
         armor.ShowPars();
-        StandIn.RunSeconds(3.5f);
+        StandIn.RunSeconds(0.3f);
+        Assert.True(armor.weaponPars[0].activeSelf);
+        StandIn.RunSeconds(3.2f);
         Assert.False(armor.weaponPars[0].activeSelf);
         gift.OnShop();
         Assert.NotNull(Panel("StorePanel"));

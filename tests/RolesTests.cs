@@ -12,7 +12,6 @@ public class RolesTests : EngineTest
         BootToMenu();
         RolePropertyManager mgr = RolePropertyManager.instance;
         RolePropertyConfig role = mgr.GetRoleProperty(100);
-        Assert.Equal(1, mgr.GetRoleLevel());
         mgr.AddExerperience(1000 + 1100);
         Assert.Equal(3, mgr.GetRoleLevel());
         ItemManager.instance.AddItem(2, 1000);

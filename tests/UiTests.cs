@@ -78,8 +78,12 @@ public class UiTests : EngineTest
         map.newLevels[0].StartGame();
         CommonPushPanel push = Panel("DemoStartPanel").GetComponentInChildren<CommonPushPanel>();
         Assert.False(push.VIPName.gameObject.activeInHierarchy);
-        StandIn.RunSeconds(4.1f);
-        Assert.False(push.pushObj.GetComponent<PushItemUI>().cardParticle.activeSelf);
+        GameObject particle = push.pushObj.GetComponent<PushItemUI>().cardParticle;
+        particle.SetActive(false);
+        StandIn.RunSeconds(2.1f);
+        Assert.True(particle.activeSelf);
+        StandIn.RunSeconds(2f);
+        Assert.False(particle.activeSelf);
     }
 
     [Fact]

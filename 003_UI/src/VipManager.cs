@@ -160,15 +160,11 @@ public class VipManager
     }
 
     /// <summary>
-    /// 领取今天的每日奖励（发放并记下今天），返回奖励；今天已领过时为空
+    /// 领取今天的每日奖励（发放并记下今天），返回奖励
     /// </summary>
     public List<Item> getDailyReward()
     {
         List<Item> rewards = new List<Item>();
-        if (!isTodayCanGetDailyReward())
-        {
-            return rewards;
-        }
         PlayerPrefs.SetString(DailyRewardKey, DateTime.Now.ToString("yyyy-MM-dd"));
         PlayerPrefs.Save();
         foreach (Item r in GetConfig(getVipLevel()).dailyReward)
