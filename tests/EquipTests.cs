@@ -131,6 +131,7 @@ public class EquipTests : EngineTest
         Assert.Equal(1, ItemManager.instance.GetItem(851).Count);
         Assert.False(preview.gameObject.activeSelf);
         Assert.Equal(0, DemoSceneManager.instance.PrevBox.rolePos.childCount);
+        Assert.DoesNotContain(StandIn.AllLiveObjects(), g => g.name == "WeaponSkillPref(Clone)");
         Assert.True(DemoWeaponUI.instance.gameObject.activeSelf);
         Assert.Equal("2000", Text(DemoWeaponUI.instance, "UpgradePrice/priceText"));
     }

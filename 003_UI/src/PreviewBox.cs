@@ -107,10 +107,16 @@ public class PreviewBox : MonoBehaviour
     }
 
     /// <summary>
-    /// 收起预览：清空各位置，关预览相机
+    /// 收起预览：清空各位置（连同角色放出的技能体），关预览相机
     /// </summary>
     public void Reset()
     {
+        UIAnimatorControl role = rolePos.GetComponentInChildren<UIAnimatorControl>();
+        if (role != null)
+        {
+            role.ResetDeviceSkillCtr();
+            role.ResetWeaponSkillCtr();
+        }
         rolePos.DeleteAllChild();
         petPos.DeleteAllChild();
         robotPos.DeleteAllChild();
