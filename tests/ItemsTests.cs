@@ -147,6 +147,11 @@ public class ItemsTests : EngineTest
         StoreUI.Show();
         GameObject store = Panel("StorePanel_ios");
         PlayFreeVideoButton video = store.GetComponentInChildren<PlayFreeVideoButton>();
+        // closed and opened again, the store shows the iOS video button that was off
+        StoreUI.instance.OnClose();
+        StandIn.RunSeconds(0.1f);
+        video.gameObject.SetActive(false);
+        StoreUI.Show();
         Assert.True(video.gameObject.activeInHierarchy);
         video.OnClickPlayVideo(-9);
         StandIn.RunSeconds(0.2f);

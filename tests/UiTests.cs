@@ -35,6 +35,8 @@ public class UiTests : EngineTest
     [Fact]
     public void MenuGivesTheVipDailyRewardOnceAndItsButtonsOpenTheirPanels()
     {
+        BootToMenu();
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.钻石).Count);
         VipManager.instance.levelUp();
         BootToMenu();
         Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);

@@ -152,11 +152,11 @@ public class VipManager
     }
 
     /// <summary>
-    /// 每日奖励今天是否还能领（有 VIP 且今天没领过）
+    /// 每日奖励今天是否还能领（今天没领过）
     /// </summary>
     public bool isTodayCanGetDailyReward()
     {
-        return getVipLevel() > 0 && PlayerPrefs.GetString(DailyRewardKey, "") != DateTime.Now.ToString("yyyy-MM-dd");
+        return PlayerPrefs.GetString(DailyRewardKey, "") != DateTime.Now.ToString("yyyy-MM-dd");
     }
 
     /// <summary>
