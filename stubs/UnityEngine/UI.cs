@@ -69,7 +69,8 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// A drag moves the content along x as far as the pointer moves (no inertia or elasticity: the game snaps the pages itself).
+    /// A drag moves the content along x as far as the pointer moves (no inertia or elasticity: the game snaps the pages itself);
+    /// one with no content (the map's scrolll) moves nothing.
     /// </summary>
     public class ScrollRect : Behaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
@@ -81,12 +82,18 @@ namespace UnityEngine.UI
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
             pointerStartX = eventData.position.x;
-            contentStart = content.localPosition;
+            if (content != null)
+            {
+                contentStart = content.localPosition;
+            }
         }
 
         public virtual void OnDrag(PointerEventData eventData)
         {
-            content.localPosition = contentStart + new Vector3(eventData.position.x - pointerStartX, 0f, 0f);
+            if (content != null)
+            {
+                content.localPosition = contentStart + new Vector3(eventData.position.x - pointerStartX, 0f, 0f);
+            }
         }
 
         public virtual void OnEndDrag(PointerEventData eventData)
