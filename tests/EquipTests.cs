@@ -41,6 +41,16 @@ public class EquipTests : EngineTest
         StandIn.RunSeconds(0.5f);
         Assert.NotNull(GameObject.Find("Role101(Clone)"));
         Assert.True(UIManager.instance.GetPanel(RolesUI.Name).activeSelf);
+
+        // two switches within the old model's destroy delay: only the newest model stays, with one animator control
+        start.UpdateBoatAndRoles(102);
+        Assert.Single(GameObject.Find("Role101(Clone)").GetComponents<UIAnimatorControl>());
+        StandIn.RunSeconds(0.5f);
+        start.UpdateBoatAndRoles(103);
+        StandIn.RunSeconds(2f);
+        Transform pos1 = start.Boat.Find("pos1");
+        Assert.Equal(1, pos1.childCount);
+        Assert.Equal("Role103(Clone)", pos1.GetChild(0).name);
     }
 
     [Fact]

@@ -137,6 +137,14 @@ public class ItemsTests : EngineTest
         notice.OnConfirm();
         StandIn.RunSeconds(1f);
         Assert.Equal(new[] { false, true }, answers);
+
+        // on iOS the free-coin offer's video button is for that notice only
+        TestIOS.instance.isTestIOS = true;
+        NoticeUI.Show("金币不足", "确定", answers.Add, null, false, 0, (int)ItemID.COIN);
+        Assert.True(notice.getFreeItemBtn.gameObject.activeSelf);
+        notice.OnConfirm();
+        NoticeUI.Show("是否返回主界面？", answers.Add, null, false, 0);
+        Assert.False(notice.getFreeItemBtn.gameObject.activeSelf);
     }
 
     [Fact]

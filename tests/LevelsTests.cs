@@ -56,6 +56,13 @@ public class LevelsTests : EngineTest
         Assert.NotNull(Panel<KillBeastPanel>("KillBeastPanel"));
         map.OnClose();
         Assert.Null(Panel<GameLevelsPanel>("GameLevelsPanel"));
+
+        // level 1 won, the game started again: boss 1's move to level 2 shows once, then it stands there
+        PlayerPrefs.SetInt("ModelLevelStar1", 1);
+        BootToMenu();
+        GameLevelsPanel.Show();
+        StandIn.RunSeconds(3f);
+        Assert.Equal(UIBossActionType.stayIn, UIBossActionManager.instance.GetBossActions(2)[0].acType);
     }
 
     [Fact]
@@ -124,6 +131,12 @@ public class LevelsTests : EngineTest
         push.OnPushBuyClick();
         Assert.Equal(1, ItemManager.instance.GetItem(101).Count);
         Assert.Equal(0, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        // level 1's win offers the role's level-up while the role can still level up
+        push.Init(1);
+        Assert.Equal("热情女孩|一键升级", push.PushDesText.text + "|" + push.btnText.text);
+        ItemManager.instance.SetLevel(100, RoleManager.instance.GetRoleMaxLevel());
+        push.Init(1);
+        Assert.NotEqual("热情女孩", push.PushDesText.text);
     }
 
     [Fact]

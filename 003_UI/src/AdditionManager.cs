@@ -104,7 +104,7 @@ class AdditionManager
 			}
 			else if(valueIsPercent==isPercent && isPercent == false)
 			{
-				additioner += vipBonus / 100;
+				additioner += vipBonus;
 			}
 		}
 	}
@@ -130,7 +130,7 @@ class AdditionManager
 			if (valueIsPercent == isPercent && isPercent) {
 				additioner += vipBonus / 100;
 			} else if (valueIsPercent == isPercent && isPercent == false) {
-				additioner += vipBonus / 100;
+				additioner += vipBonus;
 			}
 		}
 	}

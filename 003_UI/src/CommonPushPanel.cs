@@ -78,8 +78,8 @@ public class CommonPushPanel : MonoBehaviour
                 	upgradeRoleTip.SetActive(false);
                 }
 			}else if(pushItem.tag == "device"){
-				UIManager.instance.showAlertTip(pushItem.name + LanguageManager.GetString("已满级"));
 				if (ItemManager.instance.GetItem(pushItemId).Level >= 5) {
+					UIManager.instance.showAlertTip(pushItem.name + LanguageManager.GetString("已满级"));
 					buyButton.SetActive(false);
 					upgradeEquipText.gameObject.SetActive(false);
 				}

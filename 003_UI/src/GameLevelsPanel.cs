@@ -16,7 +16,7 @@ public static void Show(){UIManager.instance.ShowPanel(Name,0);instance.RefershN
 public void ResetDragPanel(){isShowCurLevel=true;pagePanel.gameObject.transform.localPosition=new Vector3(pagePanel.gameObject.transform.localPosition.x,posY[0],pagePanel.gameObject.transform.localPosition.z);
 }
 public static void Hide(){UIManager.instance.HidePanel(Name);}bool isFirstIn=false;public void RefershNewLevelPage(bool firstIn=false){
-isFirstIn=true;RefreshFirstPlayObj();if(firstIn){if(pagePanel!=null)pagePanel.pageChangeEvent+=SetCurPage;}
+isFirstIn=true;RefreshFirstPlayObj();if(firstIn){if(pagePanel!=null){pagePanel.pageChangeEvent-=SetCurPage;pagePanel.pageChangeEvent+=SetCurPage;}}
 lastLevel=levelManager.uiShowLevelId;if(lastLevel<=30){pagePanel.SetPageId((lastLevel-1)/10+1);}else{pagePanel.SetPageId(3);}
 TrueRefresh(firstIn);RobotGiftIcon.SetActive(ItemManager.instance.GetItem(ItemID.机器人碎片).Count<=0);
 if(Application.platform==RuntimePlatform.IPhonePlayer||TestIOS.instance.isTestIOS){getFreeDiamondBtn.SetActive(true);}else{getFreeDiamondBtn.SetActive(false);}

@@ -81,11 +81,11 @@ public class LevelItem : MonoBehaviour
 
         if (openLine1 != null)
         {
-            Destroy(openLine1);
+            Destroy(openLine1.gameObject);
         }
         if (openLine2 != null)
         {
-            Destroy(openLine2);
+            Destroy(openLine2.gameObject);
         }
 
 
@@ -273,7 +273,7 @@ public class LevelItem : MonoBehaviour
         {
             angleTwe = angle + 90;
         }
-        else if ((end.y == start.y) && (end.x < start.y))
+        else if ((end.y == start.y) && (end.x < start.x))
         {
             angleTwe = 0;
         }

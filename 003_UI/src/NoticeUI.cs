@@ -54,6 +54,7 @@ public class NoticeUI : MonoBehaviour
             priceItem.gameObject.SetActive(false);
             btnText.text = LanguageManager.GetString("确定");
         }
+        getFreeItemBtn.gameObject.SetActive(false);
 
         if (OpenWithAni)
         {

@@ -100,7 +100,7 @@ public class StartSceneCtrl : MonoBehaviour
         this.roleIndex = roleIndex;
         if (player1 != null)
         {
-            anima1 = player1.AddComponent<UIAnimatorControl>();
+            anima1 = player1.GetComponent<UIAnimatorControl>();
             anima1.ShowEffect();
             if (!isLeftClick)
             {
@@ -141,14 +141,15 @@ public class StartSceneCtrl : MonoBehaviour
 
     IEnumerator DestroyPlayer()
     {
-        yield return new WaitForSeconds(durTime);
-        if (player1 != null && player2 != null)
-        {
-            Destroy(player1);
-        }
+        GameObject oldPlayer = player1;
         if (player2 != null)
         {
             player1 = player2;
+        }
+        yield return new WaitForSeconds(durTime);
+        if (oldPlayer != null && player2 != null)
+        {
+            Destroy(oldPlayer);
         }
     }
 

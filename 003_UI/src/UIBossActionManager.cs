@@ -148,10 +148,10 @@ public class UIBossAction
             {
                 if (beforeLevelAction != null && beforeLevelAction.levelId == levelId - 1)
                 {
-                    if (!IsBossAniPlay(beforeLevelAction.boosId, levelId))
+                    if (!IsBossAniPlay(boosId, levelId))
                     {
                         beforeLevelAction.acType = UIBossActionType.destroy;
-                        SetIsBossAniPlay(beforeLevelAction.boosId, levelId);
+                        SetIsBossAniPlay(boosId, levelId);
                         return beforeLevelAction;
                     }
                 }
@@ -174,11 +174,11 @@ public class UIBossAction
             }
             else
             {
-                if (!IsBossAniPlay(beforeLevelAction.boosId, levelId))
+                if (!IsBossAniPlay(boosId, levelId))
                 {
                     beforeLevelAction.acType = UIBossActionType.move;
                     beforeLevelAction.targetId = currentLevelAction.positionId;
-                    SetIsBossAniPlay(beforeLevelAction.boosId, levelId);
+                    SetIsBossAniPlay(boosId, levelId);
                     return beforeLevelAction;
                 }
                 else
@@ -193,12 +193,12 @@ public class UIBossAction
 
     public void SetIsBossAniPlay(int boosId, int levelId)
     {
-        PlayerUtils.Save("IsSetIsBossAniPlay" + boosId + levelId, 1);
+        PlayerUtils.Save("IsSetIsBossAniPlay" + boosId + "_" + levelId, 1);
     }
 
     public bool IsBossAniPlay(int boosId, int levelId)
     {
-        return PlayerUtils.GetInt("IsSetIsBossAniPlay" + boosId + levelId, 0) == 1;
+        return PlayerUtils.GetInt("IsSetIsBossAniPlay" + boosId + "_" + levelId, 0) == 1;
     }
 
 }

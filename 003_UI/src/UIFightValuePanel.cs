@@ -458,12 +458,12 @@ public class UIFightValuePanel : MonoBehaviour
 	{
         if (UIManager.instance.GetPanel(UIFightValuePanel.Name) == null || !instance.gameObject.activeSelf)
             return;
+        this.RefreshPage();
         if (this.petAniCtr != null)
         {
             UIManager.instance.showAlertTip(LanguageManager.GetString("宠物已进化！"));
             this.petAniCtr.PlayEvo(PetManager.SharedPetManager().GetSelectedPetId());
         }
-        this.RefreshPage();
 	}
 
 	//武器进化
@@ -471,12 +471,12 @@ public class UIFightValuePanel : MonoBehaviour
 	{
         if (UIManager.instance.GetPanel(UIFightValuePanel.Name) == null || !instance.gameObject.activeSelf)
             return;
+		this.RefreshPage();
         if (this.weaponAniCtr != null)
         {
             UIManager.instance.showAlertTip(LanguageManager.GetString("武器已进化！"));
             this.weaponAniCtr.PlayEvo(EquipManagerV2.instance.GetEquipidByRole(this.roleId));
         }
-		this.RefreshPage();
 	}
 
 

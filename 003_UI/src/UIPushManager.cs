@@ -87,7 +87,7 @@ public class UIPushManager : MonoBehaviour
 		}
 
 		//2：判断是否拥有角色可升级
-		if (RoleManager.instance.IsCruRoleMaxLevel() == true)
+		if (RoleManager.instance.IsCruRoleMaxLevel() == false)
 		{
 			types.Add((int)PushType.RoleLevelUP);
 		}
