@@ -130,6 +130,19 @@ public class RunTests : EngineTest
     }
 
     [Fact]
+    public void ASkillCastAgainDuringItsCutInLeavesNoCutInBehindWhenTheSecondEnds()
+    {
+        PlayerPrefs.SetInt("TutorialDone", 1);
+        EnterLevel();
+        RunUntil(() => GameDataManager.getVali(G_DataType.PET_ID) == 31);
+        GameRunUI.instance.OnSkill();
+        StandIn.RunSeconds(0.5f);
+        GameRunUI.instance.OnSkill();
+        StandIn.RunSeconds(1.6f);
+        Assert.DoesNotContain(StandIn.AllLiveObjects(), g => g.name == "skillCGPrefab(Clone)");
+    }
+
+    [Fact]
     public void APetsFlightJustAfterTheFlyersRiseKeepsThePlayerUpAndItsOwnRiseLandsHim()
     {
         PlayerControl player = EnterTheThirdLevelWithThePetsThirdSkill();

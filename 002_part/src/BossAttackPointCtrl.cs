@@ -16,7 +16,7 @@ public class BossAttackPointCtrl : MonoBehaviour {
     private int[] curIds;
     public void OnEnable()
     {
-        apIds = new int[AttackPointTRs.Length][];
+        apIds = new int[AttackPointIDs.Length][];
         curIds = new int[10];
         //最多10种
         for (int i = 0; i < AttackPointIDs.Length; i++)

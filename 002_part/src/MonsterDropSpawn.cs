@@ -42,6 +42,7 @@ public class MonsterDropSpawn : SpawnBase
         if (percent > showRatex)
         {
             DestroySelf();
+            return;
         }
 
         xOffset = UnityEngine.Random.Range(-xOffset, xOffset);
@@ -119,8 +120,6 @@ public class MonsterDropSpawn : SpawnBase
         startMagnet = false;
         canBeMagnet = false;
         HasHit = true;
-        if (MusicManager.instance != null)
-            MusicManager.instance.PlayCoin();
         AddPickupData();
         DestroySelf();
     }

@@ -95,7 +95,7 @@ public class PickupSpawn : SpawnBase
                 canBeMagnet = false;
                 GetComponent<Collider>().enabled = false;
                 speed = PlayerControl.Instance.characterState.speed * 0.4f;
-                distance = Vector3.Distance(transform.position, playerTransform.position);
+                distance = Vector3.Distance(transform.position, PlayerControl.Instance.trans.position + Vector3.up * 0.5f);
                 speed = 60f;
                 moveDirect = (playerTransform.position + Vector3.up * 0.5f - transform.position).normalized;
             }
@@ -148,8 +148,6 @@ public class PickupSpawn : SpawnBase
         startMagnet = false;
         canBeMagnet = false;
         HasHit = true;
-        if (MusicManager.instance != null)
-            MusicManager.instance.PlayCoin();
         AddPickupData();
         DestroySelf();
     }

@@ -18,6 +18,10 @@ public class SkillManager : MonoBehaviour
     /// 技能图片动画的时长
     /// </summary>
     public float skillCGTime = 1.5f;
+    /// <summary>
+    /// 正在播的技能图片动画
+    /// </summary>
+    private GameObject cg;
 
     void Awake()
     {
@@ -30,12 +34,17 @@ public class SkillManager : MonoBehaviour
     public void CreateSkillCG()
     {
         StopCoroutine("ShowSkillCG");
+        // 停掉的协程走不到销毁，先销毁它的图片动画
+        if (cg != null)
+        {
+            Destroy(cg);
+        }
         StartCoroutine("ShowSkillCG");
     }
 
     IEnumerator ShowSkillCG()
     {
-        GameObject cg = null;
+        cg = null;
         if (skillCGPrefab != null)
         {
             cg = (GameObject)Instantiate(skillCGPrefab);

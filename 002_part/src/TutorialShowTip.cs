@@ -12,7 +12,7 @@ public class TutorialShowTip : MonoBehaviour {
     void OnTriggerEnter(Collider other) {
         if (!this.isTriggered) {
             this.isTriggered = true;
-            TutorialManager.Instance.ShowTutorialTip(this.textString, 2);
+            TutorialManager.Instance.ShowTutorialTip(this.textString, this.showTime);
         }
     }
 }
