@@ -100,7 +100,7 @@ public static class Program
                     break;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException)
         {
             Console.WriteLine("usage: send <object path or class> <method> [args] | tap <object path> | drag <object path> <dx> <dy> | wait <seconds> | show | quit (" + e.Message + ")");
         }
