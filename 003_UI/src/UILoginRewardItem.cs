@@ -10,7 +10,6 @@ public class UILoginRewardItem : MonoBehaviour
     public Transform RolePos;
     public Transform PetPos;
     public Transform WeaponPos;
-    GameObject aniObj;
     public void Init(UILoginRewardConfig config,int getAttr) {
         HasGetObj.SetActive(getAttr == 2);
         Icon.gameObject.SetActive(true);
@@ -19,12 +18,12 @@ public class UILoginRewardItem : MonoBehaviour
     }
 
     public void ShowGetRewardAni(Vector3 target) {
-        aniObj = transform.AddChild(Icon.gameObject, 1f);
-        aniObj.transform.DOLocalMove(target- transform.localPosition, 1).OnStepComplete(DestroyAniObj);
+        GameObject aniObj = transform.AddChild(Icon.gameObject, 1f);
+        aniObj.transform.DOLocalMove(target- transform.localPosition, 1).OnStepComplete(() => DestroyAniObj(aniObj));
         aniObj.transform.DOScale(Vector3.zero, 1);
     }
 
-    void DestroyAniObj() {
+    void DestroyAniObj(GameObject aniObj) {
         if (aniObj != null) {
             Destroy(aniObj);
         }
