@@ -93,7 +93,11 @@ public class RunTests : EngineTest
         Assert.Equal(player.trans.position.y + 6f, camera.position.y, 1);
         Assert.Equal(31, GameDataManager.getVali(G_DataType.PET_ID));
         GameRunUI.instance.OnSkill();
-        StandIn.RunSeconds(2f);
+        // cast again during the cut-in: the first cut-in goes with the second
+        StandIn.RunSeconds(0.5f);
+        GameRunUI.instance.OnSkill();
+        StandIn.RunSeconds(1.6f);
+        Assert.DoesNotContain(StandIn.AllLiveObjects(), g => g.name == "skillCGPrefab(Clone)");
         Assert.False(obstacle.activeSelf);
         RunUntil(() => player.character.healthy.isDie);
         GameRunUI.instance.OnSkill();
@@ -127,19 +131,6 @@ public class RunTests : EngineTest
         StandIn.RunSeconds(1.6f);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.True(player.character.isSpeedUp);
-    }
-
-    [Fact]
-    public void ASkillCastAgainDuringItsCutInLeavesNoCutInBehindWhenTheSecondEnds()
-    {
-        PlayerPrefs.SetInt("TutorialDone", 1);
-        EnterLevel();
-        RunUntil(() => GameDataManager.getVali(G_DataType.PET_ID) == 31);
-        GameRunUI.instance.OnSkill();
-        StandIn.RunSeconds(0.5f);
-        GameRunUI.instance.OnSkill();
-        StandIn.RunSeconds(1.6f);
-        Assert.DoesNotContain(StandIn.AllLiveObjects(), g => g.name == "skillCGPrefab(Clone)");
     }
 
     [Fact]
