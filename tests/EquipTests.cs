@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The 3D menu scene, the weapon screen and the panels around it (J13, J23, J33, J34, J39, J40).
+/// The 3D menu scene, the weapon screen and the panels around it.
 /// </summary>
 public class EquipTests : EngineTest
 {

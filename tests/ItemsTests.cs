@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Gift packs, 7-day login, lottery, notice and pay dialogs, free video, restore, shop (J24 J25 J28 J29 J30 J32 J36 J38).
+/// Gift packs, 7-day login, lottery, notice and pay dialogs, free video, restore, shop.
 /// </summary>
 public class ItemsTests : EngineTest
 {

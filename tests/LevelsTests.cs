@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J14-J22, J31, J44: level map, level detail, scene transition, push offers, results, resurrect, challenge, pause.
+/// Level map, level detail, scene transition, push offers, results, resurrect, challenge, pause.
 /// </summary>
 public class LevelsTests : EngineTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J01 role-property training, J35 one-key push, J37 robot gift, J41 role model animation, J42 bonus maths.
+/// Role-property training, one-key push, robot gift, role model animation, bonus maths.
 /// </summary>
 public class RolesTests : EngineTest
 {

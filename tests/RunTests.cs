@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// 002_part in a level's run (J02..J10): the level scene as the Host builds it.
+/// In-run gameplay in a level's run: the level scene as the Host builds it.
 /// </summary>
 public class RunTests : EngineTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J43: small UI and scene components, on the screens the program builds.
+/// Small UI and scene components, on the screens the program builds.
 /// </summary>
 public class SmallComponentTests : EngineTest
 {

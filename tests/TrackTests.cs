@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// 002_part components on a level's objects (J04, J06, J07).
+/// In-run components on a level's objects.
 /// </summary>
 public class TrackTests : EngineTest
 {

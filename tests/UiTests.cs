@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Boot, main menu, roles page to a level, menu panels and toasts (J11-J15, J26, J27).
+/// Boot, main menu, roles page to a level, menu panels and toasts.
 /// </summary>
 public class UiTests : EngineTest
 {
