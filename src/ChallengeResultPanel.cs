@@ -79,7 +79,7 @@ public class ChallengeResultPanel : MonoBehaviour {
         UIManager.instance.HidePanel("GameRunPanel", false);
         UIDemo1SceneMgr.instance.Reset();
 
-        LoadGameSceneUI.Show(false, 1);
+        LoadGameSceneUI.Show(false, LoadSceneType.主界面加载游戏主界面);
 	}
 
     public void OnCotinue()

@@ -107,17 +107,17 @@ public class ChallengeRewardPanel : MonoBehaviour {
         int modelId = slevelCfg.MainRewardId;
         GameObject go = null;
 
-        int roleModelStartId = 100;
-        int roleModelOrigId = 100;
+        int roleModelStartId = RoleManager.RoleStartId;
+        int roleModelOrigId = RoleManager.RoleStartId;
         int roleCount = RoleManager.instance.GetRoleCount();
 
-        int weaponModelStartId = 850;
+        int weaponModelStartId = EquipManagerV2.instance.EquipStartId;
         int weaponCount = EquipManagerV2.instance.GetEquipCount();
 
-        int petModelStartId = 31;
+        int petModelStartId = PetManager.PetStartId;
         int petCount = PetManager.SharedPetManager().GetPetCount();
 
-        int deviceModelStartId = 300;
+        int deviceModelStartId = DeviceManager.instance.DeviceStartId;
         int deviceCount = DeviceManager.instance.DeviceCount;
         //角色模型
         if (modelId >= roleModelStartId && modelId < roleModelStartId + roleCount)

@@ -78,7 +78,7 @@ public class CommonPushPanel : MonoBehaviour
                 	upgradeRoleTip.SetActive(false);
                 }
 			}else if(pushItem.tag == "device"){
-				if (ItemManager.instance.GetItem(pushItemId).Level >= 5) {
+				if (ItemManager.instance.GetItem(pushItemId).Level >= DeviceManager.instance.DeviceMaxLevel) {
 					UIManager.instance.showAlertTip(pushItem.name + LanguageManager.GetString("已满级"));
 					buyButton.SetActive(false);
 					upgradeEquipText.gameObject.SetActive(false);
@@ -181,27 +181,27 @@ public class CommonPushPanel : MonoBehaviour
 			case PushType.Role_UnlockRole:
 			case PushType.Role_UpgradePush:
                 CreateRoleModel();
-                StartCoroutine(PlayAudio("选人音效组",pushItemId - 100 ,roleWaitTime[pushItemId-100]));
+                StartCoroutine(PlayAudio("选人音效组",pushItemId - RoleManager.RoleStartId ,roleWaitTime[pushItemId-RoleManager.RoleStartId]));
                 break;
             case PushType.Device_UnlockDevice:
 			case PushType.Device_UpgradePush:
                 CreateEquipModel();
-                StartCoroutine(PlayAudio("神光棒技能音效组", (pushItemId - 300), shenggaungbangWaitTime[pushItemId - 300]));
+                StartCoroutine(PlayAudio("神光棒技能音效组", (pushItemId - DeviceManager.instance.DeviceStartId), shenggaungbangWaitTime[pushItemId - DeviceManager.instance.DeviceStartId]));
                 break;
             case PushType.Weapon_UnlockWeapon:
             case PushType.Weapon_UpgradePush:
                 CreateWeaponModel();
-                StartCoroutine(PlayAudio("武器音效组",(pushItemId - 850),weaponWaitTime[pushItemId - 850]));
+                StartCoroutine(PlayAudio("武器音效组",(pushItemId - EquipManagerV2.instance.EquipStartId),weaponWaitTime[pushItemId - EquipManagerV2.instance.EquipStartId]));
 				break;
 			case PushType.Develop_VIPPush:
 				CreateVIPModel();
-				StartCoroutine(PlayAudio("VIP推送音效",(pushItemId - 803), vipWaitTime[pushItemId - 803]));
+				StartCoroutine(PlayAudio("VIP推送音效",(pushItemId - (int)ItemID.VIP), vipWaitTime[pushItemId - (int)ItemID.VIP]));
 				break;
 			case PushType.Pet_UnlockPet:
 
             case PushType.Pet_UpgradePush:
            		CreatePetModel();
-                StartCoroutine(PlayAudio("宠物技能音效组",pushItemId - 31,petWaitTime[pushItemId - 31]));     
+                StartCoroutine(PlayAudio("宠物技能音效组",pushItemId - PetManager.PetStartId,petWaitTime[pushItemId - PetManager.PetStartId]));     
             	break;
 		}
         RefreshPrice();
@@ -218,7 +218,7 @@ public class CommonPushPanel : MonoBehaviour
     {
         prevWindow.SetActive(true);
         //创建 选择英雄 模型
-        int start = 100;
+        int start = RoleManager.RoleStartId;
         int count = RoleManager.instance.GetRoleCount();
         if (pushItemId >= start && pushItemId < start + count)
             DemoSceneManager.instance.PrevBox.ShowRole(pushItemId);
@@ -229,7 +229,7 @@ public class CommonPushPanel : MonoBehaviour
     {
         prevWindow.SetActive(true);
         //创建 神光棒 模型
-        int start = 300;
+        int start = DeviceManager.instance.DeviceStartId;
         int count = DeviceManager.instance.DeviceCount;
         if (pushItemId >= start && pushItemId < start + count)
             DemoSceneManager.instance.PrevBox.ShowDevice(pushItemId);
@@ -240,7 +240,7 @@ public class CommonPushPanel : MonoBehaviour
     {
         prevWindow.SetActive(true);
         //创建 武器 模型
-        int start = 850;
+        int start = EquipManagerV2.instance.EquipStartId;
         int count = EquipManagerV2.instance.GetEquipCount();
         if (pushItemId >= start && pushItemId < start + count)
             DemoSceneManager.instance.PrevBox.ShowWeapon(pushItemId);
@@ -251,7 +251,7 @@ public class CommonPushPanel : MonoBehaviour
     {
         prevWindow.SetActive(true);
         //创建 宠物 模型
-        int start = 31;
+        int start = PetManager.PetStartId;
         int count = PetManager.SharedPetManager().GetPetCount();
         if (pushItemId >= start && pushItemId < start + count)
             DemoSceneManager.instance.PrevBox.ShowPet(pushItemId);
@@ -292,13 +292,13 @@ public class CommonPushPanel : MonoBehaviour
     //物品离开ui，重新预览模型
     void checkModel()
     {
-        int startbuyRole = 100;//选择角色
+        int startbuyRole = RoleManager.RoleStartId;//选择角色
         int countRole = RoleManager.instance.GetRoleCount();
-        int startWeapon = 850; //武器
+        int startWeapon = EquipManagerV2.instance.EquipStartId; //武器
         int countWeapon = EquipManagerV2.instance.GetEquipCount();
-        int startPet = 31;//宠物
+        int startPet = PetManager.PetStartId;//宠物
         int countPet = PetManager.SharedPetManager().GetPetCount();
-        int startDevice = 300; //设备 神光棒
+        int startDevice = DeviceManager.instance.DeviceStartId; //设备 神光棒
         int countDevice = DeviceManager.instance.DeviceCount;
 
         if (pushItemId >= startbuyRole && pushItemId < startbuyRole + countRole)

@@ -120,7 +120,7 @@ public class DemoDevicePanel : MonoBehaviour
         }
         else
         {
-            RolesPanel.Show(deviceId - DeviceManager.instance.DeviceStartId + 100, true);
+            RolesPanel.Show(deviceId - DeviceManager.instance.DeviceStartId + RoleManager.RoleStartId, true);
         }
     }
 }

@@ -142,11 +142,11 @@ public class DemoSceneManager : MonoBehaviour
         {
             if (playSelect)
             {
-                ani.PlaySelect(roleId - 100);
+                ani.PlaySelect(roleId - RoleManager.RoleStartId);
             }
             else
             {
-                ani.PlayIdle(roleId - 100);
+                ani.PlayIdle(roleId - RoleManager.RoleStartId);
             }
         }
     }
@@ -159,7 +159,7 @@ public class DemoSceneManager : MonoBehaviour
         UIAnimatorControl ani = playerPos.GetComponentInChildren<UIAnimatorControl>();
         if (ani != null)
         {
-            ani.PlayUpgrade(roleId - 100);
+            ani.PlayUpgrade(roleId - RoleManager.RoleStartId);
         }
     }
 

@@ -70,7 +70,7 @@ public class DemoWeaponUI : MonoBehaviour
     public SimpleTweenAni SkillIconAni;
 
     private int weaponId = 850;
-    private int roleId = 100;
+    private int roleId = RoleManager.RoleStartId;
     private int preWeaonId = 0;
 
     public GameObject BuyAttribute;
@@ -211,9 +211,9 @@ public class DemoWeaponUI : MonoBehaviour
     public void OnNextClick()
     {
         MusicManager.instance.PlayBtnClick();
-        if (weaponId >= 850 + equipMgrV2.GetEquipCount() - 1)
+        if (weaponId >= equipMgrV2.EquipStartId + equipMgrV2.GetEquipCount() - 1)
         {
-            weaponId = 850;
+            weaponId = equipMgrV2.EquipStartId;
         }
         else
         {
@@ -229,9 +229,9 @@ public class DemoWeaponUI : MonoBehaviour
     public void OnPreClick()
     {
         MusicManager.instance.PlayBtnClick();
-        if (weaponId <= 850)
+        if (weaponId <= EquipManagerV2.instance.EquipStartId)
         {
-            weaponId = 850 + equipMgrV2.GetEquipCount() - 1;
+            weaponId = equipMgrV2.EquipStartId + equipMgrV2.GetEquipCount() - 1;
         }
         else
         {
@@ -327,9 +327,9 @@ public class DemoWeaponUI : MonoBehaviour
             else if (enterFrom == OpenUIFrom.UISelectRole)
             {
                 if (weaponId < equipMgrV2.EquipStartId || weaponId >= equipMgrV2.EquipStartId + equipMgrV2.GetEquipCount())
-                    RolesPanel.Show(100, true);
+                    RolesPanel.Show(RoleManager.RoleStartId, true);
                 else
-                    RolesPanel.Show(weaponId - 850 + 100, true);
+                    RolesPanel.Show(weaponId - equipMgrV2.EquipStartId + RoleManager.RoleStartId, true);
             }
             else if (enterFrom == OpenUIFrom.GameRun)
             {
@@ -387,7 +387,7 @@ public class DemoWeaponUI : MonoBehaviour
             }
             else
             {
-                RolesPanel.Show(100, false);
+                RolesPanel.Show(RoleManager.RoleStartId, false);
             }            
         }
     }
