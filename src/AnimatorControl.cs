@@ -13,17 +13,17 @@ public class AnimatorControl : MonoBehaviour
     public Animator animator;
     public float changeRunAniTime=3f;
     public int changeRunAniProb = 80;
-    float tempT = 0f;
+    float changeRunAniTimer = 0f;
     public float runSpeed = 1f;
     private float runAnimSpeed;
 
     public void Update()
     {
         //第二套跑动动作
-        tempT += Time.deltaTime;
-        if(tempT >= changeRunAniTime)
+        changeRunAniTimer += Time.deltaTime;
+        if(changeRunAniTimer >= changeRunAniTime)
         {
-            tempT = 0;
+            changeRunAniTimer = 0;
             int p = UnityEngine.Random.Range(0, 100);
             if(p <= changeRunAniProb)
             {
@@ -353,9 +353,9 @@ public class AnimatorControl : MonoBehaviour
         animator.SetTrigger("UpTankTrigger");
     }
 
-    public void SetWeaponPos(float weaPos)
+    public void SetWeaponPos(float weaponPos)
     {
-        animator.SetFloat("weaponPos", weaPos);
+        animator.SetFloat("weaponPos", weaponPos);
     }
 
     public void PlayFlyIdle()
@@ -383,12 +383,12 @@ public class AnimatorControl : MonoBehaviour
         StartCoroutine("PlayAccAttack", _accTime);
     }
 
-    private IEnumerator PlayAccAttack(float aTime)
+    private IEnumerator PlayAccAttack(float accTime)
     {
         animator.SetTrigger("AccAttackTrigger");
         yield return 1;
         animator.ResetTrigger("AccAttackTrigger");
-        yield return new WaitForSeconds(aTime);
+        yield return new WaitForSeconds(accTime);
         animator.SetTrigger("AccAttackStopTrigger");
         yield return 1;
         animator.ResetTrigger("AccAttackStopTrigger");
