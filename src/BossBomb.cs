@@ -16,24 +16,24 @@ public class BossBomb : MonoBehaviour {
 	void Start () 
     {
         Self = transform;
-        TempPos = Self.position; 
+        startPos = Self.position; 
 	}
-    Vector3 TempPos;
+    Vector3 startPos;
     public GameObject explosion;
 	// Update is called once per frame
 	void Update () 
     {
-        Self.localPosition = new Vector3(Self.localPosition.x,WaterClip.Evaluate(Time.time+ (Self.position.z+Self.position.x))*0.3f+TempPos.y,Self.localPosition.z);
+        Self.localPosition = new Vector3(Self.localPosition.x,WaterClip.Evaluate(Time.time+ (Self.position.z+Self.position.x))*0.3f+startPos.y,Self.localPosition.z);
 	}
 
-    Keyframe[] ks;
+    Keyframe[] keys;
     [ContextMenu("GetCurve")]
     void GetCurve()
     {
-        ks = new Keyframe[5];
-        for (int i = 0; i < ks.Length; i++)
-        ks[i] = new Keyframe(i*0.25f,Mathf.Sin(Mathf.PI*0.5f*i)*0.5f);
-        WaterClip = new AnimationCurve(ks);
+        keys = new Keyframe[5];
+        for (int i = 0; i < keys.Length; i++)
+        keys[i] = new Keyframe(i*0.25f,Mathf.Sin(Mathf.PI*0.5f*i)*0.5f);
+        WaterClip = new AnimationCurve(keys);
         WaterClip.preWrapMode = WrapMode.PingPong;
         WaterClip.postWrapMode = WrapMode.PingPong;
         WaterClip.RemoveKey(2);
@@ -44,7 +44,7 @@ public class BossBomb : MonoBehaviour {
 
 
 
-    void OnTriggerEnter(Collider Player)
+    void OnTriggerEnter(Collider other)
     {
         Instantiate(explosion, Self.position +Vector3.up*1, Quaternion.identity);
         Destroy(gameObject);
