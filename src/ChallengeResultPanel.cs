@@ -48,8 +48,8 @@ public class ChallengeResultPanel : MonoBehaviour {
             ItemManager.instance.AddItem(ItemID.SOUL, LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.SOUL));
 
             ModelLevelManager.instance.SpecialLvChCount--;
-            int temp = ModelLevelManager.instance.GetSpeLvCompCount(curChId);
-            ModelLevelManager.instance.SetSpeLvCompCount(curChId, temp + 1);
+            int compCount = ModelLevelManager.instance.GetSpeLvCompCount(curChId);
+            ModelLevelManager.instance.SetSpeLvCompCount(curChId, compCount + 1);
         }
         
 

@@ -40,12 +40,12 @@ public class ChallengeRewardPanel : MonoBehaviour {
     /// 挑战奖励三种显示状态
     /// </summary>
     /// <param name="cfg">挑战配置</param>
-    /// <param name="_ctype">显示状态</param>
-	public static void Show(SpecialLevelConfig cfg, ChallengeRewardType _ctype, int depth = 0){
+    /// <param name="rewardType">显示状态</param>
+	public static void Show(SpecialLevelConfig cfg, ChallengeRewardType rewardType, int depth = 0){
 		UIManager.instance.ShowPanel (Name ,600);
 
         instance.slevelCfg = cfg;
-        instance.chType = _ctype;
+        instance.chType = rewardType;
 
 		instance.initPage();
 	}
@@ -69,9 +69,8 @@ public class ChallengeRewardPanel : MonoBehaviour {
                 //额外
                 foreach (Item r in slevelCfg.GetExtraRewards())
                 {
-                    Item rItem = r;
                     GameObject go = ExtraRewardsPv.AddChild(RewardsPrefab);
-                    go.GetComponent<ChItemPref>().Show(rItem, false);
+                    go.GetComponent<ChItemPref>().Show(r, false);
                 }
                
                 break;
@@ -87,9 +86,8 @@ public class ChallengeRewardPanel : MonoBehaviour {
                 //额外
                 foreach (Item r in slevelCfg.GetExtraRewards())
                 {
-                    Item rItem = r;
                     GameObject go = ExtraRewardsIm.AddChild(RewardsPrefab);
-                    go.GetComponent<ChItemPref>().Show(rItem, true);
+                    go.GetComponent<ChItemPref>().Show(r, true);
                 }
                                
                 break;
