@@ -49,9 +49,9 @@ public class DemoStartUI : MonoBehaviour
         string target = showMessage.target;
         if (target.Contains("x"))
         {
-            string[] tt = target.Split('x');
+            string[] parts = target.Split('x');
             targetText.text = "";
-            targetText.text = tt[0] + showMessage.starTargets[showMessage.starTargets.Length - 1] + tt[tt.Length - 1];
+            targetText.text = parts[0] + showMessage.starTargets[showMessage.starTargets.Length - 1] + parts[parts.Length - 1];
         }
         else targetText.text = target;
         ImageUtil.SetSprite(TargetIcon, showMessage.iconSprite);
@@ -59,8 +59,8 @@ public class DemoStartUI : MonoBehaviour
         UI_TransformExtension.DeleteAllChild(rewardPos);
         for (int i = 0; i < showMessage.probablyRewardSpriteName.Count; i++)
         {
-            GameObject pr = UI_TransformExtension.AddChild(rewardPos, itemPrefab, 1f);
-            pr.GetComponent<ItemPrefab>().Init(showMessage.levelRewards[i]);
+            GameObject rewardItem = UI_TransformExtension.AddChild(rewardPos, itemPrefab, 1f);
+            rewardItem.GetComponent<ItemPrefab>().Init(showMessage.levelRewards[i]);
         }
         //关卡完成V奖励
         for (int i = 0; i < stars.Count; i++)
@@ -86,9 +86,9 @@ public class DemoStartUI : MonoBehaviour
         UI_TransformExtension.DeleteAllChild(vipRewardPos);
         for (int i = 0; i < showMessage.vipReward.Count; i++)
         {
-            GameObject pr = UI_TransformExtension.AddChild(vipRewardPos, vipItemPrefab, 1f);
-            pr.transform.localPosition = new Vector3(i * xDis, 0, 0);
-            pr.GetComponent<ItemPrefab>().Init(showMessage.vipReward[i]);
+            GameObject rewardItem = UI_TransformExtension.AddChild(vipRewardPos, vipItemPrefab, 1f);
+            rewardItem.transform.localPosition = new Vector3(i * xDis, 0, 0);
+            rewardItem.GetComponent<ItemPrefab>().Init(showMessage.vipReward[i]);
         }
         if (pushMessage != null)
         {

@@ -695,14 +695,14 @@ public class DemoWeaponUI : MonoBehaviour
     {
         for (int i = 0; i < equipMgrV2.GetEquipCount(); i ++)
         {
-            int tmpId = equipMgrV2.EquipStartId + i;
-            if (tmpId == weaponId)
+            int equipId = equipMgrV2.EquipStartId + i;
+            if (equipId == weaponId)
             {
                 ImageUtil.SetSprite(Nodes[i], "xuanren_yuanquan3");
             }
             else
             {
-                if (ItemManager.instance.GetItem(tmpId).Count > 0)
+                if (ItemManager.instance.GetItem(equipId).Count > 0)
                 {
                     ImageUtil.SetSprite(Nodes[i], "xuanren_yuanquan2");
                 }
