@@ -59,9 +59,9 @@ public class CommonPushPanel : MonoBehaviour
     {
         if (!gameObject.activeSelf)
             return;
-        ItemUpgradeEvent item = (ItemUpgradeEvent)evt;
-        int tempitemId = (int)item.itemId;
-        if (tempitemId == pushItemId) {
+        ItemUpgradeEvent e = (ItemUpgradeEvent)evt;
+        int itemId = (int)e.itemId;
+        if (itemId == pushItemId) {
             if (pushItemId == (int)ItemID.VIP) {
             	int level = VipManager.instance.getVipLevel();
             	string vipName = VipManager.instance.getVIPNameByLevel(level);
@@ -91,8 +91,8 @@ public class CommonPushPanel : MonoBehaviour
 		if (!gameObject.activeSelf)
 			return;
 		PetUpgradeChangeEvent e = (PetUpgradeChangeEvent)evt;
-		int tempitemId = e.petId;
-		if(tempitemId == pushItemId){
+		int petId = e.petId;
+		if(petId == pushItemId){
 			UIManager.instance.showAlertTip(pushItem.name + LanguageManager.GetString("已进化"));
 			if(!PetManager.SharedPetManager().IsPetEvolvable(pushItemId)){
 				buyButton.SetActive(false);
@@ -122,10 +122,10 @@ public class CommonPushPanel : MonoBehaviour
     {
         if (!gameObject.activeSelf)
             return;
-        ItemCountChangeEvent item = (ItemCountChangeEvent)evt;
-        ItemID id = item.itemId;
-        Item tempItem = ItemManager.instance.GetItem(id);
-        if (tempItem.itemId == pushItemId)
+        ItemCountChangeEvent e = (ItemCountChangeEvent)evt;
+        ItemID id = e.itemId;
+        Item changedItem = ItemManager.instance.GetItem(id);
+        if (changedItem.itemId == pushItemId)
         {
             buyButton.SetActive(false);
             switch (id)
@@ -135,7 +135,7 @@ public class CommonPushPanel : MonoBehaviour
                 case ItemID.Cash:
                     break;
                 default:
-                    UIManager.instance.showAlertTip(LanguageManager.GetString("恭喜你获得") + tempItem.name);
+                    UIManager.instance.showAlertTip(LanguageManager.GetString("恭喜你获得") + changedItem.name);
                     break;
             }
         }
@@ -270,8 +270,8 @@ public class CommonPushPanel : MonoBehaviour
 		refreshVIPMsg(level);
 	}
 	
-    void refreshVIPMsg(int vLevel) {
-        VIPPanelShowMessage message = VipManager.instance.getVIPShowMessage(vLevel);
+    void refreshVIPMsg(int vipLevel) {
+        VIPPanelShowMessage message = VipManager.instance.getVIPShowMessage(vipLevel);
         //从消息这里显示内容
         for (int i = 0; i < vipAttributes.Length; i++)
         {
