@@ -113,14 +113,14 @@ class AdditionManager
 	{
 		string valueNum = "";
 		bool valueIsPercent = false;
-		string vipScoreDrop = VipManager.instance.getBuffScoreAdd();
-		if (vipScoreDrop.Substring (vipScoreDrop.Length - 1) == "%") {
-			valueNum = vipScoreDrop.Substring (0, vipScoreDrop.Length - 1);
+		string vipScoreBonus = VipManager.instance.getBuffScoreAdd();
+		if (vipScoreBonus.Substring (vipScoreBonus.Length - 1) == "%") {
+			valueNum = vipScoreBonus.Substring (0, vipScoreBonus.Length - 1);
 			valueIsPercent = true;
 		}
 		else
 		{
-			valueNum = vipScoreDrop;
+			valueNum = vipScoreBonus;
 			valueIsPercent = false;
 		}
 
