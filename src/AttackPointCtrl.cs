@@ -160,16 +160,16 @@ public class AttackPointCtrl : MonoBehaviour {
 
     private void FixPS(GameObject effect)
     {
-        psList = effect.GetComponentsInChildren<ParticleSystem>();
-        for (int i = 0; i < psList.Length; i++)
+        effectPsList = effect.GetComponentsInChildren<ParticleSystem>();
+        for (int i = 0; i < effectPsList.Length; i++)
         {
-            psList[i].startSize *= curRate;
+            effectPsList[i].startSize *= curRate;
         }
     }
 
     float Timer = 0;
     public float changeColorTime;
-    ParticleSystem[] psList;
+    ParticleSystem[] effectPsList;
     float curRate ;
     public void Update()
     {
