@@ -174,12 +174,12 @@ public class DropItemFlyToPlayer : MonoBehaviour
         Vector3 dir = (self.position - bounceTarget).normalized;
         tempv = Vector3.Cross(-playerTrans.up, dir);  //找到垂直于两个方向的法线,绕着此向量旋转可以改变轨迹坡度，绕着向量的负方向得到的结果一样
         Quaternion q;
-        float num = Vector3.Dot(-playerTrans.up, dir);
-        float num2 = Mathf.Asin(num) * Mathf.Rad2Deg;//根据向量值求角度值
-        if (num2 < 0)
-            num2 = 90f - num2;//大于90度的修正
-        num2 = num2 - 90.0f;
-        q = Quaternion.AngleAxis(num2, tempv); //根据法线方向和修正角度求四元数
+        float downDot = Vector3.Dot(-playerTrans.up, dir);
+        float tiltAngle = Mathf.Asin(downDot) * Mathf.Rad2Deg;//根据向量值求角度值
+        if (tiltAngle < 0)
+            tiltAngle = 90f - tiltAngle;//大于90度的修正
+        tiltAngle = tiltAngle - 90.0f;
+        q = Quaternion.AngleAxis(tiltAngle, tempv); //根据法线方向和修正角度求四元数
         tempv = (q * -playerTrans.up).normalized;//沿着|球心->目标点的方向|移动
        
         q = Quaternion.AngleAxis(angle, dir);
