@@ -143,7 +143,7 @@ public class DropItemFlyToPlayer : MonoBehaviour
     {
         if (getEffect != null && !QualityManager.isLow)
         {
-            GameObject bubble = (GameObject)Instantiate(getEffect, transform.position, Quaternion.identity);
+            GameObject bubble = Instantiate(getEffect, transform.position, Quaternion.identity);
             Destroy(bubble, 1);
         }
         if (isSpecial)

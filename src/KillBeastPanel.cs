@@ -47,7 +47,7 @@ public class KillBeastPanel : MonoBehaviour
 
     public void ShowCoinNumTips(int num, Vector3 fromPos)
     {
-        MonsterWorldItem tip = (MonsterWorldItem)Instantiate(coinTipPrefab, transform);
+        MonsterWorldItem tip = Instantiate(coinTipPrefab, transform);
         tip.gameObject.SetActive(true);
         tip.Init(fromPos, "+" + num, tipTime, Vector3.one);
         tip.transform.DOLocalMoveY(tip.transform.localPosition.y + tipRise, tipTime);
