@@ -33,8 +33,7 @@ public class DragModelRotateItem : MonoBehaviour
         if (!DemoSceneManager.instance.canRotateModel())
             return;
         deltaEuler = orginPos.x - eventData.position.x;
-        Vector3 level = new Vector3(orginEuler.x,orginEuler.y + deltaEuler,orginEuler.z);
-        rotateModel.localEulerAngles = level;
+        rotateModel.localEulerAngles = new Vector3(orginEuler.x,orginEuler.y + deltaEuler,orginEuler.z);
     }
 
     public void OnEndDrag(PointerEventData eventData)
