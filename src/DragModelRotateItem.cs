@@ -41,8 +41,8 @@ public class DragModelRotateItem : MonoBehaviour
         if (!DemoSceneManager.instance.canRotateModel())
             return;
         float delta = Mathf.Abs(eventData.position.x - orginPos.x);
-        bool drag = (eventData.position.x < orginPos.x);
-        DemoSceneManager.instance.rotateModelAuto(drag, delta / 10f);
+        bool dragLeft = (eventData.position.x < orginPos.x);
+        DemoSceneManager.instance.rotateModelAuto(dragLeft, delta / 10f);
         deltaEuler = 0f;
     }    
 }
