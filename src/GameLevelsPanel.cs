@@ -17,7 +17,7 @@ public void ResetDragPanel(){isShowCurLevel=true;pagePanel.gameObject.transform.
 }
 public static void Hide(){UIManager.instance.HidePanel(Name);}bool isFirstIn=false;public void RefershNewLevelPage(bool firstIn=false){
 isFirstIn=true;RefreshFirstPlayObj();if(firstIn){if(pagePanel!=null){pagePanel.pageChangeEvent-=SetCurPage;pagePanel.pageChangeEvent+=SetCurPage;}}
-lastLevel=levelManager.uiShowLevelId;if(lastLevel<=30){pagePanel.SetPageId((lastLevel-1)/10+1);}else{pagePanel.SetPageId(3);}
+lastLevel=levelManager.uiShowLevelId;if(lastLevel<=30){pagePanel.SetPageId((lastLevel-1)/ModelLevelManager.LevelsPerChapter+1);}else{pagePanel.SetPageId(3);}
 TrueRefresh(firstIn);RobotGiftIcon.SetActive(ItemManager.instance.GetItem(ItemID.机器人碎片).Count<=0);
 if(Application.platform==RuntimePlatform.IPhonePlayer||TestIOS.instance.isTestIOS){getFreeDiamondBtn.SetActive(true);}else{getFreeDiamondBtn.SetActive(false);}
 }

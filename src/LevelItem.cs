@@ -71,7 +71,7 @@ public class LevelItem : MonoBehaviour
             SetLevelNums(false);
             HideLastLevelAni();
         }
-        line.gameObject.SetActive(((levelId) % 10 == 0) ? false : true);
+        line.gameObject.SetActive(((levelId) % ModelLevelManager.LevelsPerChapter == 0) ? false : true);
 
 
         if (spFinger != null)
