@@ -92,17 +92,17 @@ public class LevelItem : MonoBehaviour
         //关卡类型
         switch (mes.Full_Message.levelType)
         {
-            case 1:
-            case 6:
+            case (int)LevelType.GetPickup:
+            case (int)LevelType.KillSpecialEnemy:
                 ImageUtil.SetSprite(typeIcon, "xuanguan_paokutubiao");
                 break;
-            case 2:
+            case (int)LevelType.HoldTime:
                 ImageUtil.SetSprite(typeIcon, "xuanguan_feixingtubiao");
                 break;
-            case 3:
+            case (int)LevelType.KillEnemy:
                 ImageUtil.SetSprite(typeIcon, "xuanguan_shejitubiao");
                 break;
-            case 4:
+            case (int)LevelType.KillBoss:
                 typeIcon.gameObject.SetActive(false);
                 BossModelPos.DeleteAllChild();
                 UnityEngine.Object obj = Resources.Load("ModelLevel/" + mes.Full_Message.iconSpriteName);
