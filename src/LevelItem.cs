@@ -105,11 +105,11 @@ public class LevelItem : MonoBehaviour
             case (int)LevelType.KillBoss:
                 typeIcon.gameObject.SetActive(false);
                 BossModelPos.DeleteAllChild();
-                UnityEngine.Object obj = Resources.Load("ModelLevel/" + mes.Full_Message.iconSpriteName);
-                if (obj != null)
+                UnityEngine.Object bossPrefab = Resources.Load("ModelLevel/" + mes.Full_Message.iconSpriteName);
+                if (bossPrefab != null)
                 {
-                    GameObject temp = Instantiate(obj) as GameObject;
-                    temp.transform.SetParentAndInit(BossModelPos);
+                    GameObject bossModel = Instantiate(bossPrefab) as GameObject;
+                    bossModel.transform.SetParentAndInit(BossModelPos);
                 }
                 else
                 {
