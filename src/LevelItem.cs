@@ -223,8 +223,7 @@ public class LevelItem : MonoBehaviour
         float ydistance = end.y - start.y;
         float xdistance = end.x - start.x;
         float angle = Mathf.Atan((end.y - start.y) / (end.x - start.x));
-        float angleTwe = GetAngle(start, end);
-        line.transform.localEulerAngles = new Vector3(0, 0, angleTwe);
+        line.transform.localEulerAngles = new Vector3(0, 0, GetAngle(start, end));
         if (levelId == ModelLevelManager.instance.getLevelLength())
         {
             line.gameObject.SetActive(false);
