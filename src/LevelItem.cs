@@ -254,33 +254,33 @@ public class LevelItem : MonoBehaviour
     {
         float angle = Mathf.Atan((end.y - start.y) / (end.x - start.x));
         angle = angle / Mathf.PI * 180;
-        float angleTwe = 0;
+        float lineAngle = 0;
 
         if ((end.y >= start.y) && (end.x > start.x))
         {
-            angleTwe = 270 + angle;
+            lineAngle = 270 + angle;
         }
         else if ((end.y > start.y) && (end.x < start.x))
         {
-            angleTwe = angle + 90;
+            lineAngle = angle + 90;
         }
         else if ((end.y < start.y) && (end.x > start.x))
         {
-            angleTwe = 270 + angle;
+            lineAngle = 270 + angle;
         }
         else if ((end.y < start.y) && (end.x < start.x))
         {
-            angleTwe = angle + 90;
+            lineAngle = angle + 90;
         }
         else if ((end.y == start.y) && (end.x < start.x))
         {
-            angleTwe = 0;
+            lineAngle = 0;
         }
         else
         {
-            angleTwe = 90;
+            lineAngle = 90;
         }
-        return angleTwe;
+        return lineAngle;
     }
 
     public void StartGame()
