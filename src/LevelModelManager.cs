@@ -36,7 +36,7 @@ public class LevelModelManager : MonoBehaviour
 
 	private ModelLevelMessage curlevelData;
 
-	private int tempCollectNum=0;
+	private int collectedNum=0;
 	private Dictionary<int,bool> targetIDDic;
 
 
@@ -138,8 +138,8 @@ public class LevelModelManager : MonoBehaviour
 		switch (type)
 		{
 		case LevelType.KillSpecialEnemy:
-			tempCollectNum = GameDataManager.getVali(G_DataType.PICKUP_ITEM_NUM);
-			if (num >= targetNum && tempCollectNum>= minStartNum)
+			collectedNum = GameDataManager.getVali(G_DataType.PICKUP_ITEM_NUM);
+			if (num >= targetNum && collectedNum>= minStartNum)
 			{
 				return true;
 			}
@@ -190,7 +190,7 @@ public class LevelModelManager : MonoBehaviour
 	{
 		if (type == LevelType.KillSpecialEnemy)
 		{
-			if (curNum >= targetNum && tempCollectNum < minStartNum)
+			if (curNum >= targetNum && collectedNum < minStartNum)
 			{
 				return true;
 			}
