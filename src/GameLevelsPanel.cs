@@ -55,7 +55,7 @@ int roleId=GameDataManager.getCurrentRoleId();if(randomTemp==1){int r=UnityEngin
 }
 public void ShowPushPetPanel(){AldeniaManager.instance.logSender.SendPageLog(false,"关卡列表界面","宠物按钮","");MusicManager.instance.PlayBtnClick();if(isFirstIn){isFirstIn=false;if(!PetManager.SharedPetManager().IsAllPetGot()){chongwulibao.Show(UIManager.instance.GetTopPanelZ()+1000);return;}}int firstPetID=(int)ItemID.飞天蜜蜂冲锋者;int mainPetCount=PetManager.SharedPetManager().GetPetCount();if(!PetManager.SharedPetManager().IsAllPetGot()){for(int i=firstPetID;i<firstPetID+mainPetCount;i++){
 if(ItemManager.instance.GetItem(i).Count<=0){PreviewPanel.Show(i,PreviewType.预览宠物,300,OpenUIFrom.GameLevels);return;}}}else{if(!PetManager.SharedPetManager().IsAllPetEvoleToMax()){for(int i=firstPetID;i<firstPetID+mainPetCount;i++){
-PetAttribute petAttri=PetManager.SharedPetManager().GetPetAttribute(i);if(petAttri.m_EvoLevel<petAttri.GetMaxEvoLevel()){PreviewPanel.Show(i,PreviewType.预览宠物,300,OpenUIFrom.GameLevels);return;}}}else{int peiId=UnityEngine.Random.Range(firstPetID,firstPetID+mainPetCount);PreviewPanel.Show(peiId,PreviewType.预览宠物,300,OpenUIFrom.GameLevels);return;}}}
+PetAttribute petAttri=PetManager.SharedPetManager().GetPetAttribute(i);if(petAttri.m_EvoLevel<petAttri.GetMaxEvoLevel()){PreviewPanel.Show(i,PreviewType.预览宠物,300,OpenUIFrom.GameLevels);return;}}}else{PreviewPanel.Show(UnityEngine.Random.Range(firstPetID,firstPetID+mainPetCount),PreviewType.预览宠物,300,OpenUIFrom.GameLevels);return;}}}
 public void ShowLotteryPanel(){AldeniaManager.instance.logSender.SendPageLog(false,"关卡列表界面","打开十连抽界面按钮","");MusicManager.instance.PlayBtnClick();UIManager.instance.ShowPanel("LotteryPanel",0);
 }
 public void ShowPkPanel(){}
