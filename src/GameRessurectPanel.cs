@@ -8,7 +8,7 @@ public GameObject vipRessurect;
 public void OnClose(){UIManager.instance.HidePanel(Name);if(LTUIInterface.instance.CurLevelType==LevelType.挑战){ChallengeResultPanel.Show(false,0);
 }else{GameResultUI.Show(-1);}}
 void Awake(){_instance=this;GameEventDispatcher.addListener("ItemCountChangeEvent",this.OnItemUnlockEvent);}void OnDestroy(){GameEventDispatcher.removeListener("ItemCountChangeEvent",this.OnItemUnlockEvent);}
-public void OnItemUnlockEvent(System.Object sender,GameEvent evt){if(!gameObject.activeSelf){return;}ItemCountChangeEvent eventData=evt as ItemCountChangeEvent;ItemID itemId=eventData.itemId;switch(itemId){case ItemID.Vip1:this.OnEnable();break;};}
+public void OnItemUnlockEvent(System.Object sender,GameEvent evt){if(!gameObject.activeSelf){return;}ItemCountChangeEvent eventData=evt as ItemCountChangeEvent;switch(eventData.itemId){case ItemID.Vip1:this.OnEnable();break;};}
 public GameObject BlackMask;public GameObject UpLevelBtn;public GameObject FuHuoBtn;
 public void ResetMaskAndFinger(){if(BlackMask.activeSelf){BlackMask.SetActive(false);fingerObj.transform.SetParent(FuHuoBtn.transform.parent);fingerObj.transform.localScale=Vector3.one;fingerObj.transform.localPosition=FuHuoBtn.transform.localPosition+new Vector3(110,-36,0);}}
 public void OnEnable(){CreateRoleModel();System.DateTime now=System.DateTime.Now;System.DateTime lastTime=VipManager.instance.LastFreeResurrectTime;

@@ -2,7 +2,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
 public class GameResultUI:MonoBehaviour{public const string Name="GameResultPanel";public Text restartText;public List<Image> stars;public CommonPushPanel pushPanel;
 public GameObject sucessObj;public GameObject failObj;private GameOverMessage overMessage;private PushMessage pushMessage;private bool isGetVipReward=false;public static GameResultUI instance;private int starIndex=0;
 void Awake(){instance=this;GameEventDispatcher.addListener("ItemCountChangeEvent",this.OnItemUnlockEvent);}void OnDestroy(){GameEventDispatcher.removeListener("ItemCountChangeEvent",this.OnItemUnlockEvent);}
-public void OnItemUnlockEvent(System.Object sender,GameEvent evt){if(instance.gameObject==null||!gameObject.activeSelf){return;}ItemCountChangeEvent eventData=evt as ItemCountChangeEvent;ItemID itemId=eventData.itemId;switch(itemId){case ItemID.Vip1:this.RefreshPage();break;};}
+public void OnItemUnlockEvent(System.Object sender,GameEvent evt){if(instance.gameObject==null||!gameObject.activeSelf){return;}ItemCountChangeEvent eventData=evt as ItemCountChangeEvent;switch(eventData.itemId){case ItemID.Vip1:this.RefreshPage();break;};}
 private int finalPoint=0;
 public static void Show(int point){UIManager.instance.ShowPanel(Name,0);instance.finalPoint=point;instance.AddCoin();instance.RefreshPage();}
 private void AddCoin(){HowinLog.Log("coin is"+LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币));ItemManager.instance.AddItem(ItemID.金币,LTUIInterface.instance.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币));}
