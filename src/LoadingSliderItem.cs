@@ -74,13 +74,13 @@ public class LoadingSliderItem : MonoBehaviour {
 
 	void moveF()
 	{
-		int b = ForeParts.GetSiblingIndex();
-		ForeParts.SetSiblingIndex(b+1);
+		int siblingIndex = ForeParts.GetSiblingIndex();
+		ForeParts.SetSiblingIndex(siblingIndex+1);
 	}
 
 	void moveB()
 	{
-		int b = ForeParts.GetSiblingIndex();
-		ForeParts.SetSiblingIndex(b-1);
+		int siblingIndex = ForeParts.GetSiblingIndex();
+		ForeParts.SetSiblingIndex(siblingIndex-1);
 	}
 }
