@@ -81,11 +81,11 @@ public class LoadingGameUI : MonoBehaviour {
 
 	private bool ShowLoginDay(){
 		string lastLoginDate = MD5Code.Decode(PlayerPrefs.GetString("loginDay", MD5Code.Encode("-1_0_0")));
-		string[] tt = lastLoginDate.Split(new char[]{'_'});
-		if(int.Parse(tt[0])!=DateTime.Now.Day){
+		string[] parts = lastLoginDate.Split(new char[]{'_'});
+		if(int.Parse(parts[0])!=DateTime.Now.Day){
 			return true;
 		}else{
-			if(int.Parse(tt[2])==0)
+			if(int.Parse(parts[2])==0)
 				return true;
 			return false;
 		}
