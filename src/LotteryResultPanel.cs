@@ -45,12 +45,12 @@ public class LotteryResultPanel : MonoBehaviour
     private bool isAni = false;
     IEnumerator ShowRewardList()
     {
-        int num = 1;
+        int rewardCount = 1;
 
         if (lotteryType == LotteryType.NORMAL)
         {
             MusicManager.instance.PlayDanChou();
-            num = 1;
+            rewardCount = 1;
             Vector3 pos = danPos;
             GameObject go = rewardContainer.AddChild(lotteryItemPrefab);
             go.transform.localScale = Vector3.one * 0.2f;
@@ -72,10 +72,10 @@ public class LotteryResultPanel : MonoBehaviour
             {
                 ItemManager.instance.AddItem(it.itemId, it.Count);
             }
-            num = 10;
+            rewardCount = 10;
             Vector3 pos = tenPos;
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < rewardCount; i++)
             {
                 GameObject go = rewardContainer.AddChild(lotteryItemPrefab);
                 go.transform.localScale = Vector3.one * 0.2f;
