@@ -72,7 +72,7 @@ public class LotteryResultPanel : MonoBehaviour
             {
                 ItemManager.instance.AddItem(it.itemId, it.Count);
             }
-            rewardCount = 10;
+            rewardCount = OpenEggManager.SuperCount;
             Vector3 pos = tenPos;
 
             for (int i = 0; i < rewardCount; i++)
