@@ -140,7 +140,7 @@ public class MonsterDropSpawn : SpawnBase
                 {
                     start = 1;
 
-                    UIManager.instance.CallPanelFunction("GameRunPanel", "PlayBingGanAni", 2 + "_" + ((int)pickupDatas[0].type + "_" + (int)(pickupDatas[0].num)));
+                    UIManager.instance.CallPanelFunction("GameRunPanel", "PlayBingGanAni", 2 + "_" + ((int)pickupDatas[0].type + "_" + pickupDatas[0].num));
                     UIManager.instance.GetPanel("GameRunPanel").SendMessage("ShowGold50", this.gameObject, SendMessageOptions.DontRequireReceiver);
                 }
                 break;
@@ -149,7 +149,7 @@ public class MonsterDropSpawn : SpawnBase
                 {
                     start = 1;
 
-                    UIManager.instance.CallPanelFunction("GameRunPanel", "PlayBingGanAni", 3 + "_" + ((int)pickupDatas[0].type + "_" + (int)(pickupDatas[0].num)));
+                    UIManager.instance.CallPanelFunction("GameRunPanel", "PlayBingGanAni", 3 + "_" + ((int)pickupDatas[0].type + "_" + pickupDatas[0].num));
                     UIManager.instance.GetPanel("GameRunPanel").SendMessage("ShowGold50", this.gameObject, SendMessageOptions.DontRequireReceiver);
                 }
                 break;
@@ -158,7 +158,7 @@ public class MonsterDropSpawn : SpawnBase
                 {
                     start = 1;
 
-                    UIManager.instance.CallPanelFunction("GameRunPanel", "PlayBingGanAni", 1 + "_" + ((int)pickupDatas[0].type + "_" + (int)(pickupDatas[0].num)));
+                    UIManager.instance.CallPanelFunction("GameRunPanel", "PlayBingGanAni", 1 + "_" + ((int)pickupDatas[0].type + "_" + pickupDatas[0].num));
                     UIManager.instance.GetPanel("GameRunPanel").SendMessage("ShowGold50", this.gameObject, SendMessageOptions.DontRequireReceiver);
                 }
                 break;
@@ -187,7 +187,7 @@ public class MonsterDropSpawn : SpawnBase
     {
         if (particle != null && !QualityManager.isLow)
         {
-            GameObject bubble = (GameObject)Instantiate(particle, transform.position, transform.rotation);
+            GameObject bubble = Instantiate(particle, transform.position, transform.rotation);
             bubble.transform.parent = playerTransform;
             Destroy(bubble, 1);
         }

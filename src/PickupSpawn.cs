@@ -180,7 +180,7 @@ public class PickupSpawn : SpawnBase
     {
         if (particle != null && !QualityManager.isLow)
         {
-            GameObject bubble = (GameObject)Instantiate(particle, transform.position, transform.rotation);
+            GameObject bubble = Instantiate(particle, transform.position, transform.rotation);
             bubble.transform.parent = playerTransform;
             Destroy(bubble, 1);
         }
