@@ -82,12 +82,12 @@ public class MonsterDropSpawn : SpawnBase
 
     void MagnetMove()
     {
-        float Distance = distance / maxDistance;
+        float distanceRatio = distance / maxDistance;
         //               速度变化     最大       加速度
         speed = Mathf.SmoothDamp(speed, maxSpeed, ref velocity, 0.5f);
         distance -= Time.deltaTime * speed;
         tempPos = playerTransform.position - moveDirect * distance;
-        tempPos.y = startY + yOffset * Mathf.Sin((1f - Distance) * 0.5f * Mathf.PI) + 10 * Mathf.Sin((1f - Distance) * Mathf.PI);
+        tempPos.y = startY + yOffset * Mathf.Sin((1f - distanceRatio) * 0.5f * Mathf.PI) + 10 * Mathf.Sin((1f - distanceRatio) * Mathf.PI);
         transform.position = tempPos;
         if (distance < destroyDis)
         {
