@@ -155,14 +155,12 @@ public class PickupSpawn : SpawnBase
 
     void AddPickupData()
     {
-        int start = 0;
-
         if (MusicManager.instance != null)
         {
             MusicManager.instance.PlayCoin();
         }
 
-        for (int i = start; i < pickupDatas.Length; i++)
+        for (int i = 0; i < pickupDatas.Length; i++)
         {
             GameDataManager.addVal(pickupDatas[i].type, pickupDatas[i].num);
             if (GameControl.Instance.isLevelMode)
