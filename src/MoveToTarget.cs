@@ -73,12 +73,9 @@ public class MoveToTarget : MonoBehaviour
     {
         if (speed > 5)
         {
-            Vector3 p1 = start;
-            moveTime = Vector3.Dot(target - p1, (new Vector3(target.x, 0, target.z) - new Vector3(p1.x, 0, p1.z)).normalized) / speed;
-            float t1 = moveTime;
-            float deltaY = target.y - p1.y;
-            float v1y = gravity * t1 * 0.5f + deltaY / t1;
-            return v1y;
+            moveTime = Vector3.Dot(target - start, (new Vector3(target.x, 0, target.z) - new Vector3(start.x, 0, start.z)).normalized) / speed;
+            float deltaY = target.y - start.y;
+            return gravity * moveTime * 0.5f + deltaY / moveTime;
         }
         return 0;
     }
