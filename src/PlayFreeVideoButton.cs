@@ -24,12 +24,12 @@ public class PlayFreeVideoButton : MonoBehaviour
 			{
 				if(giveDiamondNum != 0)
 				{
-					ItemManager.instance.AddItem(1, giveDiamondNum);
+					ItemManager.instance.AddItem(ItemID.Diamond, giveDiamondNum);
                     UIManager.instance.showAlertTip("恭喜获得" + giveDiamondNum + "个钻石");
 				}
 				if(giveCoinNum != 0)
 				{
-					ItemManager.instance.AddItem(2, giveCoinNum);
+					ItemManager.instance.AddItem(ItemID.Coin, giveCoinNum);
                     UIManager.instance.showAlertTip("恭喜获得" + giveCoinNum + "个金币");
 				}
 
