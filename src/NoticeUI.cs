@@ -23,7 +23,7 @@ public class NoticeUI : MonoBehaviour
     public PlayFreeVideoButton getFreeItemBtn;
 
     public Text getFreeBtnText;
-    bool flag = false;
+    bool answered = false;
 
     public static void Show(string message, CallBack_Void_B callback, PayConfigItem payItem, bool showCurrency, int depth = 0)
     {
@@ -39,7 +39,7 @@ public class NoticeUI : MonoBehaviour
 
     void ShowPage(string message, CallBack_Void_B callback, PayConfigItem payItem, bool showCurrency)
     {
-        flag = false;
+        answered = false;
         labMessage.text = message;
         this.callback = callback;
 
@@ -67,7 +67,7 @@ public class NoticeUI : MonoBehaviour
 
     public void OnConfirm()
     {
-        flag = true;
+        answered = true;
         UIManager.instance.HidePanel(Name, false);
         if (callback != null)
         {
@@ -78,7 +78,7 @@ public class NoticeUI : MonoBehaviour
     public void Close()
     {
         MusicManager.instance.PlayBtnClick();
-        flag = true;
+        answered = true;
         if (callback != null)
         {
             callback(false);
@@ -102,7 +102,7 @@ public class NoticeUI : MonoBehaviour
     IEnumerator closeDelay()
     {
         yield return new WaitForSeconds(tempDelayTime);
-        if (!flag)
+        if (!answered)
         {
             if (callback != null)
             {
@@ -130,7 +130,7 @@ public class NoticeUI : MonoBehaviour
     void ShowPage(string message, string _btnLabel, CallBack_Void_B callback, PayConfigItem payItem, bool showCurrency,
         int itemId)
     {
-        flag = false;
+        answered = false;
         labMessage.text = message;
         this.callback = callback;
 
