@@ -27,14 +27,14 @@ public class PetDowlandUI : MonoBehaviour {
         newPet.transform.localScale = Vector3.one;
         newPet.transform.localPosition = Vector3.zero;
 
-        SkeletonAnimation tSa = newPet.GetComponent<SkeletonAnimation>();
+        SkeletonAnimation skeletonAnimation = newPet.GetComponent<SkeletonAnimation>();
         if (petId == 33)
         {
-            tSa.state.SetAnimation(0, "daiji2", true);
+            skeletonAnimation.state.SetAnimation(0, "daiji2", true);
         }
         else
         { 
-            tSa.state.SetAnimation(0, "daiji", true);
+            skeletonAnimation.state.SetAnimation(0, "daiji", true);
         }
 
         return newPet;
