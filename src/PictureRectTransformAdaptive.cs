@@ -16,8 +16,8 @@ public class PictureRectTransformAdaptive:MonoBehaviour
 	bool is_Ipad = false;
 	void Awake ()
 	{
-		float scale = (float)Screen.height/(float)Screen.width;
-		if (scale >= 1.3f && scale<1.7f)
+		float aspect = (float)Screen.height/(float)Screen.width;
+		if (aspect >= 1.3f && aspect<1.7f)
 		{
 			transform.localScale = m_IpadSize;
 			transform.localPosition = m_IpadPos;
