@@ -42,7 +42,7 @@ public class PauseUI : MonoBehaviour
         if (health == 0)
         {
             int roleId = GameDataManager.getCurrentRoleId();
-            health = (int)(RoleManager.instance.getRoleLevelAttr(roleId, ItemManager.instance.GetItem(roleId).Level)).blood;
+            health = RoleManager.instance.getRoleLevelAttr(roleId, ItemManager.instance.GetItem(roleId).Level).blood;
         }
 
         currentDistance.text = health + "";
