@@ -76,14 +76,14 @@ public class OpenEggManager
         {
             total += e.weight;
         }
-        int r = Random.Range(0, total);
+        int roll = Random.Range(0, total);
         foreach (LotteryEntry e in pool.items)
         {
-            if (r < e.weight)
+            if (roll < e.weight)
             {
                 return ItemManager.instance.CloneItem(e.itemId, e.count);
             }
-            r -= e.weight;
+            roll -= e.weight;
         }
         LotteryEntry last = pool.items[pool.items.Count - 1];
         return ItemManager.instance.CloneItem(last.itemId, last.count);
