@@ -106,7 +106,7 @@ public class PauseUI : MonoBehaviour
 
             UIDemo1SceneMgr.instance.Reset();
 
-            LoadGameSceneUI.Show(false, 1);
+            LoadGameSceneUI.Show(false, LoadSceneType.主界面加载游戏主界面);
         }
     }
 
