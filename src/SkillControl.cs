@@ -118,7 +118,7 @@ public class SkillControl : MonoBehaviour
 				if(gameEvent.skillType == SkillType.GrowUp) {
 						if(magicEffectObj!=null)Destroy(magicEffectObj);
 						
-						magicEffectObj = Instantiate(MagicEffectPrefab,Vector3.zero,Quaternion.identity) as GameObject; 
+						magicEffectObj = Instantiate(MagicEffectPrefab,Vector3.zero,Quaternion.identity); 
 						if(playerContainer.petModelCtrl!= null)
 						magicEffectObj.transform.parent = playerContainer.transform;
 						else
@@ -187,7 +187,7 @@ public class SkillControl : MonoBehaviour
 				
 				if(magnetEffectObj!=null)Destroy(magnetEffectObj);
 				
-				magnetEffectObj = Instantiate(SpeedUpEffectPrefab,Vector3.zero,Quaternion.identity) as GameObject; 
+				magnetEffectObj = Instantiate(SpeedUpEffectPrefab,Vector3.zero,Quaternion.identity); 
 				if(playerContainer.petModelCtrl!= null)
 				magnetEffectObj.transform.parent = playerContainer.petModelCtrl.transform;
 
@@ -219,7 +219,7 @@ public class SkillControl : MonoBehaviour
 						StartFly(evt.duration,2);
 						break;
 				case PropSpawnType.PetItem:
-						onGotPetProp((int)(Mathf.FloorToInt(evt.duration)-1 )); //pet id
+						onGotPetProp(Mathf.FloorToInt(evt.duration)-1 ); //pet id
 						break;
 				case PropSpawnType.SkillItem:
 						GameEventDispatcher.dispatcherEvent(this,new PickUpPropEvent(4));
@@ -340,7 +340,7 @@ public class SkillControl : MonoBehaviour
 				{
 				if(magnetEffectObj!=null)Destroy(magnetEffectObj);
 				
-				magnetEffectObj = Instantiate(MagnetEffectPrefab,Vector3.zero,Quaternion.identity) as GameObject; 
+				magnetEffectObj = Instantiate(MagnetEffectPrefab,Vector3.zero,Quaternion.identity); 
 				if(playerContainer.petModelCtrl!= null)
 				magnetEffectObj.transform.parent = playerContainer.PetContainer.transform;
 				magnetEffectObj.transform.localPosition = new Vector3(0.6439494f,0.1308687f,0.09444891f);
@@ -361,7 +361,7 @@ public class SkillControl : MonoBehaviour
 				
 				if(shieldParticle)Destroy(shieldParticle);
 				
-				shieldParticle = (GameObject)Instantiate (ShieldPrefab);
+				shieldParticle = Instantiate (ShieldPrefab);
 
 				shieldParticle.transform.parent = trans;
 				shieldParticle.transform.localPosition = new Vector3 (0f, 0.83f, 0f);
@@ -378,7 +378,7 @@ public class SkillControl : MonoBehaviour
 
 		public void CleanObstacle () { 
 				
-				GameObject prefab = (GameObject)Instantiate (CleanObstaclePrefab);
+				GameObject prefab = Instantiate (CleanObstaclePrefab);
 				prefab.transform.position = trans.position;
 				prefab.transform.rotation = trans.rotation;
 				endSkill(SkillType.CLEANOBSTACLE);
@@ -589,7 +589,7 @@ public class SkillControl : MonoBehaviour
 				Master.GameState = GameState.Running;
 				if (null != CleanObstaclePrefab)
 				{
-						GameObject prefab = (GameObject)Instantiate (CleanObstaclePrefab);
+						GameObject prefab = Instantiate (CleanObstaclePrefab);
 						prefab.transform.position = trans.position;
 						prefab.transform.rotation = trans.rotation;
 
@@ -612,7 +612,7 @@ public class SkillControl : MonoBehaviour
 				Master.GameState = GameState.Running;
 				if (null != CleanObstaclePrefab)
 				{
-						GameObject prefab = (GameObject)Instantiate (CleanObstaclePrefab);
+						GameObject prefab = Instantiate (CleanObstaclePrefab);
 						prefab.transform.position = trans.position;
 						prefab.transform.rotation = trans.rotation;
 						
