@@ -378,9 +378,9 @@ public class SkillControl : MonoBehaviour
 
 		public void CleanObstacle () { 
 				
-				GameObject prefab = Instantiate (CleanObstaclePrefab);
-				prefab.transform.position = trans.position;
-				prefab.transform.rotation = trans.rotation;
+				GameObject cleanObstacle = Instantiate (CleanObstaclePrefab);
+				cleanObstacle.transform.position = trans.position;
+				cleanObstacle.transform.rotation = trans.rotation;
 				endSkill(SkillType.CLEANOBSTACLE);
 		}
 
@@ -589,17 +589,17 @@ public class SkillControl : MonoBehaviour
 				Master.GameState = GameState.Running;
 				if (null != CleanObstaclePrefab)
 				{
-						GameObject prefab = Instantiate (CleanObstaclePrefab);
-						prefab.transform.position = trans.position;
-						prefab.transform.rotation = trans.rotation;
+						GameObject cleanObstacle = Instantiate (CleanObstaclePrefab);
+						cleanObstacle.transform.position = trans.position;
+						cleanObstacle.transform.rotation = trans.rotation;
 
-						ShowSkillMoveCtr ssmc = prefab.GetComponent<ShowSkillMoveCtr>();
+						ShowSkillMoveCtr ssmc = cleanObstacle.GetComponent<ShowSkillMoveCtr>();
 						if (null != ssmc)
 						{
 								DestroyImmediate(ssmc);
 						}
 
-						CleanObstacleItem coi = prefab.GetComponent<CleanObstacleItem>();
+						CleanObstacleItem coi = cleanObstacle.GetComponent<CleanObstacleItem>();
 						if (null != coi)
 						{
 								coi.Init(0, 2.5f);
@@ -612,17 +612,17 @@ public class SkillControl : MonoBehaviour
 				Master.GameState = GameState.Running;
 				if (null != CleanObstaclePrefab)
 				{
-						GameObject prefab = Instantiate (CleanObstaclePrefab);
-						prefab.transform.position = trans.position;
-						prefab.transform.rotation = trans.rotation;
+						GameObject cleanObstacle = Instantiate (CleanObstaclePrefab);
+						cleanObstacle.transform.position = trans.position;
+						cleanObstacle.transform.rotation = trans.rotation;
 						
-						ShowSkillMoveCtr ssmc = prefab.GetComponent<ShowSkillMoveCtr>();
+						ShowSkillMoveCtr ssmc = cleanObstacle.GetComponent<ShowSkillMoveCtr>();
 						if (null != ssmc)
 						{
 								DestroyImmediate(ssmc);
 						}
 						
-						CleanObstacleItem coi = prefab.GetComponent<CleanObstacleItem>();
+						CleanObstacleItem coi = cleanObstacle.GetComponent<CleanObstacleItem>();
 						if (null != coi)
 						{
 								coi.Init(0, 2.5f);
