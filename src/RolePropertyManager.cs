@@ -142,7 +142,7 @@ public class RolePropertyManager : MonoBehaviour
     public GameObject GetRolePropertyPrefab(Transform parentPos = null)
     {
         GameObject prefab = Resources.Load("UI/RolePropertyPrefab") as GameObject;
-        GameObject propertyGo = Instantiate(prefab) as GameObject;
+        GameObject propertyGo = Instantiate(prefab);
         if (parentPos != null)
         {
             propertyGo.transform.parent = parentPos;

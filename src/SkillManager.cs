@@ -47,7 +47,7 @@ public class SkillManager : MonoBehaviour
         cg = null;
         if (skillCGPrefab != null)
         {
-            cg = (GameObject)Instantiate(skillCGPrefab);
+            cg = Instantiate(skillCGPrefab);
         }
         yield return new WaitForSeconds(skillCGTime);
         if (cg != null)
