@@ -24,7 +24,7 @@ public class PreviewBox : MonoBehaviour
         UIAnimatorControl ani = ShowRoleModel(roleId);
         if (ani != null)
         {
-            ani.PlaySelect(roleId - 100);
+            ani.PlaySelect(roleId - RoleManager.RoleStartId);
         }
     }
 

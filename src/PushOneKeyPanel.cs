@@ -88,7 +88,7 @@ public class PushOneKeyPanel : MonoBehaviour
         GameObject roleObject = UI_TransformExtension.AddChild(RolePos, RoleManager.instance.GetRoleModelWithWeapon(roleId), 1f);
         UI_TransformExtension.SetRecursivelyLayer(roleObject, LayerMask.NameToLayer("UI"));
         UIAnimatorControl animator = roleObject.GetComponent<UIAnimatorControl>();
-        animator.PlaySelect(roleId - 100, true, true, true);
+        animator.PlaySelect(roleId - RoleManager.RoleStartId, true, true, true);
 
         UI_TransformExtension.DeleteAllChild(WeaponPos);
         int temId = EquipManagerV2.instance.GetEquipidByRole(roleId);

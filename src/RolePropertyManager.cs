@@ -276,7 +276,7 @@ public class RolePropertyManager : MonoBehaviour
         for (int i = 0; i < 6; i++)
         {
             RolePropertyConfig roleConfig = new RolePropertyConfig();
-            roleConfig.roleId = 100 + i;
+            roleConfig.roleId = RoleManager.RoleStartId + i;
             List<LevelPropertyConfig> pConfig = new List<LevelPropertyConfig>();
             for (int j = 0; j < 30; j++)
             {

@@ -93,9 +93,9 @@ public class StartSceneCtrl : MonoBehaviour
     }
     private void CreateRoles(int roleIndex = 0)
     {
-        if (roleIndex >= 100)
+        if (roleIndex >= RoleManager.RoleStartId)
         {
-            roleIndex -= 100;
+            roleIndex -= RoleManager.RoleStartId;
         }
         this.roleIndex = roleIndex;
         if (player1 != null)
@@ -174,7 +174,7 @@ public class StartSceneCtrl : MonoBehaviour
 
     IEnumerator PlayZoomIn()
     {
-        int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - 100;
+        int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - RoleManager.RoleStartId;
         yield return null;
         int tempNum;
         if (isCameraMove)
@@ -439,7 +439,7 @@ public class StartSceneCtrl : MonoBehaviour
     }
     Vector3 GetRoleCameraPosition()
     {
-        int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - 100;
+        int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - RoleManager.RoleStartId;
         int tempNum;
         if (isCameraMove)
         {
@@ -463,7 +463,7 @@ public class StartSceneCtrl : MonoBehaviour
         new Vector3(334.804f,131.649f,358.679f)};
     Quaternion GetRoleCameraRotation()
     {
-        int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - 100;
+        int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - RoleManager.RoleStartId;
         int tempNum;
         if (isCameraMove)
         {
