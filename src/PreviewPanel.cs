@@ -181,7 +181,7 @@ public class PreviewPanel : MonoBehaviour {
                 break;
             case PreviewType.预览宠物:
                 DemoSceneManager.instance.PrevBox.ShowPet(tItemId);
-                StartCoroutine(PlayPreviewAudio("宠物技能音效组", tItemId - 31, petAudioWaitTime[tItemId - 31]));
+                StartCoroutine(PlayPreviewAudio("宠物技能音效组", tItemId - PetManager.PetStartId, petAudioWaitTime[tItemId - PetManager.PetStartId]));
                 break;
             case PreviewType.预览武器:
                 DemoSceneManager.instance.PrevBox.ShowWeapon(tItemId);

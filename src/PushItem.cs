@@ -227,7 +227,7 @@ public class PushItem
 				ids = PetManager.SharedPetManager().GetUnMaxPetIds();
 				break;
             case (int)PushType.VIP:
-				ids.Add(803);
+				ids.Add((int)ItemID.VIP);
 				break;
 
                 
@@ -266,17 +266,17 @@ public class PushItem
 	      (pushType == (int)PushType.DeviceUpgrade))
 		{
 			int role = GameDataManager.getCurrentRoleId();
-			return role - 100 + 300;
+			return role - RoleManager.RoleStartId + 300;
 		}
 		else if ((pushType == (int)PushType.WeaponUpgrade) ||
 	      (pushType == (int)PushType.WeaponReplace))
 		{
 			int role = GameDataManager.getCurrentRoleId();
-			return role - 100 + 850;
+			return role - RoleManager.RoleStartId + 850;
 		}
 		else if (pushType == (int)PushType.PetReplace)
 		{
-			for (int i = 31; i < 31 + PetManager.SharedPetManager().GetPetCount(); i++)
+			for (int i = PetManager.PetStartId; i < PetManager.PetStartId + PetManager.SharedPetManager().GetPetCount(); i++)
 			{
 				if (ItemManager.instance.GetItem(i).Count <= 0)
 					return i;
@@ -288,7 +288,7 @@ public class PushItem
 		}
 		else if (pushType == (int)PushType.VIP)
 		{
-			return 803;
+			return (int)ItemID.VIP;
 		}
 		return 0;
 	}
