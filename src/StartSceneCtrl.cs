@@ -29,7 +29,7 @@ public class StartSceneCtrl : MonoBehaviour
     /// <summary>
     /// 播放动画组件
     /// </summary>
-    UIAnimatorControl anima1;
+    UIAnimatorControl roleAnimator;
 
     bool isLookRide = false;
 
@@ -100,28 +100,28 @@ public class StartSceneCtrl : MonoBehaviour
         this.roleIndex = roleIndex;
         if (player1 != null)
         {
-            anima1 = player1.GetComponent<UIAnimatorControl>();
-            anima1.ShowEffect();
+            roleAnimator = player1.GetComponent<UIAnimatorControl>();
+            roleAnimator.ShowEffect();
             if (!isLeftClick)
             {
                 if (roleIndex == 0)
                 {
-                    anima1.PlaySelect(4, !isLeftClick);
+                    roleAnimator.PlaySelect(4, !isLeftClick);
                 }
                 else
                 {
-                    anima1.PlaySelect(roleIndex - 1, !isLeftClick);
+                    roleAnimator.PlaySelect(roleIndex - 1, !isLeftClick);
                 }
             }
             else
             {
                 if (roleIndex == 4)
                 {
-                    anima1.PlaySelect(0, !isLeftClick);
+                    roleAnimator.PlaySelect(0, !isLeftClick);
                 }
                 else
                 {
-                    anima1.PlaySelect(roleIndex + 1, !isLeftClick);
+                    roleAnimator.PlaySelect(roleIndex + 1, !isLeftClick);
                 }
             }
         }
@@ -134,9 +134,9 @@ public class StartSceneCtrl : MonoBehaviour
         StartCoroutine("DestroyPlayer");
         AddChildToParent(player2.transform, Boat.transform.FindChild("pos1"));
         player2.transform.localPosition = Vector3.zero;
-        anima1 = player2.AddComponent<UIAnimatorControl>();
-        anima1.ShowEffect();
-        anima1.PlaySelect(roleIndex, isLeftClick, true);
+        roleAnimator = player2.AddComponent<UIAnimatorControl>();
+        roleAnimator.ShowEffect();
+        roleAnimator.PlaySelect(roleIndex, isLeftClick, true);
     }
 
     IEnumerator DestroyPlayer()
@@ -164,7 +164,7 @@ public class StartSceneCtrl : MonoBehaviour
 
 	public void PlaySingleSelect()
 	{
-		anima1.PlaySelect (roleIndex, true, true);
+		roleAnimator.PlaySelect (roleIndex, true, true);
 	}
 
 	void BackZoomIn()
@@ -176,14 +176,14 @@ public class StartSceneCtrl : MonoBehaviour
     {
         int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - RoleManager.RoleStartId;
         yield return null;
-        int tempNum;
+        int cameraIndex;
         if (isCameraMove)
         {
-            tempNum = roleIndex % 4;
+            cameraIndex = roleIndex % 4;
         }
         else
         {
-            tempNum = 0;
+            cameraIndex = 0;
         }
         if (LTUIInterface.instance.IsCgStartPlay)
         {
@@ -268,9 +268,9 @@ public class StartSceneCtrl : MonoBehaviour
     {
         Destroy(Pet);
         Pet = PetModelManager.SharedPetModelManager().GetPetModel(id, ModelType.PetModel);
-        GameObject g = transform.FindChild("Pet/PetPosition").gameObject;
+        GameObject petPosition = transform.FindChild("Pet/PetPosition").gameObject;
         StartCoroutine("ChangeDress", id);
-        AddChildToParent(Pet.transform, g.transform);
+        AddChildToParent(Pet.transform, petPosition.transform);
         Pet.transform.localPosition = new Vector3(0, 0, 0);
         if (Pet.name == "PetEgg")
         {
@@ -440,16 +440,16 @@ public class StartSceneCtrl : MonoBehaviour
     Vector3 GetRoleCameraPosition()
     {
         int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - RoleManager.RoleStartId;
-        int tempNum;
+        int cameraIndex;
         if (isCameraMove)
         {
-            tempNum = roleIndex % 4;
+            cameraIndex = roleIndex % 4;
         }
         else
         {
-            tempNum = 0;
+            cameraIndex = 0;
         }
-        return playerCameraPosition[tempNum].localPosition;
+        return playerCameraPosition[cameraIndex].localPosition;
     }
 
     public Vector3[] lookPositions = {new Vector3(-2.729f,4.187f,13.5806f),
@@ -464,16 +464,16 @@ public class StartSceneCtrl : MonoBehaviour
     Quaternion GetRoleCameraRotation()
     {
         int roleIndex = LTUIInterface.instance.GetSelectedRoleId() - RoleManager.RoleStartId;
-        int tempNum;
+        int cameraIndex;
         if (isCameraMove)
         {
-            tempNum = roleIndex % 4;
+            cameraIndex = roleIndex % 4;
         }
         else
         {
-            tempNum = 0;
+            cameraIndex = 0;
         }
-        return playerCameraPosition[tempNum].localRotation;
+        return playerCameraPosition[cameraIndex].localRotation;
     }
 
     public void PlayChoiceAnim(GameObject player)
