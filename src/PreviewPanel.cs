@@ -102,8 +102,8 @@ public class PreviewPanel : MonoBehaviour {
         }
         else
         {
-            PetAttribute tEA = PetManager.SharedPetManager().GetPetAttribute(tItemId);
-            if (tEA.m_EvoLevel < tEA.GetMaxEvoLevel())
+            PetAttribute tPA = PetManager.SharedPetManager().GetPetAttribute(tItemId);
+            if (tPA.m_EvoLevel < tPA.GetMaxEvoLevel())
             {
                 BtnText.text = LanguageManager.GetString("一键进化");
                 BuyPrice.Refresh(getPriceId());
