@@ -91,8 +91,8 @@ public class PushOneKeyPanel : MonoBehaviour
         animator.PlaySelect(roleId - RoleManager.RoleStartId, true, true, true);
 
         UI_TransformExtension.DeleteAllChild(WeaponPos);
-        int temId = EquipManagerV2.instance.GetEquipidByRole(roleId);
-        GameObject weapon = EquipManagerV2.instance.GetEquipModel(temId, WeaponPos);
+        int equipId = EquipManagerV2.instance.GetEquipidByRole(roleId);
+        GameObject weapon = EquipManagerV2.instance.GetEquipModel(equipId, WeaponPos);
         UI_TransformExtension.SetRecursivelyLayer(weapon, LayerMask.NameToLayer("UI"));
         UIWeaponModelController mController = weapon.GetComponent<UIWeaponModelController>();
         mController.SetPars(false);
