@@ -297,14 +297,14 @@ public class RolePropertyManager : MonoBehaviour
                 pConfig.Add(myNodeConfig);
             }
             roleConfig.pConfigs = pConfig;
-            PropertyUnlockLevel myunleve = new PropertyUnlockLevel();
-            myunleve.attackUnlockLevel = 0;
-            myunleve.coinAdditionUnlockLevel = 10;
-            myunleve.critDemageUnlockLevel = 5;
-            myunleve.critRateUnlockLevel = 5;
-            myunleve.propDuratuonUnlockLevel = 20;
+            PropertyUnlockLevel unlockLevels = new PropertyUnlockLevel();
+            unlockLevels.attackUnlockLevel = 0;
+            unlockLevels.coinAdditionUnlockLevel = 10;
+            unlockLevels.critDemageUnlockLevel = 5;
+            unlockLevels.critRateUnlockLevel = 5;
+            unlockLevels.propDuratuonUnlockLevel = 20;
 
-            roleConfig.unLevel = myunleve;
+            roleConfig.unLevel = unlockLevels;
             rConfig.Add(roleConfig);
         }
         FileUtil.writeConfigToFile<List<RolePropertyConfig>>("RolePropertysConfig", rConfig, false);
