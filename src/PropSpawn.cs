@@ -7,9 +7,9 @@ public class PropSpawn : SpawnBase
 {
     public PropSpawnType propType;
 
-    void OnTriggerEnter(Collider player)
+    void OnTriggerEnter(Collider other)
     {
-        if (player.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             GameEventDispatcher.dispatcherEvent(this, new CharacterGetPropEvent(propType, duration));
             SpawnManager.Instance.AddObjectToPool(gameObject);
