@@ -51,11 +51,11 @@ public class StoreUI : MonoBehaviour
 
     private void OnEnable()
     {
-        int tList = 0;
+        int shownCount = 0;
         foreach (StoreItem storeItem in storeItems)
         {
             storeItem.Init();
-            tList++;
+            shownCount++;
             if (storeItem.Is_Gift && storeItem.m_GiftID == 1021)
             {
                 if(DataController.IsShowSuperPrivilegeGift() && !DataController.IsSuperPrivilegeBought())
@@ -65,13 +65,13 @@ public class StoreUI : MonoBehaviour
                 else
                 {
                     storeItem.gameObject.SetActive(false);
-                    tList--;
+                    shownCount--;
                 }
                 
             }
         }
 
-        if(tList > m_PageCount)
+        if(shownCount > m_PageCount)
         {
             objLeftBtn.SetActive(true);
             objRightBtn.SetActive(true);
