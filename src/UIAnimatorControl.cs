@@ -184,15 +184,14 @@ public partial class UIAnimatorControl : MonoBehaviour
         PlayPlayerNewSkillAni();
     }
 
-    private bool fixFlag = false;
+    private bool rolePosFixed = false;
 
     void PlayPlayerNewSkillAni()
     {
-        if (!fixFlag)
+        if (!rolePosFixed)
         {
-            fixFlag = true;
-            Vector3 vv = animator.gameObject.transform.localPosition;
-            animator.gameObject.transform.localPosition = vv + fixSkillRolePos;
+            rolePosFixed = true;
+            animator.gameObject.transform.localPosition = animator.gameObject.transform.localPosition + fixSkillRolePos;
         }
         if (DeviceSkillPref != null)//有技能动作
         {
@@ -408,9 +407,9 @@ public partial class UIAnimatorControl : MonoBehaviour
     {
         if (rolePars != null)
         {
-            foreach (var i in rolePars)
+            foreach (var par in rolePars)
             {
-                i.SetActive(true);
+                par.SetActive(true);
             }
         }
     }
@@ -420,9 +419,9 @@ public partial class UIAnimatorControl : MonoBehaviour
     {
         if (rolePars != null)
         {
-            foreach (var i in rolePars)
+            foreach (var par in rolePars)
             {
-                i.SetActive(false);
+                par.SetActive(false);
             }
         }
     }
@@ -461,9 +460,9 @@ public partial class UIAnimatorControl : MonoBehaviour
         }
         if (rolePars != null)
         {
-            foreach (var j in rolePars)
+            foreach (var par in rolePars)
             {
-                j.SetActive(false);
+                par.SetActive(false);
             }
         }
     }
