@@ -207,9 +207,8 @@ public partial class UIAnimatorControl : MonoBehaviour
     {
         foreach (var item in roleParticleConfigs)
         {
-            RoleParticleConfig itemPar = item;
-            yield return new WaitForSeconds(itemPar.time);
-            CreateParticle(itemPar);
+            yield return new WaitForSeconds(item.time);
+            CreateParticle(item);
         }
         yield return new WaitForSeconds(DeviceSkillCreateDelay);
         if (DeviceSkillPref != null)
@@ -285,7 +284,7 @@ public partial class UIAnimatorControl : MonoBehaviour
 
     private void CreateParticle(RoleParticleConfig particleConfig)
     {
-        var p = (GameObject)UnityEngine.Object.Instantiate(particleConfig.effect_p, particleConfig.parent_t.position, particleConfig.effect_p.transform.rotation);
+        var p = UnityEngine.Object.Instantiate(particleConfig.effect_p, particleConfig.parent_t.position, particleConfig.effect_p.transform.rotation);
         p.transform.rotation *= Quaternion.Euler(transform.localEulerAngles);
         if (particleConfig.isFollow)
         {
@@ -638,7 +637,7 @@ public partial class UIAnimatorControl : MonoBehaviour
         {
             Destroy(effect);
         }
-        effect = Instantiate(oriGo) as GameObject;
+        effect = Instantiate(oriGo);
         effect.transform.parent = transform;
         effect.transform.localScale = Vector3.one;
         effect.transform.localPosition = Vector3.zero;
