@@ -545,8 +545,8 @@ public partial class UIAnimatorControl : MonoBehaviour
         }
         if (animator != null)
         {
-            if (roleId >= 100)
-                roleId = roleId - 100;
+            if (roleId >= RoleManager.RoleStartId)
+                roleId = roleId - RoleManager.RoleStartId;
             animator.SetInteger("UpRoleID", roleId);
             animator.SetTrigger("UI_IsPlayUpgradeIdle");
         }
@@ -564,8 +564,8 @@ public partial class UIAnimatorControl : MonoBehaviour
     {
         if (animator != null)
         {
-            if (roleId >= 100)
-                roleId = roleId - 100;
+            if (roleId >= RoleManager.RoleStartId)
+                roleId = roleId - RoleManager.RoleStartId;
             animator.SetInteger("UpRoleID", roleId);
             animator.SetTrigger("UI_IsPlayUpgrade");
         }
