@@ -438,15 +438,15 @@ public class UIFightValuePanel : MonoBehaviour
             return;
 
 		    ItemUpgradeEvent ievt = (ItemUpgradeEvent)evt;
-            Item temp = ItemManager.instance.GetItem(ievt.itemId);
+            Item item = ItemManager.instance.GetItem(ievt.itemId);
 
-            if (temp.tag == "role")
+            if (item.tag == "role")
             {
                 DemoSceneManager.instance.ShowRoleUpgrade(this.roleId);
                 UIManager.instance.showMyTips("人物已满级！");
                 instance.RefreshPage();
             }
-            if (temp.tag == "device")
+            if (item.tag == "device")
             {
                 UIManager.instance.showMyTips("已满级！");
                 instance.RefreshPage();
