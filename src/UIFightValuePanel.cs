@@ -103,7 +103,7 @@ public class UIFightValuePanel : MonoBehaviour
 		GameEventDispatcher.removeListener("EquipUpgradeEvent", this.OnWeaponUpgrade);
     }
 
-    public static void Show(int _roleId=100,bool showStartUI=false)
+    public static void Show(int _roleId=RoleManager.RoleStartId,bool showStartUI=false)
     {
         DemoSceneManager.instance.ToggleCameraAni(true,true);
         UIManager.instance.ShowPanel(Name, UIManager.instance.GetTopPanelZ() + 200);
@@ -178,7 +178,7 @@ public class UIFightValuePanel : MonoBehaviour
         RefreshPage();
         StartCoroutine("showBtnDelay");
 
-        int id = roleId - 100 + 500;
+        int id = roleId - RoleManager.RoleStartId + 500;
       
 		BtnRotate.SetActive(ItemManager.instance.GetItem(id).Count>0);
     }
@@ -381,7 +381,7 @@ public class UIFightValuePanel : MonoBehaviour
     {
         MusicManager.instance.PlayBtnClick();
         DemoSceneManager.instance.ClearPos();
-        PetChooseUI.Show(31, OpenUIFrom.UIFight, 0, null);
+        PetChooseUI.Show(PetManager.PetStartId, OpenUIFrom.UIFight, 0, null);
         UIFightValuePanel.Hide();
         DemoSceneManager.instance.ToggleCameraAni(false,false);
     }
@@ -390,7 +390,7 @@ public class UIFightValuePanel : MonoBehaviour
     {
         MusicManager.instance.PlayBtnClick();
         UIFightValuePanel.Hide();       
-        DemoWeaponUI.Show(roleId - 100 + 850, OpenUIFrom.UIFight, 0, null);
+        DemoWeaponUI.Show(roleId - RoleManager.RoleStartId + EquipManagerV2.instance.EquipStartId, OpenUIFrom.UIFight, 0, null);
         DemoSceneManager.instance.ToggleCameraAni(false,false);
     }
 
@@ -400,7 +400,7 @@ public class UIFightValuePanel : MonoBehaviour
         UIFightValuePanel.Hide();
        
         DemoSceneManager.instance.ClearPos();
-        DemoDevicePanel.Show(roleId - 100 + 300, OpenUIFrom.UIFight, 0, null);
+        DemoDevicePanel.Show(roleId - RoleManager.RoleStartId + DeviceManager.instance.DeviceStartId, OpenUIFrom.UIFight, 0, null);
         DemoSceneManager.instance.ToggleCameraAni(false,false);
     }
 
