@@ -10,8 +10,8 @@ public class UILoginRewardItem : MonoBehaviour
     public Transform RolePos;
     public Transform PetPos;
     public Transform WeaponPos;
-    public void Init(UILoginRewardConfig config,int getAttr) {
-        HasGetObj.SetActive(getAttr == 2);
+    public void Init(UILoginRewardConfig config,int itemState) {
+        HasGetObj.SetActive(itemState == 2);
         Icon.gameObject.SetActive(true);
         ImageUtil.SetSprite(Icon, config.SpriteName);
         rewardName.text = LanguageManager.GetString(config.Name);
