@@ -40,16 +40,16 @@ public class UILoginRewardItem : MonoBehaviour
         GameObject aniObj;
         UIAnimatorControl control;
         //创建 选择角色 模型 
-        if (itemid >= 100 && itemid < 100 + RoleManager.instance.GetRoleCount())
+        if (itemid >= RoleManager.RoleStartId && itemid < RoleManager.RoleStartId + RoleManager.instance.GetRoleCount())
         {
             aniObj = RolePos.AddChild(RoleManager.instance.GetRoleModelWithWeapon(itemid), 1f);
             aniObj.SetRecursivelyLayer( LayerMask.NameToLayer ("UI"));
             control = aniObj.GetComponent<UIAnimatorControl>();
-            control.PlaySelectNow(itemid - 100);
+            control.PlaySelectNow(itemid - RoleManager.RoleStartId);
             Icon.gameObject.SetActive(false);
         }
         //创建 宠物 模型
-        else if (itemid >= 31 && itemid < 31 + PetManager.SharedPetManager().GetPetCount())
+        else if (itemid >= PetManager.PetStartId && itemid < PetManager.PetStartId + PetManager.SharedPetManager().GetPetCount())
         {
             aniObj = PetModelManager.SharedPetModelManager().GetPetModel(itemid, ModelType.UIAnim);
             aniObj.transform.SetParentAndInit(PetPos);
@@ -59,15 +59,15 @@ public class UILoginRewardItem : MonoBehaviour
             Icon.gameObject.SetActive(false);
         }
         //创建武器
-        else if (itemid >= 850 && itemid < 850 + EquipManagerV2.instance.GetEquipCount())
+        else if (itemid >= EquipManagerV2.instance.EquipStartId && itemid < EquipManagerV2.instance.EquipStartId + EquipManagerV2.instance.GetEquipCount())
         {
-            int itemIndex = itemid - 850;
-            int roleid = itemIndex + 100;	
+            int itemIndex = itemid - EquipManagerV2.instance.EquipStartId;
+            int roleid = itemIndex + RoleManager.RoleStartId;	
             aniObj = WeaponPos.AddChild(RoleManager.instance.GetRoleModelWithWeapon(roleid),1f);
             aniObj.SetRecursivelyLayer ( LayerMask.NameToLayer ("UI"));
             control = aniObj.GetComponent<UIAnimatorControl>();
             control.EquipWeapon(false);
-            control.PlaySelectNow(roleid - 100);
+            control.PlaySelectNow(roleid - RoleManager.RoleStartId);
             Icon.gameObject.SetActive(false);
         }
     }
