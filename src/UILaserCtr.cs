@@ -71,7 +71,7 @@ public class UILaserCtr : MonoBehaviour
 			targetObstacle.GetComponentInChildren<UIObstacleCtr>(true).OnDie();
 		}
 		
-		GameObject _effect = (GameObject) Instantiate(HitEffect);
-		_effect.transform.position = effctPos;
+		GameObject effect = Instantiate(HitEffect);
+		effect.transform.position = effctPos;
 	}
 }
