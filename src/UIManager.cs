@@ -60,7 +60,7 @@ public class UIManager : MonoBehaviour
         GameObject panel = GetPanel(name);
         if (panel == null)
         {
-            panel = (GameObject)Instantiate(Resources.Load<GameObject>("UI/" + name), UIRoot);
+            panel = Instantiate(Resources.Load<GameObject>("UI/" + name), UIRoot);
             panels[name] = panel;
         }
         depths[panel] = depth;

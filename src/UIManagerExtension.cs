@@ -55,7 +55,7 @@ public static class UIManagerExtension
 		}
 		
 		if (um.AlertTip != null) {
-			var tip = Object.Instantiate (um.AlertTip) as GameObject;
+			var tip = Object.Instantiate (um.AlertTip);
 			tip.GetComponent<RectTransform> ().SetParent (um.AlertTipPanel.transform);
 			tip.transform.localScale = Vector3.one;
 			
@@ -125,7 +125,7 @@ public static class UIManagerExtension
 		}
 		
 		if (um.AlertTip != null) {
-			var tip = Object.Instantiate (um.AlertTip) as GameObject;
+			var tip = Object.Instantiate (um.AlertTip);
 			tip.GetComponent<RectTransform> ().SetParent (um.AlertTipPanel.transform);
 			tip.transform.localScale = Vector3.one;
 			
