@@ -31,7 +31,6 @@ public class UIPushManager : MonoBehaviour
     }
     public PushMessage GetPushMessage(int levelID, int position)
 	{
-		PushMessage pushmessage=new PushMessage();
         //根据关卡id查找推送配置  
 		PushItem item = GetItem(levelID);
 
@@ -39,9 +38,7 @@ public class UIPushManager : MonoBehaviour
 			return null;
 
         //生成推送配置
-		pushmessage = item.GetPushMessage(position);
-       
-		return pushmessage;
+		return item.GetPushMessage(position);
 	}
 
 	public int GetPushType(int pushType = -1)
@@ -55,9 +52,9 @@ public class UIPushManager : MonoBehaviour
 		if (pushType != -1)
 		{
 			//如果包含，返回现在的type，不包含且说明需要更改id，转到-2检测
-			if (rType.Contains((int)pushType))
+			if (rType.Contains(pushType))
 			{
-				return (int)pushType;
+				return pushType;
 			}
 			else
 			{
