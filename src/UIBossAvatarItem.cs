@@ -21,21 +21,21 @@ public class UIBossAvatarItem : MonoBehaviour
     bool isFirstEnterGamelevel = false;
 
     private Vector2 moveTrans;
-    public void RefreshBossAni(levelActionConfig ua, List<Vector2> moveTrans)
+    public void RefreshBossAni(levelActionConfig action, List<Vector2> positions)
     {
-        ImageUtil.SetSprite(boosSprite, ua.spriteName);
-        if (ua.acType == UIBossActionType.move)
+        ImageUtil.SetSprite(boosSprite, action.spriteName);
+        if (action.acType == UIBossActionType.move)
         {
-			StartCoroutine ("BossMove", moveTrans);
+			StartCoroutine ("BossMove", positions);
         }
-        else if (ua.acType == UIBossActionType.destroy)
+        else if (action.acType == UIBossActionType.destroy)
         {
 			StartCoroutine ("DestroyBoss");
         }
 
-		if (GetIsBossFirstScale (ua.boosId))
+		if (GetIsBossFirstScale (action.boosId))
 		{
-			SetIsBossFirstScale (ua.boosId);
+			SetIsBossFirstScale (action.boosId);
         }
 	}
 
