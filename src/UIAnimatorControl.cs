@@ -298,24 +298,24 @@ public partial class UIAnimatorControl : MonoBehaviour
 
     private GameObject getDeviceSkillCtr()
     {
-        GameObject gc = null;
+        GameObject skillGo = null;
         if (deviceSkillList != null && deviceSkillList.Count > 0)
         {
             foreach (GameObject item in deviceSkillList)
             {
                 if (item.GetComponent<ShowSkillMoveCtr>().isAvailable)
                 {
-                    gc = item;
+                    skillGo = item;
                     break;
                 }
             }
         }
-        if (gc == null)
+        if (skillGo == null)
         {
-            gc = Instantiate(DeviceSkillPref);
-            deviceSkillList.Add(gc);
+            skillGo = Instantiate(DeviceSkillPref);
+            deviceSkillList.Add(skillGo);
         }
-        return gc;
+        return skillGo;
     }
 
     public void ResetDeviceSkillCtr()
@@ -369,24 +369,24 @@ public partial class UIAnimatorControl : MonoBehaviour
 
     private GameObject getWeaponSkillCtr()
     {
-        GameObject gc = null;
+        GameObject skillGo = null;
         if (weaponSkillList != null && weaponSkillList.Count > 0)
         {
             foreach (GameObject item in weaponSkillList)
             {
                 if (item.GetComponent<ShowSkillMoveCtr>().isAvailable)
                 {
-                    gc = item;
+                    skillGo = item;
                     break;
                 }
             }
         }
-        if (gc == null)
+        if (skillGo == null)
         {
-            gc = Instantiate(WeaponSkillPref);
-            weaponSkillList.Add(gc);
+            skillGo = Instantiate(WeaponSkillPref);
+            weaponSkillList.Add(skillGo);
         }
-        return gc;
+        return skillGo;
     }
 
     public void ResetWeaponSkillCtr()
