@@ -200,11 +200,11 @@ namespace UnityEngine
         public bool IntersectRay(Ray ray, out float distance)
         {
             distance = 0f;
-            Vector3 o = ray.origin, d = ray.direction, lo = min, up = max;
+            Vector3 o = ray.origin, d = ray.direction, lower = min, upper = max;
             float tMin = 0f, tMax = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
-                float oi = Axis(o, i), di = Axis(d, i), li = Axis(lo, i), hi = Axis(up, i);
+                float oi = Axis(o, i), di = Axis(d, i), li = Axis(lower, i), hi = Axis(upper, i);
                 if (MathF.Abs(di) < 1e-12f)
                 {
                     if (oi < li || oi > hi)
@@ -263,7 +263,7 @@ namespace UnityEngine
     [System.Serializable]
     public class AnimationCurve
     {
-        private List<Keyframe> list = new List<Keyframe>();
+        private List<Keyframe> sortedKeys = new List<Keyframe>();
 
         public AnimationCurve()
         {
@@ -279,37 +279,37 @@ namespace UnityEngine
 
         public Keyframe[] keys
         {
-            get => list.ToArray();
+            get => sortedKeys.ToArray();
             set
             {
-                list.Clear();
+                sortedKeys.Clear();
                 if (value != null)
                 {
-                    list.AddRange(value);
+                    sortedKeys.AddRange(value);
                 }
-                list.Sort((p, q) => p.time.CompareTo(q.time));
+                sortedKeys.Sort((p, q) => p.time.CompareTo(q.time));
             }
         }
 
-        public int length => list.Count;
+        public int length => sortedKeys.Count;
 
-        public Keyframe this[int index] => list[index];
+        public Keyframe this[int index] => sortedKeys[index];
 
         public void RemoveKey(int index)
         {
-            list.RemoveAt(index);
+            sortedKeys.RemoveAt(index);
         }
 
         public float Evaluate(float time)
         {
-            if (list.Count == 0)
+            if (sortedKeys.Count == 0)
             {
                 return 0f;
             }
-            float t0 = list[0].time, t1 = list[list.Count - 1].time, span = t1 - t0;
-            if (list.Count == 1 || span <= 0f)
+            float t0 = sortedKeys[0].time, t1 = sortedKeys[sortedKeys.Count - 1].time, span = t1 - t0;
+            if (sortedKeys.Count == 1 || span <= 0f)
             {
-                return time <= t0 ? list[0].value : list[list.Count - 1].value;
+                return time <= t0 ? sortedKeys[0].value : sortedKeys[sortedKeys.Count - 1].value;
             }
             if (time < t0 || time > t1)
             {
@@ -328,11 +328,11 @@ namespace UnityEngine
                 }
             }
             int k = 0;
-            while (k < list.Count - 2 && time > list[k + 1].time)
+            while (k < sortedKeys.Count - 2 && time > sortedKeys[k + 1].time)
             {
                 k++;
             }
-            Keyframe a = list[k], b = list[k + 1];
+            Keyframe a = sortedKeys[k], b = sortedKeys[k + 1];
             float dt = b.time - a.time;
             if (dt <= 0f || float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent))
             {
