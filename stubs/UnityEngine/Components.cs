@@ -151,35 +151,35 @@ namespace UnityEngine
         private sealed class Parameter
         {
             public string name;
-            public float number;
-            public bool flag;
+            public float floatValue;
+            public bool boolValue;
         }
 
         private List<Parameter> m_Parameters = new List<Parameter>();
 
         public void SetBool(string name, bool value)
         {
-            Param(name).flag = value;
+            Param(name).boolValue = value;
         }
 
         public void SetTrigger(string name)
         {
-            Param(name).flag = true;
+            Param(name).boolValue = true;
         }
 
         public void ResetTrigger(string name)
         {
-            Param(name).flag = false;
+            Param(name).boolValue = false;
         }
 
         public void SetInteger(string name, int value)
         {
-            Param(name).number = value;
+            Param(name).floatValue = value;
         }
 
         public void SetFloat(string name, float value)
         {
-            Param(name).number = value;
+            Param(name).floatValue = value;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
