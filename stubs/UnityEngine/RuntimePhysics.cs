@@ -12,9 +12,9 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 s = transform.lossyScale;
+                Vector3 scale = transform.lossyScale;
                 Vector3 size = LocalSize();
-                return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(s.x * size.x), Mathf.Abs(s.y * size.y), Mathf.Abs(s.z * size.z)));
+                return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(scale.x * size.x), Mathf.Abs(scale.y * size.y), Mathf.Abs(scale.z * size.z)));
             }
         }
 
