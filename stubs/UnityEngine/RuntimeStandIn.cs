@@ -635,12 +635,12 @@ namespace UnityEngine
             dst.transform.localPosition = src.transform.localPosition;
             dst.transform.localRotation = src.transform.localRotation;
             dst.transform.localScale = src.transform.localScale;
-            RectTransform sr = (RectTransform)src.transform;
-            RectTransform dr = (RectTransform)dst.transform;
-            dr.sizeDelta = sr.sizeDelta;
-            dr.anchorMin = sr.anchorMin;
-            dr.anchorMax = sr.anchorMax;
-            dr.pivot = sr.pivot;
+            RectTransform srcRect = (RectTransform)src.transform;
+            RectTransform dstRect = (RectTransform)dst.transform;
+            dstRect.sizeDelta = srcRect.sizeDelta;
+            dstRect.anchorMin = srcRect.anchorMin;
+            dstRect.anchorMax = srcRect.anchorMax;
+            dstRect.pivot = srcRect.pivot;
             foreach (Component c in src.m_Components)
             {
                 if (!(c is Transform) && !c.m_Destroyed)
