@@ -18,11 +18,11 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
-        internal static void Advance(float frame)
+        internal static void Advance(float frameTime)
         {
             frameCount++;
-            deltaTime = frame * timeScale;
-            unscaledTime += frame;
+            deltaTime = frameTime * timeScale;
+            unscaledTime += frameTime;
             time += deltaTime;
         }
 
