@@ -14,8 +14,8 @@ public class EquipTests : EngineTest
     {
         BootToMenu();
         UIManager.instance.GetPanel("LittleGiftPanel").GetComponent<LittleGiftPanel>().OnClose();
-        ItemManager.instance.AddItem(1, diamonds);
-        ItemManager.instance.AddItem(2, coins);
+        ItemManager.instance.AddItem(ItemID.Diamond, diamonds);
+        ItemManager.instance.AddItem(ItemID.Coin, coins);
         StandIn.RunSeconds(0.5f);
     }
 
@@ -178,7 +178,7 @@ public class EquipTests : EngineTest
         Assert.False(answer);
         Assert.Equal(0, ItemManager.instance.GetItem(851).Count);
 
-        ItemManager.instance.AddItem(1, 100);
+        ItemManager.instance.AddItem(ItemID.Diamond, 100);
         UnLockItemUI.Show(851, r => answer = r, PayPos.武器大师);
         Panel<UnLockItemUI>(UnLockItemUI.Name).OnConfirm();
         Assert.True(answer);

@@ -14,9 +14,9 @@ public class RolesTests : EngineTest
         RolePropertyConfig role = mgr.GetRoleProperty(100);
         mgr.AddExerperience(1000 + 1100);
         Assert.Equal(3, mgr.GetRoleLevel());
-        ItemManager.instance.AddItem(2, 1000);
+        ItemManager.instance.AddItem(ItemID.金币, 1000);
         Assert.True(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
-        Assert.Equal(1000 - 480, ItemManager.instance.GetItem(2).Count);
+        Assert.Equal(1000 - 480, ItemManager.instance.GetItem(ItemID.金币).Count);
         StandIn.RunSeconds(0.5f);
         Assert.Equal(2, role.GetPropertyLevel(0));
         mgr.EndOneKey();
@@ -33,12 +33,12 @@ public class RolesTests : EngineTest
         RolePropertyManager mgr = RolePropertyManager.instance;
         Assert.True(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
         StandIn.RunSeconds(1f);
-        Assert.Equal(0, ItemManager.instance.GetItem(2).Count);
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.金币).Count);
         Assert.Equal(0, mgr.GetRoleProperty(100).GetPropertyLevel(0));
         BillingStandIn.AnswerPaidForTests = true;
         mgr.OnekeyUpgradeProperty(100, PayPos.模型界面);
         StandIn.RunSeconds(1f);
-        Assert.Equal(10000 - 80, ItemManager.instance.GetItem(2).Count);
+        Assert.Equal(10000 - 80, ItemManager.instance.GetItem(ItemID.金币).Count);
         Assert.Equal(1, mgr.GetRoleProperty(100).GetPropertyLevel(0));
     }
 
@@ -74,7 +74,7 @@ public class RolesTests : EngineTest
         RobotGiftPanel gift = UIManager.instance.GetPanel("RobotGiftPanel").GetComponent<RobotGiftPanel>();
         Assert.Equal("20元", gift.BuyPrice.priceText.text);
         gift.OnBuy();
-        Assert.Equal(0, ItemManager.instance.GetItem(21).Count);
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.Robot).Count);
         Assert.Null(answer);
         gift.OnClose();
         StandIn.RunFrames(2);
@@ -86,7 +86,7 @@ public class RolesTests : EngineTest
         UIManager.instance.GetPanel("RobotGiftPanel").GetComponent<RobotGiftPanel>().OnBuy();
         StandIn.RunFrames(2);
         Assert.True(answer);
-        Assert.Equal(1, ItemManager.instance.GetItem(21).Count);
+        Assert.Equal(1, ItemManager.instance.GetItem(ItemID.Robot).Count);
         Assert.Null(UIManager.instance.GetPanel("RobotGiftPanel"));
     }
 
