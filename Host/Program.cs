@@ -111,9 +111,9 @@ public static class Program
     /// converted to its parameters' types, missing optional ones left at their defaults. A class name in place of the
     /// path calls its static method (a panel's Show, as the game opens it).
     /// </summary>
-    public static void Send(string path, string method, string arg)
+    public static void Send(string path, string method, string argText)
     {
-        string[] args = arg == null ? new string[0] : arg.Split(' ');
+        string[] args = argText == null ? new string[0] : argText.Split(' ');
         GameObject go = GameObject.Find(path);
         Type type = go == null ? typeof(UIManager).Assembly.GetType(path) : null;
         if (go == null && type == null)
@@ -124,20 +124,19 @@ public static class Program
         bool called = false;
         foreach (object target in go == null ? new object[] { null } : go.GetComponents<MonoBehaviour>())
         {
-            MethodInfo m = (target == null ? type : target.GetType()).GetMethods(BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            MethodInfo match = (target == null ? type : target.GetType()).GetMethods(BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .Where(x => x.Name == method && (x.IsStatic == (target == null)) && x.GetParameters().Length >= args.Length
                     && x.GetParameters().Skip(args.Length).All(p => p.IsOptional || p.ParameterType.IsClass))
                 .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-            if (m == null)
+            if (match == null)
             {
                 continue;
             }
-            ParameterInfo[] ps = m.GetParameters();
-            object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : null).ToArray();
+            object[] values = match.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : null).ToArray();
             called = true;
             try
             {
-                m.Invoke(target, values);
+                match.Invoke(target, values);
             }
             catch (TargetInvocationException e)
             {
