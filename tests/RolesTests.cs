@@ -47,8 +47,7 @@ public class RolesTests : EngineTest
     {
         BootToMenu();
         PushOneKeyPanel.Show(100);
-        GameObject panel = UIManager.instance.GetPanel("PushOneKeyPanel");
-        PushOneKeyPanel push = panel.GetComponent<PushOneKeyPanel>();
+        PushOneKeyPanel push = UIManager.instance.GetPanel("PushOneKeyPanel").GetComponent<PushOneKeyPanel>();
         Assert.Equal("热情女孩", push.RoleName.text);
         StandIn.RunSeconds(3f);
         Assert.Equal("1000", push.FightValueLbl.content);
