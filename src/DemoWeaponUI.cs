@@ -229,7 +229,7 @@ public class DemoWeaponUI : MonoBehaviour
     public void OnPreClick()
     {
         MusicManager.instance.PlayBtnClick();
-        if (weaponId <= EquipManagerV2.instance.EquipStartId)
+        if (weaponId <= equipMgrV2.EquipStartId)
         {
             weaponId = equipMgrV2.EquipStartId + equipMgrV2.GetEquipCount() - 1;
         }
