@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public static class GameDataManager
 {
-    /// <summary>
-    /// 第一个角色的 id
-    /// </summary>
-    public const int FirstRoleId = 100;
-
     private static Dictionary<G_DataType, int> cache = new Dictionary<G_DataType, int>();
 
     private static string Key(G_DataType type)
@@ -28,7 +23,7 @@ public static class GameDataManager
         {
             return val;
         }
-        val = PlayerPrefs.GetInt(Key(type), type == G_DataType.player_role_id ? FirstRoleId : 0);
+        val = PlayerPrefs.GetInt(Key(type), type == G_DataType.player_role_id ? RoleManager.RoleStartId : 0);
         cache[type] = val;
         return val;
     }
@@ -72,7 +67,7 @@ public static class GameDataManager
     public static int getCurrentRoleId()
     {
         int roleId = getVali(G_DataType.player_role_id);
-        return roleId < FirstRoleId ? FirstRoleId : roleId;
+        return roleId < RoleManager.RoleStartId ? RoleManager.RoleStartId : roleId;
     }
 
     /// <summary>
@@ -80,7 +75,7 @@ public static class GameDataManager
     /// </summary>
     public static int getCurrentRoleIndex()
     {
-        return getCurrentRoleId() - FirstRoleId;
+        return getCurrentRoleId() - RoleManager.RoleStartId;
     }
 
     /// <summary>

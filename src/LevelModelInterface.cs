@@ -97,7 +97,7 @@ public class LevelModelInterface : ModelLevelInterface
     {
 		int roleId = GameDataManager.getCurrentRoleId();
 		Item role = ItemManager.instance.GetItem(roleId);
-		if (roleId == GameDataManager.FirstRoleId && role.Level == 1)
+		if (roleId == RoleManager.RoleStartId && role.Level == 1)
 		{
 			return true;
 		} 
