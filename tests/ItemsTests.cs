@@ -140,7 +140,7 @@ public class ItemsTests : EngineTest
 
         // on iOS the free-coin offer's video button is for that notice only
         TestIOS.instance.isTestIOS = true;
-        NoticeUI.Show("金币不足", "确定", answers.Add, null, false, 0, (int)ItemID.COIN);
+        NoticeUI.Show("金币不足", "确定", answers.Add, null, false, 0, (int)ItemID.Coin);
         Assert.True(notice.getFreeItemBtn.gameObject.activeSelf);
         notice.OnConfirm();
         NoticeUI.Show("是否返回主界面？", answers.Add, null, false, 0);

@@ -39,7 +39,7 @@ public class LevelsTests : EngineTest
     public void LevelMapShowsCurrencyLevelsPagesAndStory()
     {
         BootToMenu();
-        ItemManager.instance.AddItem(ItemID.金币, 120);
+        ItemManager.instance.AddItem(ItemID.Coin, 120);
         // the map is preloaded at boot; its challenge shows once Show reads the challenge's state
         GameLevelsPanel map = GameLevelsPanel.instance;
         map.specialLevels[0].gameObject.SetActive(false);
@@ -127,10 +127,10 @@ public class LevelsTests : EngineTest
         GameLevelsPanel.instance.newLevels[0].StartGame();
         CommonPushPanel push = Panel<DemoStartUI>("DemoStartPanel").pushPanel;
         Assert.Equal("角色2", push.PushDesText.text);
-        ItemManager.instance.AddItem(ItemID.钻石, 200);
+        ItemManager.instance.AddItem(ItemID.Diamond, 200);
         push.OnPushBuyClick();
         Assert.Equal(1, ItemManager.instance.GetItem(101).Count);
-        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.Diamond).Count);
         // level 1's win offers the role's level-up while the role can still level up
         push.Init(1);
         Assert.Equal("热情女孩|一键升级", push.PushDesText.text + "|" + push.btnText.text);
@@ -157,9 +157,9 @@ public class LevelsTests : EngineTest
         Assert.Equal("下一关", result.restartText.text);
         Assert.Equal(new[] { true, false, false }, result.stars.ConvertAll(s => s.gameObject.activeSelf));
         // 35 picked up in the run, the level's 200 and the first star's 200
-        Assert.Equal(435, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(435, ItemManager.instance.GetItem(ItemID.Coin).Count);
         ItemManager.instance.AddItem(ItemID.Vip1, 1);
-        Assert.Equal(435, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(435, ItemManager.instance.GetItem(ItemID.Coin).Count);
         result.OnClose();
         DoorClosed();
         Assert.NotNull(Panel<GameLevelsPanel>("GameLevelsPanel"));
@@ -213,7 +213,7 @@ public class LevelsTests : EngineTest
         DoorClosed();
         RunTapping(52f);
         Assert.Equal(10, ItemManager.instance.GetItem(ItemID.SOUL).Count);
-        Assert.Equal(35, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(35, ItemManager.instance.GetItem(ItemID.Coin).Count);
         StandIn.RunSeconds(8f);
         Assert.Equal("100%", Panel<ChallengeResultPanel>("ChallengeResultPanel").PercentLbl.text);
         Panel<ChallengeResultPanel>("ChallengeResultPanel").OnClickChest();
@@ -224,7 +224,7 @@ public class LevelsTests : EngineTest
         reward = Panel<ChallengeRewardPanel>("ChallengeRewardPanel");
         Assert.True(reward.ItemsObj.activeSelf);
         reward.OnClose();
-        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.Diamond).Count);
         Assert.Equal(1, ModelLevelManager.instance.GetSpeLvState(1));
         Assert.Equal(2, ModelLevelManager.instance.SpecialLvChCount);
     }
@@ -259,7 +259,7 @@ public class LevelsTests : EngineTest
         BootToMenu();
         KillBeastPanel.Show(0);
         KillBeastPanel.instance.OnHitBeast();
-        Assert.Equal(10, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(10, ItemManager.instance.GetItem(ItemID.Coin).Count);
         Assert.Contains(KillBeastPanel.instance.GetComponentsInChildren<Text>(), t => t.text == "+10");
         BillingStandIn.AnswerPaidForTests = true;
         UIManager.instance.ShowPanel("ArmorGiftPanel");

@@ -14,9 +14,9 @@ public class RolesTests : EngineTest
         RolePropertyConfig role = mgr.GetRoleProperty(100);
         mgr.AddExerperience(1000 + 1100);
         Assert.Equal(3, mgr.GetRoleLevel());
-        ItemManager.instance.AddItem(ItemID.金币, 1000);
+        ItemManager.instance.AddItem(ItemID.Coin, 1000);
         Assert.True(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
-        Assert.Equal(1000 - 480, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(1000 - 480, ItemManager.instance.GetItem(ItemID.Coin).Count);
         StandIn.RunSeconds(0.5f);
         Assert.Equal(2, role.GetPropertyLevel(0));
         mgr.EndOneKey();
@@ -33,12 +33,12 @@ public class RolesTests : EngineTest
         RolePropertyManager mgr = RolePropertyManager.instance;
         Assert.True(mgr.OnekeyUpgradeProperty(100, PayPos.模型界面));
         StandIn.RunSeconds(1f);
-        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.Coin).Count);
         Assert.Equal(0, mgr.GetRoleProperty(100).GetPropertyLevel(0));
         BillingStandIn.AnswerPaidForTests = true;
         mgr.OnekeyUpgradeProperty(100, PayPos.模型界面);
         StandIn.RunSeconds(1f);
-        Assert.Equal(10000 - 80, ItemManager.instance.GetItem(ItemID.金币).Count);
+        Assert.Equal(10000 - 80, ItemManager.instance.GetItem(ItemID.Coin).Count);
         Assert.Equal(1, mgr.GetRoleProperty(100).GetPropertyLevel(0));
     }
 
@@ -101,10 +101,10 @@ public class RolesTests : EngineTest
         ItemManager.instance.AddItem(31, 1);
         GameDataManager.setVal(G_DataType.PET_ID, 31);
         Assert.Equal(1200, ui.GetPlayerRunScoreWithAdd());
-        Assert.Equal(1000, ui.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币));
+        Assert.Equal(1000, ui.GetPlayerSingleRoundCurrencyWithAdd(ItemID.Coin));
         VipManager.instance.levelUp();
         Assert.Equal(1250, ui.GetPlayerRunScoreWithAdd());
-        Assert.Equal(1100, ui.GetPlayerSingleRoundCurrencyWithAdd(ItemID.金币));
+        Assert.Equal(1100, ui.GetPlayerSingleRoundCurrencyWithAdd(ItemID.Coin));
     }
 
     [Fact]

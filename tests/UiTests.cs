@@ -36,13 +36,13 @@ public class UiTests : EngineTest
     public void MenuGivesTheVipDailyRewardOnceAndItsButtonsOpenTheirPanels()
     {
         BootToMenu();
-        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(0, ItemManager.instance.GetItem(ItemID.Diamond).Count);
         VipManager.instance.levelUp();
         BootToMenu();
-        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.Diamond).Count);
         Assert.Equal("钻石x20", UIManager.instance.AlertTipPanel.GetComponentInChildren<Text>().text);
         BootToMenu();
-        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.钻石).Count);
+        Assert.Equal(20, ItemManager.instance.GetItem(ItemID.Diamond).Count);
 
         MainUI main = MainUI.instance;
         main.OnSoundButtonClick();
